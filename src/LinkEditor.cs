@@ -1,0 +1,280 @@
+using System;
+using System.Drawing.Design;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using System.Web.UI.WebControls;
+
+namespace BraleTra
+{
+	public class ListButtonLinkEditor: System.Drawing.Design.UITypeEditor
+	{
+		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+		{
+			if( context != null)
+				return UITypeEditorEditStyle.Modal;
+
+			return base.GetEditStyle (context);
+		}
+
+		public override object EditValue(ITypeDescriptorContext context, 
+			IServiceProvider serviceprovider, 
+			object value)
+		{    
+			if (context != null && serviceprovider!= null)
+			{
+				IWindowsFormsEditorService srv = (IWindowsFormsEditorService)
+					serviceprovider.GetService(typeof(IWindowsFormsEditorService));
+
+				if (srv != null)  
+				{
+					SelList list = new SelList();
+
+					list.LabelCaption = "Select client button";
+
+					foreach (object c in context.Container.Components)
+					{
+						// The match is on the exact runtime type name, so subclasses of these
+						// controls are not listed.
+						if (c.GetType().ToString() == "BraleTra.ClientButton")
+						{
+							ClientButton lb = (ClientButton) c;
+							// The client ID, not the object, is what the property stores, so the
+							// dialog works on strings only.
+							list.ListItems.Add(lb.ClientID);
+
+							// Preselects the first match so OK returns a value even if the user
+							// picks nothing.
+							if (list.ListItems.Count == 1)
+							{
+								list.ControlListBox.SelectedIndex = 0;
+							}
+						}
+
+						if (c.GetType().ToString() == "System.Web.UI.WebControls.Button")
+						{
+							System.Web.UI.WebControls.Button lb = (System.Web.UI.WebControls.Button) c;
+							list.ListItems.Add(lb.ClientID);
+
+							if (list.ListItems.Count == 1)
+							{
+								list.ControlListBox.SelectedIndex = 0;
+							}
+						}
+					}
+
+					// The cast throws if the current value is non-null and not a string; a null or
+					// unknown ID finds nothing and keeps the first-item default.
+					int i = list.ControlListBox.Items.IndexOf((string)value);
+					
+					if (i >= 0)
+						list.ControlListBox.SelectedIndex = i;
+
+					// Blocks until the dialog closes; only OK changes the value.
+					DialogResult result = srv.ShowDialog(list);
+
+					if(result == DialogResult.OK)
+					{
+						// With no matching controls nothing is selected, so OK keeps the old
+						// value.
+						if (list.ControlListBox.SelectedItem != null)
+							value = list.ControlListBox.SelectedItem.ToString();
+						
+						// Raised on every OK, even when the selection did not change, so the
+						// designer marks the page as modified.
+						context.OnComponentChanged();
+					}
+				}
+			}
+
+			// Returned unchanged when there is no context, service or OK result.
+			return value;
+		} 
+	}
+
+	public class ListLinkEditor: System.Drawing.Design.UITypeEditor
+	{
+		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+		{
+			if( context != null)
+				return UITypeEditorEditStyle.Modal;
+
+			return base.GetEditStyle (context);
+		}
+
+		public override object EditValue(ITypeDescriptorContext context, 
+			IServiceProvider serviceprovider, 
+			object value)
+		{    
+			if (context != null && serviceprovider!= null)
+			{
+				IWindowsFormsEditorService srv = (IWindowsFormsEditorService)
+					serviceprovider.GetService(typeof(IWindowsFormsEditorService));
+
+				if (srv != null)  
+				{
+					SelList list = new SelList();
+
+					list.LabelCaption = "Select listbox";
+
+					foreach (object c in context.Container.Components)
+					{
+						// Only exact ListBox instances are listed; derived types are skipped.
+						if (c.GetType().ToString() == "System.Web.UI.WebControls.ListBox")
+						{
+							System.Web.UI.WebControls.ListBox lb = (System.Web.UI.WebControls.ListBox) c;
+							list.ListItems.Add(lb.ClientID);
+
+							if (list.ListItems.Count == 1)
+							{
+								list.ControlListBox.SelectedIndex = 0;
+							}
+						}
+					}
+
+					int i = list.ControlListBox.Items.IndexOf((string)value);
+					
+					if (i >= 0)
+						list.ControlListBox.SelectedIndex = i;
+
+					DialogResult result = srv.ShowDialog(list);
+
+					if(result == DialogResult.OK)
+					{
+						if (list.ControlListBox.SelectedItem != null)
+							value = list.ControlListBox.SelectedItem.ToString();
+						
+						context.OnComponentChanged();
+					}
+				}
+			}
+
+			return value;
+		} 
+	}
+
+	public class ListEditLinkEditor: System.Drawing.Design.UITypeEditor
+	{
+		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+		{
+			if( context != null)
+				return UITypeEditorEditStyle.Modal;
+
+			return base.GetEditStyle (context);
+		}
+
+		public override object EditValue(ITypeDescriptorContext context, 
+			IServiceProvider serviceprovider, 
+			object value)
+		{    
+			if (context != null && serviceprovider!= null)
+			{
+				IWindowsFormsEditorService srv = (IWindowsFormsEditorService)
+					serviceprovider.GetService(typeof(IWindowsFormsEditorService));
+
+				if (srv != null)  
+				{
+					SelList list = new SelList();
+
+					list.LabelCaption = "Select edit";
+
+
+					foreach (object c in context.Container.Components)
+					{
+						// Only exact TextBox instances are listed; derived types are skipped.
+						if (c.GetType().ToString() == "System.Web.UI.WebControls.TextBox")
+						{
+							System.Web.UI.WebControls.TextBox lb = (System.Web.UI.WebControls.TextBox) c;
+							list.ListItems.Add(lb.ClientID);
+
+							if (list.ListItems.Count == 1)
+							{
+								list.ControlListBox.SelectedIndex = 0;
+							}
+						}
+					}
+
+					int i = list.ControlListBox.Items.IndexOf((string)value);
+					
+					if (i >= 0)
+						list.ControlListBox.SelectedIndex = i;
+
+					DialogResult result = srv.ShowDialog(list);
+
+					if(result == DialogResult.OK)
+					{
+						if (list.ControlListBox.SelectedItem != null)
+							value = list.ControlListBox.SelectedItem.ToString();
+						
+						context.OnComponentChanged();
+					}
+				}
+			}
+
+			return value;
+		} 
+	}
+
+	public class ListComboLinkEditor: System.Drawing.Design.UITypeEditor
+	{
+		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+		{
+			if( context != null)
+				return UITypeEditorEditStyle.Modal;
+
+			return base.GetEditStyle (context);
+		}
+
+		public override object EditValue(ITypeDescriptorContext context, 
+			IServiceProvider serviceprovider, 
+			object value)
+		{    
+			if (context != null && serviceprovider!= null)
+			{
+				IWindowsFormsEditorService srv = (IWindowsFormsEditorService)
+					serviceprovider.GetService(typeof(IWindowsFormsEditorService));
+
+				if (srv != null)  
+				{
+					SelList list = new SelList();
+
+					list.LabelCaption = "Select dropdownlist";
+
+
+					foreach (object c in context.Container.Components)
+					{
+						// Only exact DropDownList instances are listed; derived types are skipped.
+						if (c.GetType().ToString() == "System.Web.UI.WebControls.DropDownList")
+						{
+							DropDownList lb = (DropDownList) c;
+							list.ListItems.Add(lb.ClientID);
+
+							if (list.ListItems.Count == 1)
+							{
+								list.ControlListBox.SelectedIndex = 0;
+							}
+						}
+					}
+
+					int i = list.ControlListBox.Items.IndexOf((string)value);
+					
+					if (i >= 0)
+						list.ControlListBox.SelectedIndex = i;
+
+					DialogResult result = srv.ShowDialog(list);
+
+					if(result == DialogResult.OK)
+					{
+						if (list.ControlListBox.SelectedItem != null)
+							value = list.ControlListBox.SelectedItem.ToString();
+						
+						context.OnComponentChanged();
+					}
+				}
+			}
+
+			return value;
+		} 
+	}
+
+}
