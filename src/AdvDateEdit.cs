@@ -214,7 +214,7 @@ namespace BraleTra {
         [Description("The image used for up button.")]
         [Category("SpinButtons")]
         [Browsable(true)]
-        [Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         public string ButtonUp {
             get { return (string)ViewState["FButUp"]; }
             set { ViewState["FButUp"] = value; }
@@ -223,7 +223,7 @@ namespace BraleTra {
         [Description("The image used when up button is pressed.")]
         [Category("SpinButtons")]
         [Browsable(true)]
-        [Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         public string ButtonUpPressed {
             get { return (string)ViewState["FButUpPr"]; }
             set { ViewState["FButUpPr"] = value; }
@@ -232,7 +232,7 @@ namespace BraleTra {
         [Description("The image used for down button.")]
         [Category("SpinButtons")]
         [Browsable(true)]
-        [Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         public string ButtonDown {
             get { return (string)ViewState["FButDo"]; }
             set { ViewState["FButDo"] = value; }
@@ -241,7 +241,7 @@ namespace BraleTra {
         [Description("The image used when down button is pressed.")]
         [Category("SpinButtons")]
         [Browsable(true)]
-        [Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         public string ButtonDownPressed {
             get { return (string)ViewState["FButDoPr"]; }
             set { ViewState["FButDoPr"] = value; }

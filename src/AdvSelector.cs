@@ -200,7 +200,7 @@ namespace BraleTra
       }
       
       [ScriptEventParam("Click(idx=Index,txt=Text,val=Value)"),
-      Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+      Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
       Category("Behavior"),
       Description("The code executed on Click.")
       ]
@@ -230,7 +230,7 @@ namespace BraleTra
       }
 
       [Category("Appearance"),
-      Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+      Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
       Description("The image to be shown on the button.")]
       public string Image
       {

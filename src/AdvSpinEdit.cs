@@ -63,7 +63,7 @@ namespace BraleTra
         [Description("The image used for up button.")]
         [Category("SpinButtons")]
         [Browsable(true)]
-        [Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         public string ButtonUp
         {
             get { return (string)ViewState["FButUp"]; }
@@ -72,7 +72,7 @@ namespace BraleTra
 
         [Description("The image used when up button is pressed.")]
         [Browsable(true)]
-        [Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         [Category("SpinButtons")]
         public string ButtonUpPressed
         {
@@ -81,7 +81,7 @@ namespace BraleTra
         }
 
         [Browsable(true)]
-        [Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         [Description("The image used for down button.")]
         [Category("SpinButtons")]
         public string ButtonDown
@@ -92,7 +92,7 @@ namespace BraleTra
 
         [Browsable(true)]
         [Category("SpinButtons")]
-        [Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         [Description("The image used when down button is pressed.")]
         public string ButtonDownPressed
         {

@@ -1,3 +1,4 @@
+using FOrientation = BraleTra.Controller.FOrientation;
 using System;
 using System.ComponentModel;
 using System.Web.UI;

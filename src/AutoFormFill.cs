@@ -65,7 +65,7 @@ namespace BraleTra
 		Category("Data"),
 		Browsable(true),
 		ScriptEventParam("Start each line with '#' and use ';' as a separator for values. (#val1;val2;val3)"),
-		EditorAttribute(typeof(BraleTra.BRIRENEXStringEditor),typeof(System.Drawing.Design.UITypeEditor))
+		EditorAttribute(typeof(BraleTra.Design.StringEditor),typeof(System.Drawing.Design.UITypeEditor))
 		]
 		public string PresetValues
 		{

@@ -6,7 +6,7 @@ namespace BraleTra
 	/// <summary>
 	/// Marks a method with the parameter text its script event passes; the text is stored as given.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Method)]
+	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Property)]
 	public class ScriptEventParam : Attribute
 	{
 		private string prms = string.Empty;

@@ -1,3 +1,4 @@
+using FGradientDirection = BraleTra.Outlookbar.FGradientDirection;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Web.UI;

@@ -60,4 +60,5 @@ namespace BraleTra
     }
 	}
 
+  public delegate void CellComboItemsEventHandler(object sender, CellComboItemsEventArgs e);
 }

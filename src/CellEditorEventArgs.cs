@@ -58,4 +58,6 @@ namespace BraleTra
     }
 
 	}
+
+  public delegate void CellEditorEventHandler(object sender, CellEditorEventArgs e);
 }

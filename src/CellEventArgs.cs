@@ -40,4 +40,6 @@ namespace BraleTra
       }
     }
   }
+
+  public delegate void CellEventHandler(object sender, CellEventArgs e);
 }

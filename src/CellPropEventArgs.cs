@@ -122,4 +122,6 @@ namespace BraleTra
       }
     }
 	}
+
+  public delegate void CellPropEventHandler(object sender, CellPropEventArgs e);
 }

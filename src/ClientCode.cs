@@ -20,7 +20,7 @@ namespace BraleTra
 	/// </summary>
 	[System.ComponentModel.NotifyParentProperty(true)]	
 	[System.ComponentModel.Description("Set clientside code or CSS data for the webpage")]	
-	[System.ComponentModel.Editor(typeof(BRIRENEXListItemEditor),typeof(UITypeEditor))]
+	[System.ComponentModel.Editor(typeof(BraleTra.Design.ListItemEditor),typeof(UITypeEditor))]
   [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
 	[System.Web.UI.PersistenceMode(System.Web.UI.PersistenceMode.InnerProperty)]
 	public ListItemCollection Code 

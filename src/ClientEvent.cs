@@ -80,7 +80,7 @@ namespace BraleTra
 		/// against these names depends on them staying as they are.
 		/// </summary>
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("NodeClick(ctrl=Control,r=Row,c=Col,s=Value)"),	
 		NotifyParentProperty(true),
 		Description("The code executed on NodeClick.") 
@@ -92,7 +92,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("ImageClick(ctrl=Control,r=Row,c=Col,s=Value)"),
 		NotifyParentProperty(true),
 		Description("The code executed on ImageClick.") 
@@ -104,7 +104,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("EditDone(ctrl=Control,r=Row,c=Col,s=Value) "),
 		NotifyParentProperty(true),
 		Description("The code executed on EditDone.") 
@@ -116,7 +116,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("DynEditDone(ctrl=Control,r=Row,c=Col,s=Value)"),
 		NotifyParentProperty(true),
 		Description("The code executed on DynEditDone.") 
@@ -128,7 +128,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("DynEditChange(ctrl=Control,r=Row,c=Col,s=Value)"),		
 		NotifyParentProperty(true),
 		Description("The code executed on DynEditChange.") 
@@ -140,7 +140,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("DynComboChange(ctrl=Control,r=Row,c=Col,s=Value)"),		
 		NotifyParentProperty(true),
 		Description("The code executed on DynComboChange.") 
@@ -152,7 +152,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("DynCheckClick(ctrl=Control,r=Row,c=Col,s=Value)"),		
 		NotifyParentProperty(true),
 		Description("The code executed on DynCheckClick.") 
@@ -164,7 +164,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("ComboChange(ctrl=Control,r=Row,c=Col,s=Value)"),
 		NotifyParentProperty(true),
 		Description("The code executed on ComboChange.") 
@@ -176,7 +176,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("BtnClick(ctrl=Control,r=Row,c=Col,s=Value)"),
 		NotifyParentProperty(true),
 		Description("The code executed on ButtonClick.") 
@@ -191,7 +191,7 @@ namespace BraleTra
 		/// Unlike most handlers, CellClick receives no ctrl parameter, only row, column and value.
 		/// </summary>
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
         ScriptEventParam("CellClick(r=Row,c=Col,s=Value)"),
 		NotifyParentProperty(true),
 		Description("The code executed on CellClick.") 
@@ -206,7 +206,7 @@ namespace BraleTra
 		/// GridKeyDown receives the key event as e instead of a cell value.
 		/// </summary>
 		[  
-		Editor(typeof(BRIRENEXStringEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor), typeof(UITypeEditor)),
 		ScriptEventParam("GridKeyDown(r=Row,c=Col,e=Event)"),
 		NotifyParentProperty(true),  
 		Description("The code executed when the user pressed a key on the Grid.")

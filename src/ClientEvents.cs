@@ -32,7 +32,7 @@ namespace BraleTra
         /// </summary>
         [NotifyParentProperty(true)]
         [ScriptEventParam("function DateClick(day,month,year)")]
-        [Editor(typeof(BRIRENEXStringEditor),typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.StringEditor),typeof(System.Drawing.Design.UITypeEditor))]
         [Description("Script executed when user has selected a date.")]
         public string DateClick
         {
@@ -41,7 +41,7 @@ namespace BraleTra
         }
         [NotifyParentProperty(true)]
         [ScriptEventParam("function NextMonthClick(day,month,year)")]
-        [Editor(typeof(BRIRENEXStringEditor),typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.StringEditor),typeof(System.Drawing.Design.UITypeEditor))]
         [Description("Script executed when user pressed the button Next Month.")]
         public string NextMonthClick
         {
@@ -50,7 +50,7 @@ namespace BraleTra
         }
         [NotifyParentProperty(true)]
         [ScriptEventParam("function NextYearClick(day,month,year)")]
-        [Editor(typeof(BRIRENEXStringEditor),typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.StringEditor),typeof(System.Drawing.Design.UITypeEditor))]
         [Description("Script executed when user pressed the button Next Year.")]
         public string NextYearClick
         {
@@ -60,7 +60,7 @@ namespace BraleTra
         [NotifyParentProperty(true)]
         [Description("Script executed when user pressed the button Prev Month.")]
         [ScriptEventParam("function PrevMonthClick(day,month,year)")]
-        [Editor(typeof(BRIRENEXStringEditor),typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.StringEditor),typeof(System.Drawing.Design.UITypeEditor))]
         public string PrevMonthClick
         {
             get { return _PrevMonthClick; }
@@ -68,7 +68,7 @@ namespace BraleTra
         }
         [NotifyParentProperty(true)]
         [ScriptEventParam("function PrevYearClick(day,month,year)")]
-        [Editor(typeof(BRIRENEXStringEditor),typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(BraleTra.Design.StringEditor),typeof(System.Drawing.Design.UITypeEditor))]
         [Description("Script executed when user pressed the button Prev Year.")]
         public string PrevYearClick
         {

@@ -29,4 +29,6 @@ namespace BraleTra
       }
     }
   }
+
+  public delegate void ColumnEventHandler(object sender, ColumnEventArgs e);
 }

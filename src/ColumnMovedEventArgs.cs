@@ -43,4 +43,6 @@ namespace BraleTra
       }
     }
   }
+
+  public delegate void ColumnMovedEventHandler(object sender, ColumnMovedEventArgs e);
 }

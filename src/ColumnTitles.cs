@@ -46,7 +46,7 @@ namespace BraleTra
 
     [
     PersistenceMode(PersistenceMode.Attribute),
-    Editor(typeof(BRIRENEXListItemEditor), typeof(UITypeEditor)),
+    Editor(typeof(BraleTra.Design.ListItemEditor), typeof(UITypeEditor)),
     Description("Specifies the list of messages"),
     DesignerSerializationVisibility(DesignerSerializationVisibility.Content),
     Category("Appearance")

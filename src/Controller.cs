@@ -119,7 +119,7 @@ namespace BraleTra
 		/// <summary>
 		/// Collection with rows per page values
 		/// </summary>
-		[Editor(typeof(BRIRENEXListItemEditor), typeof(UITypeEditor)), DesignerSerializationVisibility(DesignerSerializationVisibility.Content), NotifyParentProperty(true)]
+		[Editor(typeof(BraleTra.Design.ListItemEditor), typeof(UITypeEditor)), DesignerSerializationVisibility(DesignerSerializationVisibility.Content), NotifyParentProperty(true)]
 		[Description("Set the RowCountSelect values."), PersistenceMode(PersistenceMode.InnerDefaultProperty)]
 		public ListItemCollection RowCountValues { get { return(_RowCountValues); } }
 
@@ -181,7 +181,7 @@ namespace BraleTra
         /// <summary>
 		/// Controller First Image
 		/// </summary>
-		[Description("Image for First pager."),Browsable(true),NotifyParentProperty(true),Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+		[Description("Image for First pager."),Browsable(true),NotifyParentProperty(true),Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
 		public string ImgFirst
 		{
 			get {return _ImgFirst;}
@@ -191,7 +191,7 @@ namespace BraleTra
 		/// <summary>
 		/// Controller Last Image
 		/// </summary>
-		[Description("Image for Last pager."),Browsable(true),NotifyParentProperty(true),Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+		[Description("Image for Last pager."),Browsable(true),NotifyParentProperty(true),Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
 		public string ImgLast
 		{
 			get {return _ImgLast;}
@@ -201,7 +201,7 @@ namespace BraleTra
 		/// <summary>
 		/// Controller Next Image
 		/// </summary>
-		[Description("Image for Next pager."),Browsable(true),NotifyParentProperty(true),Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+		[Description("Image for Next pager."),Browsable(true),NotifyParentProperty(true),Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
 		public string ImgNext
 		{
 			get {return _ImgNext;}
@@ -211,7 +211,7 @@ namespace BraleTra
 		/// <summary>
 		/// Controller Prev Image
 		/// </summary>
-		[Description("Image for Prev pager."),Browsable(true),NotifyParentProperty(true),Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+		[Description("Image for Prev pager."),Browsable(true),NotifyParentProperty(true),Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
 		public string ImgPrev
 		{
 			get {return _ImgPrev;}

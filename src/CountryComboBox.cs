@@ -355,7 +355,7 @@ namespace BraleTra
 		Category("Behavior"),
 		DefaultValue(""),
 		Description("Set clientevent on selection changed."),
-		Editor(typeof(BRIRENEXStringEditor),typeof(System.Drawing.Design.UITypeEditor)),
+		Editor(typeof(BraleTra.Design.StringEditor),typeof(System.Drawing.Design.UITypeEditor)),
 		ScriptEventParam("SelectionChanged(idx=SelectedIndex,val=Value) ")]
 		public string SelectionChanged
 		{

@@ -39,7 +39,7 @@ namespace BraleTra
 		[Description("Script executed when the DatePicker editor lost focus."),
 		NotifyParentProperty(true),
         ScriptEventParam("function FocusLeave(ctrl)"),
-        EditorAttribute(typeof(BraleTra.BRIRENEXStringEditor),typeof(System.Drawing.Design.UITypeEditor))]
+        EditorAttribute(typeof(BraleTra.Design.StringEditor),typeof(System.Drawing.Design.UITypeEditor))]
 		public string FocusLeave
 		{
 			get
@@ -58,7 +58,7 @@ namespace BraleTra
 		[Description("Script executed when the DatePicker editor gets focus."),
 		NotifyParentProperty(true),
         ScriptEventParam("function FocusEnter(ctrl)"),
-        EditorAttribute(typeof(BraleTra.BRIRENEXStringEditor), 
+        EditorAttribute(typeof(BraleTra.Design.StringEditor), 
 		typeof(System.Drawing.Design.UITypeEditor))
 		]
 		public string FocusEnter

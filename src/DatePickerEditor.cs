@@ -215,7 +215,7 @@ namespace BraleTra
 		/// <summary>
 		/// Specifies a background image for the calendar.
 		/// </summary>				
-		[Editor(typeof(BRIRENEXImgURLEditor),typeof(System.Drawing.Design.UITypeEditor)),
+		[Editor(typeof(BraleTra.Design.ImageUrlEditor),typeof(System.Drawing.Design.UITypeEditor)),
 		Category("Calendar Appearance"),Browsable(true),Description("Specifies a background image for the calendar.")]
 		public string BackgroundImage
 		{
@@ -420,7 +420,7 @@ namespace BraleTra
 		/// <summary>
 		/// Set the image for the datepicker dropdown.
 		/// </summary>
-		[Editor(typeof(BRIRENEXImgURLEditor),typeof(System.Drawing.Design.UITypeEditor)),Browsable(true),Category("Appearance"),Description("Set the image for the datepicker dropdown.")]
+		[Editor(typeof(BraleTra.Design.ImageUrlEditor),typeof(System.Drawing.Design.UITypeEditor)),Browsable(true),Category("Appearance"),Description("Set the image for the datepicker dropdown.")]
 		public string DropDownImage
 		{
 			get {
@@ -644,7 +644,7 @@ namespace BraleTra
 		/// <summary>
 		/// Specifies the name of the days.
 		/// </summary>
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content),EditorAttribute(typeof(BRIRENEXListItemEditor),typeof(System.Drawing.Design.UITypeEditor)),
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content),EditorAttribute(typeof(BraleTra.Design.ListItemEditor),typeof(System.Drawing.Design.UITypeEditor)),
 		NotifyParentProperty(true),PersistenceMode(PersistenceMode.InnerProperty),RefreshProperties(RefreshProperties.All),Category("Appearance"),Description("Specifies the name of the days.")]
 		public ListItemCollection NameOfDays
 		{
@@ -656,7 +656,7 @@ namespace BraleTra
 		/// <summary>
 		/// Specifies the name of the months.
 		/// </summary>
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content),EditorAttribute(typeof(BRIRENEXListItemEditor),typeof(System.Drawing.Design.UITypeEditor)),
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content),EditorAttribute(typeof(BraleTra.Design.ListItemEditor),typeof(System.Drawing.Design.UITypeEditor)),
 		NotifyParentProperty(true),PersistenceMode ( PersistenceMode.InnerProperty),RefreshProperties(RefreshProperties.All),Category("Appearance"),Description("Specifies the name of the months.")]
 		public ListItemCollection NameOfMonths
 		{

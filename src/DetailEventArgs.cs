@@ -88,4 +88,6 @@ namespace BraleTra
       }
     }
   }
+
+  public delegate void DetailEventHandler(object sender, DetailEventArgs e);
 }

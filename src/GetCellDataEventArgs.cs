@@ -57,4 +57,6 @@ namespace BraleTra
       }
     }
   }
+
+  public delegate void GetCellDataEventHandler(object sender, GetCellDataEventArgs e);
 }

@@ -21,7 +21,7 @@ namespace BraleTra
         /// NotifyParentProperty marks the owning control as changed when this image is edited, so
         /// the new value is persisted with it.
         /// </summary>
-        [System.ComponentModel.Editor(typeof(BRIRENEXImgURLEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        [System.ComponentModel.Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [System.ComponentModel.NotifyParentProperty(true)]
         [System.ComponentModel.Description("Glyph for button Next Month.")]
         public string NextMonth
@@ -30,7 +30,7 @@ namespace BraleTra
             set { _NextMonth = value; }
         }
 
-        [System.ComponentModel.Editor(typeof(BRIRENEXImgURLEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        [System.ComponentModel.Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [System.ComponentModel.NotifyParentProperty(true)]
         [System.ComponentModel.Description("Glyph for button Next Year.")]
         public string NextYear
@@ -39,7 +39,7 @@ namespace BraleTra
             set { _NextYear = value; }
         }
 
-        [System.ComponentModel.Editor(typeof(BRIRENEXImgURLEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        [System.ComponentModel.Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [System.ComponentModel.NotifyParentProperty(true)]
         [System.ComponentModel.Description("Glyph for button Previous Month.")]
         public string PrevMonth
@@ -47,7 +47,7 @@ namespace BraleTra
             get { return _PrevMonth; }
             set { _PrevMonth = value; }
         }
-        [System.ComponentModel.Editor(typeof(BRIRENEXImgURLEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        [System.ComponentModel.Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [System.ComponentModel.NotifyParentProperty(true)]
         [System.ComponentModel.Description("Glyph for button Previous Year.")]
         public string PrevYear

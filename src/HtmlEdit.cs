@@ -150,7 +150,7 @@ namespace BraleTra
 		DescriptionAttribute("Specifies the lines displayed when running the editor."),
       CategoryAttribute("Appearance"),                              
 		PersistenceMode(PersistenceMode.InnerProperty),
-		Editor(typeof(BRIRENEXListItemEditor),typeof(System.Drawing.Design.UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ListItemEditor),typeof(System.Drawing.Design.UITypeEditor)),
 		DesignerSerializationVisibility(DesignerSerializationVisibility.Content)
 		]
 		public ListItemCollection Lines

@@ -95,7 +95,7 @@ namespace BraleTra
 		/// as a plain string.
 		/// </summary>
 		[  
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Browsable(true),
 		NotifyParentProperty(true),
 		Description("Image for active row indicator.") 
@@ -107,7 +107,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Browsable(true),
 		NotifyParentProperty(true),
 		Description("Image for active row indicator in AlwaysEdit mode.") 
@@ -119,7 +119,7 @@ namespace BraleTra
 		}
 		
 		[  
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Browsable(true),
 		NotifyParentProperty(true),
 		Description("Image for edit mode.") 
@@ -131,7 +131,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Browsable(true),
 		NotifyParentProperty(true),
 		Description("Image for opened node.") 
@@ -143,7 +143,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Browsable(true),
 		NotifyParentProperty(true),
 		Description("Image for closed node.") 
@@ -155,7 +155,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Browsable(true),
 		NotifyParentProperty(true),
 		Description("Image for checked bitmapped checkbox.") 
@@ -169,7 +169,7 @@ namespace BraleTra
 		}
 	
 		[  
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Browsable(true),
 		NotifyParentProperty(true),
 		Description("Image for unchecked bitmapped checkbox.") 
@@ -182,7 +182,7 @@ namespace BraleTra
 		}
 
 		[  
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		NotifyParentProperty(true),
 		Browsable(true),
 		Description("Image for post button.") 
@@ -194,7 +194,7 @@ namespace BraleTra
 		}
 		
 		[  
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Browsable(true),
 		NotifyParentProperty(true),
 		Description("Image for cancel button.") 

@@ -1,3 +1,4 @@
+using BraleTra.Design;
 using System;
 using System.Drawing.Design;
 using System.ComponentModel;
@@ -277,4 +278,45 @@ namespace BraleTra
 		} 
 	}
 
+	/// <summary>
+	/// Picks the ID of the control whose value a FormulaPart of a CalculatingLabel reads.
+	/// </summary>
+	public class CalculatingLabelEditor: System.Drawing.Design.UITypeEditor
+	{
+		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+		{
+			if( context != null)
+				return UITypeEditorEditStyle.Modal;
+
+			return base.GetEditStyle (context);
+		}
+
+		public override object EditValue(ITypeDescriptorContext context, IServiceProvider serviceprovider, object value)
+		{
+			if (context != null && serviceprovider != null)
+			{
+				IWindowsFormsEditorService srv = (IWindowsFormsEditorService)serviceprovider.GetService(typeof(IWindowsFormsEditorService));
+
+				if (srv != null)
+				{
+					SelList list = new SelList();
+					list.LabelCaption = "Select control";
+
+					foreach (object c in context.Container.Components)
+						if (c is System.Web.UI.Control && !(c is CalculatingLabel))
+							list.ListItems.Add(((System.Web.UI.Control)c).ID);
+
+					int i = list.ControlListBox.Items.IndexOf((string)value);
+					list.ControlListBox.SelectedIndex = i >= 0 ? i : (list.ListItems.Count > 0 ? 0 : -1);
+
+					if (srv.ShowDialog(list) == DialogResult.OK && list.ControlListBox.SelectedItem != null)
+					{
+						value = list.ControlListBox.SelectedItem.ToString();
+						context.OnComponentChanged();
+					}
+				}
+			}
+			return value;
+		}
+	}
 }

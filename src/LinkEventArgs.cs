@@ -23,4 +23,6 @@ namespace BraleTra
     public int Index
     { get { return FIndex; } }
   }
+
+  public delegate void LinkEventHandler(object sender, LinkEventArgs e);
 }

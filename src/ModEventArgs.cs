@@ -58,4 +58,6 @@ namespace BraleTra
     }
 
   }
+
+  public delegate void ModEventHandler(object sender, ModEventArgs e);
 }

@@ -105,7 +105,7 @@ namespace BraleTra
             set { fBackColorTo = value; }
         }
 
-        [Category("Appearance"), Editor(typeof(BraleTra.BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Category("Appearance"), Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         public string BackgroundImageURL
         {
             get { return fBackgroundImageURL; }
@@ -242,14 +242,14 @@ namespace BraleTra
             get { return fPanels; }
         }
 
-        [Category("Appearance"), Description("Sets the image to use for the down scroll button."), Editor(typeof(BraleTra.BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Category("Appearance"), Description("Sets the image to use for the down scroll button."), Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         public string ScrollButtonDown
         {
             get { return fScrollButtonDown; }
             set { fScrollButtonDown = value; }
         }
 
-        [Category("Appearance"), Description("Sets the image to use for the up scroll button."), Editor(typeof(BraleTra.BRIRENEXImgURLEditor), typeof(UITypeEditor))]
+        [Category("Appearance"), Description("Sets the image to use for the up scroll button."), Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]
         public string ScrollButtonUp
         {
             get { return fScrollButtonUp; }

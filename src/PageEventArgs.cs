@@ -29,4 +29,6 @@ namespace BraleTra
       }
     }
   }
+
+  public delegate void PageEventHandler(object sender, PageEventArgs e);
 }

@@ -29,4 +29,6 @@ namespace BraleTra
       }
     }
   }
+
+  public delegate void RowEventHandler(object sender, RowEventArgs e);
 }

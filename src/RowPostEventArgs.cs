@@ -44,4 +44,6 @@ namespace BraleTra
     }
  
   }
+
+  public delegate void RowPostEventHandler(object sender, RowPostEventArgs e);
 }

@@ -35,7 +35,7 @@ namespace BraleTra
 		[Description("Set Background Image.")]
 		[Category("Appearance")]
 		[Browsable(true)]
-		[Editor(typeof(BRIRENEXImgURLEditor),typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor(typeof(BraleTra.Design.ImageUrlEditor),typeof(System.Drawing.Design.UITypeEditor))]
 		public string BackgroundImage
 		{
 			get
@@ -262,7 +262,7 @@ namespace BraleTra
 		[Description("Set scroll button up image.")]
 		[Category("Appearance")]
 		[Browsable(true)]
-		[Editor(typeof(BRIRENEXImgURLEditor),typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor(typeof(BraleTra.Design.ImageUrlEditor),typeof(System.Drawing.Design.UITypeEditor))]
 		public string ScrollButtonUp
 		{
 			get
@@ -278,7 +278,7 @@ namespace BraleTra
 		[Description("Set scroll button down image.")]
 		[Category("Appearance")]
 		[Browsable(true)]
-		[Editor(typeof(BRIRENEXImgURLEditor),typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor(typeof(BraleTra.Design.ImageUrlEditor),typeof(System.Drawing.Design.UITypeEditor))]
 		public string ScrollButtonDown
 		{
 			get
@@ -353,7 +353,7 @@ namespace BraleTra
 
 		[Description("Specifies the list of messages")]
 		[Category("Misc")]
-		[Editor(typeof(BRIRENEXListItemEditor), typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor(typeof(BraleTra.Design.ListItemEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		[PersistenceMode(PersistenceMode.InnerProperty)]
 		public ListItemCollection MessageList

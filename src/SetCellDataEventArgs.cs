@@ -57,4 +57,6 @@ namespace BraleTra
       }
     }
   }
+
+  public delegate void SetCellDataEventHandler(object sender, SetCellDataEventArgs e);
 }

@@ -267,7 +267,7 @@ namespace BraleTra
 		[Browsable(true),
 		Category("Appearance"),
 		Description("Button when panel is collapsed."),
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]		
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]		
 		public string ButtonCollapsed
 		{
 			get
@@ -284,7 +284,7 @@ namespace BraleTra
 		[Browsable(true),
 		Category("Appearance"),
 		Description("Button when panel is expanded."),
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor))]		
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor))]		
 		public string ButtonExpanded
 		{
 			get
@@ -351,7 +351,7 @@ namespace BraleTra
 		DesignerSerializationVisibility(DesignerSerializationVisibility.Content),
 		Category("Appearance"),
 		Description("Specifies the list of messages"),
-		Editor(typeof(BRIRENEXListItemEditor),
+		Editor(typeof(BraleTra.Design.ListItemEditor),
 		typeof(UITypeEditor))]
 		public ListItemCollection MessageList
 		{

@@ -75,7 +75,7 @@ namespace BraleTra
 		[  
 		NotifyParentProperty(true),
 		Browsable(true),
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Description("Set Image on Ascending order.") 
 		]
 		public string Ascending
@@ -93,7 +93,7 @@ namespace BraleTra
 		[  
 		NotifyParentProperty(true),
 		Browsable(true),
-		Editor(typeof(BRIRENEXImgURLEditor), typeof(UITypeEditor)),
+		Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(UITypeEditor)),
 		Description("Set Image on Descending order.") 
 		]
 		public string Descending

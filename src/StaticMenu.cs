@@ -157,7 +157,7 @@ namespace BraleTra
 
     [Category("Appearance"),Description("Set the menu topics."),
     DesignerSerializationVisibility(DesignerSerializationVisibility.Content),
-    PersistenceMode(PersistenceMode.InnerDefaultProperty),Editor(typeof(BRIRENEXListItemEditor),typeof(UITypeEditor))]
+    PersistenceMode(PersistenceMode.InnerDefaultProperty),Editor(typeof(BraleTra.Design.ListItemEditor),typeof(UITypeEditor))]
     public ListItemCollection Topics
     { get { return (ListItemCollection)this.ViewState["FTopics"]; } }
 

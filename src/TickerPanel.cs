@@ -148,7 +148,7 @@ namespace BraleTra
 
 		[Category("Appearance"),
 		Description("Button when panel is expanded."),
-		Editor(typeof(BRIRENEXImgURLEditor),typeof(UITypeEditor))]
+		Editor(typeof(BraleTra.Design.ImageUrlEditor),typeof(UITypeEditor))]
 		[Browsable(true)]
 		public string ButtonExpanded
 		{
@@ -165,7 +165,7 @@ namespace BraleTra
 
 		[Category("Appearance"),
 		Description("Button when panel is collapsed."),
-		Editor(typeof(BRIRENEXImgURLEditor),typeof(UITypeEditor))]
+		Editor(typeof(BraleTra.Design.ImageUrlEditor),typeof(UITypeEditor))]
 		[Browsable(true)]
 		public string ButtonCollapsed
 		{
@@ -263,7 +263,7 @@ namespace BraleTra
 		[PersistenceMode(PersistenceMode.InnerDefaultProperty)]
 		[Category("Appearance"),
 		Description("Specifies the list of messages"),
-		Editor(typeof (BRIRENEXListItemEditor),typeof (UITypeEditor))]
+		Editor(typeof (BraleTra.Design.ListItemEditor),typeof (UITypeEditor))]
 		public ListItemCollection MessageList 
 		{
 			get 

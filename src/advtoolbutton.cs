@@ -167,7 +167,7 @@ using System.Runtime.CompilerServices;
     [
     Category("Behavior"),
     Description("The code executed on Click."),
-	  Editor(typeof(BRIRENEXStringEditor), typeof(System.Drawing.Design.UITypeEditor))
+	  Editor(typeof(BraleTra.Design.StringEditor), typeof(System.Drawing.Design.UITypeEditor))
     ]
     public string ClientEvent
     {
@@ -207,7 +207,7 @@ using System.Runtime.CompilerServices;
     [
     Category("Appearance"),
     Description("The image to be shown on the button."),
-	  Editor(typeof(BRIRENEXImgURLEditor), typeof(System.Drawing.Design.UITypeEditor))
+	  Editor(typeof(BraleTra.Design.ImageUrlEditor), typeof(System.Drawing.Design.UITypeEditor))
     ]
     public string Image
     {

@@ -250,4 +250,6 @@ namespace BraleTra
       }
     }
   }
+
+  public delegate void CollectionChangeEventHandler(object sender, CollectionChangeEventArgs e);
 }

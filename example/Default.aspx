@@ -1,0 +1,18 @@
+<%@ Page Language="C#" %>
+<%@ Register TagPrefix="bt" Namespace="BraleTra" Assembly="BraleTra" %>
+<script runat="server">
+  void Page_Load(object sender, EventArgs e)
+  {
+    if (IsPostBack) Result.Text = "Posted back: " + Edit1.Text;
+  }
+</script>
+<html>
+<head><title>BraleTra example</title></head>
+<body>
+  <form id="form1" runat="server">
+    <p>AdvEdit: <bt:AdvEdit id="Edit1" runat="server" /></p>
+    <p><asp:Button id="Send" runat="server" Text="Send" /></p>
+    <p><asp:Label id="Result" runat="server" /></p>
+  </form>
+</body>
+</html>
