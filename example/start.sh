@@ -1,13 +1,13 @@
 #!/bin/sh
 # Builds BraleTra.dll, copies it into example/bin and serves the example with
 # fastcgi-mono-server4 behind nginx on 127.0.0.1:$PORT (8080 by default).
-# Stop both with: kill $(cat /tmp/braletra-example/*.pid)
+# Stop both with: kill $(cat /tmp/braletra-example-$PORT/*.pid)
 set -e
 cd "$(dirname "$0")"
 SITE="$(pwd)"
 PORT="${PORT:-8080}"
 FCGI_PORT="${FCGI_PORT:-9000}"
-RUN=/tmp/braletra-example
+RUN=/tmp/braletra-example-$PORT
 dotnet build ../src/BraleTra.csproj -c Release -o "$RUN/build" >/dev/null
 mkdir -p bin "$RUN"
 cp "$RUN/build/BraleTra.dll" bin/
