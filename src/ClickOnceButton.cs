@@ -68,10 +68,10 @@ namespace BraleTra
 			string s="";
 			
 			s = u.StyleToString(this.ControlStyle);
-			// Width.Value and Height.Value are written with no unit. A width of 65 pixels becomes
-			// "width:65;".
-			s+="width:"+Width.Value.ToString()+";";
-			s+="height:"+Height.Value.ToString()+";";
+			// Width and Height are written with their unit. An unset height gives "height:;", which
+			// the browser ignores.
+			s+="width:"+Width.ToString()+";";
+			s+="height:"+Height.ToString()+";";
 			
 			this.RenderBeginTag(output);
 			this.RenderContents(output);

@@ -64,9 +64,10 @@ namespace BraleTra
 			output.AddStyleAttribute(HtmlTextWriterStyle.FontSize,"10");
 		}
 		
-  	RenderBeginTag(output);  	
+	  // ctRaw writes the code lines with no enclosing tag.
+	  if (CodeType != TCodeType.ctRaw) RenderBeginTag(output);
 		RenderContents(output);
-		RenderEndTag(output);			
+	  if (CodeType != TCodeType.ctRaw) RenderEndTag(output);
 	}
 
 	protected override void RenderContents(HtmlTextWriter writer)

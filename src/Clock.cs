@@ -68,10 +68,8 @@ namespace BraleTra
 		    output.WriteLine(DateTime.Now.Hour.ToString() + ":" + m);
 		} else
 	  { 	  	
-  	// Colons are removed from UniqueID to build a valid JavaScript function name. The same
-  	// stripped id is used for getElementById, though the span's rendered id comes from the base
-  	// control.
-  	output.Write("\n<script language='JavaScript1.2'> \n  function " + this.UniqueID.Replace(":","") + "Tick() {\n  lbl = document.getElementById('" + this.UniqueID.Replace(":","") + "')\n  var now = new Date()\n  var ms = '' + now.getMinutes()\n  if (ms.length == 1) ms = '0' + ms;\n ");
+  	// The function name and the span lookup are both built from the rendered ClientID.
+  	output.Write("\n<script language='JavaScript1.2'> \n  function " + this.ClientID + "Tick() {\n  lbl = document.getElementById('" + this.ClientID + "')\n  var now = new Date()\n  var ms = '' + now.getMinutes()\n  if (ms.length == 1) ms = '0' + ms;\n ");
   	
 		if (ShowSeconds)
   	 output.Write(" var ss = '' + now.getSeconds()\n  if (ss.length == 1) ss = '0' + ss;\n  lbl.innerHTML = now.getHours() + ':' + ms + ':' + ss;\n ");
@@ -84,7 +82,7 @@ namespace BraleTra
 		 output.Write(" lbl.style.background = '"+RGBtoHex(BackColor)+"';\n ");		 
 		 
   	// Reschedules itself every 500 ms, so a seconds change shows within half a second.
-  	output.Write(" lbl.style.color = '"+RGBtoHex(this.ForeColor)+"';\n  lbl.style.fontFamily = '"+Font.Name+"';\n  setTimeout(\""+this.UniqueID.Replace(":","")+"Tick()\", 500);\n  } \n </script>\n\n");
+  	output.Write(" lbl.style.color = '"+RGBtoHex(this.ForeColor)+"';\n  lbl.style.fontFamily = '"+Font.Name+"';\n  setTimeout(\""+this.ClientID+"Tick()\", 500);\n  } \n </script>\n\n");
   	}
 		
 		RenderContents(output);
@@ -95,8 +93,9 @@ namespace BraleTra
 	{	 
 	 base.OnPreRender(e);	 
 	 	 // The startup script starts the first tick after the span exists. Keying it by the
-	 	 // stripped id gives each clock its own registration.
-	 	 this.Page.RegisterStartupScript(this.UniqueID.Replace(":",""),"\n<script language=\"JavaScript\">"+this.UniqueID.Replace(":","")+"Tick();</script>\n");
+	 	 // client id gives each clock its own registration; reading ClientID here also gives a
+	 	 // clock without an ID the id its span renders.
+	 	 this.Page.RegisterStartupScript(this.ClientID,"\n<script language=\"JavaScript\">"+this.ClientID+"Tick();</script>\n");
 	}
 
 

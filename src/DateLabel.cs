@@ -63,9 +63,9 @@ namespace BraleTra
 				// This only defines the Tick function; the startup script from OnPreRender calls
 				// it after the span exists.
 				output.Write("<script language='JavaScript1.2'> \n");
-				output.Write("  function "+this.ID+"Tick() {\n");
+				output.Write("  function "+this.ClientID+"Tick() {\n");
 				output.Write("  lbl = document.getElementById('");
-				output.Write(this.ID);
+				output.Write(this.ClientID);
 				output.Write("')\n");
 				output.Write("  var now = new Date()\n");
 				output.Write("  var ye = '' + now.getFullYear()\n");
@@ -87,8 +87,8 @@ namespace BraleTra
 		protected override void OnPreRender(System.EventArgs e)
 		{
 			base.OnPreRender (e);
-			// Registered under the control ID, so one call is made per ID.
-			this.Page.RegisterStartupScript(this.ID, "<script language=\"JavaScript\">"+this.ID+"Tick();</script>");
+			// Registered under the client id, so one call is made per label.
+			this.Page.RegisterStartupScript(this.ClientID, "<script language=\"JavaScript\">"+this.ClientID+"Tick();</script>");
 		}
 	}
 }

@@ -94,8 +94,7 @@ namespace BraleTra
 				writer.WriteLine("  document.body.scrollTop = " + this.ViewState["ScrollTop"].ToString() + ";");
 				writer.WriteLine("  document.body.scrollLeft = " + this.ViewState["ScrollLeft"].ToString() + ";");
 				writer.WriteLine(" } else {");
-				writer.WriteLine("  window.pageYOffset = " + this.ViewState["ScrollTop"].ToString() + ";");
-				writer.WriteLine("  window.pageXOffset = " + this.ViewState["ScrollLeft"].ToString() + ";");
+				writer.WriteLine("  window.scrollTo(" + this.ViewState["ScrollLeft"].ToString() + ", " + this.ViewState["ScrollTop"].ToString() + ");");
 				writer.WriteLine(" }");
 				// Every 500 ms the current offsets are copied into the hidden field as "top|left",
 				// for example "120|0", which LoadPostData splits apart on the next postback.

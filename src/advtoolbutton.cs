@@ -747,7 +747,7 @@ function atb_Create(text,image,fs,background,backgroundto,backgd,hot,hotto,hotgd
   if (clk != """")
     ses = clk;
 	//if (ce != """")
-		ces = ce + ""cef("" + ses + "");"";
+		ces = ce + ""cef('"" + ses + ""');"";
   
   var simage = """";
   if (image != """") 

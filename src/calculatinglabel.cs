@@ -216,7 +216,7 @@ namespace BraleTra
         s = s+"  document.getElementById('"+part.Control+"').onchange = "+this.UniqueID.Replace(":","")+"showresult;\n";
       }
       s = s+"</script> \n";
-      this.Page.RegisterStartupScript(this.UniqueID.Replace(":",""), s);
+      this.Page.RegisterStartupScript(this.ClientID, s);
     }
 
 		protected override void Render(HtmlTextWriter output)
@@ -229,9 +229,9 @@ namespace BraleTra
         // as its first id segment, an underscore and ctrl.ID, to compare with part.Control.
         foreach (Control ctrl in this.Parent.Controls)
         {
-          if (ctrl.UniqueID.IndexOf(":") > 0)
+          if (ctrl.UniqueID.IndexOf("$") > 0)
           {
-            string[] sp = ctrl.UniqueID.Split(':');
+            string[] sp = ctrl.UniqueID.Split('$');
             uid = sp[0]+"_"+ctrl.ID;
           }
           else
@@ -255,14 +255,12 @@ namespace BraleTra
       // for example "a+b" with 2 and 3 gives 5.
       output.Write("\tresult = eval(formula);\n\n");
       if (this.BackColor!=System.Drawing.Color.Empty)
-        output.Write("document.getElementById(\""+this.UniqueID.Replace(":","")+"\").style.background = '"+ColorTranslator.ToHtml(this.BackColor)+"'; \n");
+        output.Write("document.getElementById(\""+this.ClientID+"\").style.background = '"+ColorTranslator.ToHtml(this.BackColor)+"'; \n");
       if (this.ForeColor!=System.Drawing.Color.Empty)
-        output.Write("document.getElementById(\""+this.UniqueID.Replace(":","")+"\").style.color = '"+ColorTranslator.ToHtml(this.ForeColor)+"'; \n");
+        output.Write("document.getElementById(\""+this.ClientID+"\").style.color = '"+ColorTranslator.ToHtml(this.ForeColor)+"'; \n");
       if (this.Font.Name != string.Empty)
-        output.Write("document.getElementById(\""+this.UniqueID.Replace(":","")+"\").style.fontFamily = '"+this.Font.Name+"'; \n");
-      // Here colons become underscores, while other ids drop them, so this element id follows a
-      // different pattern from the function and hidden-field ids.
-      output.Write("\tdocument.getElementById(\""+this.UniqueID.Replace(":","_")+"\").innerHTML = result;\n}\n</script>\n");
+        output.Write("document.getElementById(\""+this.ClientID+"\").style.fontFamily = '"+this.Font.Name+"'; \n");
+      output.Write("\tdocument.getElementById(\""+this.ClientID+"\").innerHTML = result;\n}\n</script>\n");
       
       string Frm = this.Formula;
       // Tokens are replaced in list order, so a token that occurs inside a later part's control id
