@@ -90,7 +90,7 @@ namespace BraleTra
 				// The function names are prefixed with ID so that two instances on one page do not
 				// overwrite each other's scripts.
 				writer.WriteLine("function " + this.ID + "startPolling(){");
-				writer.WriteLine(" if (!window.pageYOffset) {");
+				writer.WriteLine(" if (window.pageYOffset == undefined) {");
 				writer.WriteLine("  document.body.scrollTop = " + this.ViewState["ScrollTop"].ToString() + ";");
 				writer.WriteLine("  document.body.scrollLeft = " + this.ViewState["ScrollLeft"].ToString() + ";");
 				writer.WriteLine(" } else {");
@@ -102,7 +102,7 @@ namespace BraleTra
 				writer.WriteLine(" }");
 				writer.WriteLine("");
 				writer.WriteLine("function " + this.ID + "ScrollPos() {");
-				writer.WriteLine(" if (!window.pageYOffset) {");
+				writer.WriteLine(" if (window.pageYOffset == undefined) {");
 				writer.WriteLine("	document.getElementById(\"" + this.UniqueID + "ST\").value = document.body.scrollTop;");
 				writer.WriteLine("	document.getElementById(\"" + this.UniqueID + "ST\").value += '|' + document.body.scrollLeft;");
 				writer.WriteLine("} else {");

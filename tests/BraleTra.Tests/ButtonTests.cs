@@ -185,7 +185,8 @@ namespace BraleTra.Tests
 			PageHost host = new PageHost((page, form) => { ScrollBarPersistence s = new ScrollBarPersistence(); s.ID = "sp"; form.Controls.Add(s); });
 			Assert.Contains("name=\"spST\"", host.Get());
 			host.Post(new NameValueCollection { { "spST", "120|30" } });
-			Assert.Contains("document.body.scrollTop = 120;", host.Html);
+			// browsers with pageYOffset (standards mode too) restore through scrollTo
+			Assert.Matches("if \\(window.pageYOffset == undefined\\) \\{\\s+document.body.scrollTop = 120;", host.Html);
 			Assert.Contains("window.scrollTo(30, 120);", host.Html);
 			host.Post(new NameValueCollection { { "spST", "x|30" } });
 			Assert.Contains("window.scrollTo(30, 120);", host.Html);
