@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.SessionState;
 using System.Drawing.Design;
+using OutlookBarEventArgs = BraleTra.ExchangeBarEventArgs;
 
 
 namespace BraleTra
