@@ -964,7 +964,6 @@ namespace BraleTra
         Glyph = string.Empty;
         Hints = string.Empty;
         Values = string.Empty;
-        Texts = string.Empty;
         if (SelectedIndex != -1)
         {
           AdvSelectorItem Item = (AdvSelectorItem)(Items[this.SelectedIndex]);
@@ -1079,7 +1078,7 @@ namespace BraleTra
             (DropDown.BackColorTo != Color.Empty))
         {
           int temp = 0;
-          if (DropDown.GradientDirection == BraleTra.AdvSelectorDropDown.EGradientDirection.Horizontal)
+          if (DropDown.GradientDirection == BraleTra.GradientDirection.Horizontal)
           {
             temp = 1;
           }
@@ -1102,7 +1101,7 @@ namespace BraleTra
               (DropDown.CaptionColorTo != Color.Empty))
           {
             int temp = 0;
-            if (DropDown.CaptionGradientDirection == BraleTra.AdvSelectorDropDown.EGradientDirection.Horizontal)
+            if (DropDown.CaptionGradientDirection == BraleTra.GradientDirection.Horizontal)
             {
               temp = 1;
             }

@@ -57,5 +57,56 @@ namespace BraleTra.Tests
 			html = host.Post(new NameValueCollection { { "barAP", "0" } });
 			Assert.Contains("bar_activateTab(0,true)", html);
 		}
+
+#if ADVSELECTOR // AdvSelector builds once BaseCollection.cs does (it needs grid.cs's CollectionChangeEventArgs)
+		static void AddColors(AdvSelector sel)
+		{
+			sel.AddItem(AdvSelectorItem.ItemType.Color, "Automatic", "", "", System.Drawing.Color.Black, "", AdvSelectorItem.ItemSize.Full);
+			sel.AddItem(AdvSelectorItem.ItemType.Color, "", "", "Red", System.Drawing.Color.Red, "", AdvSelectorItem.ItemSize.Normal);
+			sel.AddItem(AdvSelectorItem.ItemType.Custom, "Blue", "b", "", System.Drawing.Color.Blue, "", AdvSelectorItem.ItemSize.Normal);
+		}
+
+		[Fact]
+		public void AdvSelectorTakesThePickedItemAndRaisesClick()
+		{
+			AdvSelector sel = null;
+			bool clicked = false;
+			PageHost host = new PageHost((page, form) =>
+			{
+				sel = new AdvSelector(); sel.ID = "sel"; sel.ShowSelectedText = true; AddColors(sel);
+				sel.Click += (s, e) => clicked = true;
+				form.Controls.Add(sel);
+			});
+			string html = host.Get();
+			Assert.Contains("function asi_Create(", html);
+			Assert.Contains("'Automatic','#000000');selcef('sel');", html);
+			Assert.Contains("asi_Create('AdvSelector',", html);
+			Assert.Equal("-1", host.Field("selSI"));
+
+			html = host.Post(new NameValueCollection { { "selSI", "2" } }, "sel", "btnclick");
+			Assert.True(clicked);
+			Assert.Equal(2, sel.SelectedIndex);
+			Assert.Equal("b", host.Field("selCV"));
+			Assert.Contains("asi_Create('Blue',", html);
+		}
+
+		[Fact]
+		public void AdvSelectorKeepsItemsDropDownAndPopupPositionOverPostbacks()
+		{
+			AdvSelector sel = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				sel = new AdvSelector(); sel.ID = "sel";
+				if (!page.IsPostBack) { AddColors(sel); sel.DropDown.Columns = 3; }
+				form.Controls.Add(sel);
+			});
+			host.Get();
+			string html = host.Post(new NameValueCollection { { "selSI", "1" }, { "selSST", "40px" }, { "selSSL", "" } });
+			Assert.Equal(3, sel.Items.Count);
+			Assert.Contains("width:" + (80 * 3 + 2 * 3 + 9) + ";", html);
+			Assert.Contains("document.getElementById('selpopup').style.top = '40px';", html);
+			Assert.Equal("40px", host.Field("selSST"));
+		}
+#endif
 	}
 }
