@@ -1,0 +1,112 @@
+using System.Collections.Specialized;
+using Xunit;
+
+namespace BraleTra.Tests
+{
+	public class SelectorAndBarTests
+	{
+		[Fact]
+		public void OutlookbarFillsDefaultPanelsAndChangesPanelOnPostback()
+		{
+			Outlookbar bar = null;
+			ExchangeBarEventArgs changed = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				bar = new Outlookbar(); bar.ID = "bar"; form.Controls.Add(bar);
+				bar.OnPanelChange += (s, e) => changed = e;
+			});
+			string html = host.Get();
+			Assert.DoesNotContain("outlookbar", html);
+			Assert.DoesNotContain("<#SETTINGS>", html);
+			Assert.Contains("outlooktab_start('','Panel 2','JSCRIPT:activepanel_bar_2()')", html);
+			Assert.Contains("__doPostBack('bar','CHANGE1#", html);
+			Assert.Contains("bar_activateTab(0,true)", html);
+
+			html = host.Post(new NameValueCollection { { "barAP", "1" } }, "bar", "CHANGE1#0");
+			Assert.Equal(2, changed.PanelIndex);
+			Assert.Contains("bar_activateTab(1,true)", html);
+			html = host.Post(new NameValueCollection { { "barAP", "" } });
+			Assert.Contains("bar_activateTab(1,true)", html);
+		}
+
+		[Fact]
+		public void OutlookbarKeepsPanelsInSessionAndRaisesItemClick()
+		{
+			Outlookbar bar = null;
+			ExchangeBarEventArgs clicked = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				bar = new Outlookbar(); bar.ID = "bar"; form.Controls.Add(bar);
+				bar.OnItemClick += (s, e) => clicked = e;
+				if (page.IsPostBack) return;
+				OutlookPanel panel = new OutlookPanel(); panel.Caption = "Mail"; bar.Panels.Add(panel);
+				panel = new OutlookPanel(); panel.Caption = "Notes"; bar.Panels.Add(panel);
+				foreach (string c in new[] { "A", "", "C" })
+				{
+					OutlookItem item = new OutlookItem(); item.Caption = c; item.Script = "run" + c + "();"; panel.Items.Add(item);
+				}
+			});
+			string html = host.Get();
+			Assert.Contains("runC();__doPostBack('bar','ITEMCLICK1#2')", html);
+
+			html = host.Post(new NameValueCollection { { "barAP", "0" } }, "bar", "ITEMCLICK1#2");
+			Assert.Equal(2, clicked.PanelIndex);
+			Assert.Equal(3, clicked.ItemIndex);
+			Assert.Contains("outlooktab_start('','Notes'", html);
+			Assert.Contains("bar_activateTab(1,true)", html);
+			html = host.Post(new NameValueCollection { { "barAP", "0" } });
+			Assert.Contains("bar_activateTab(0,true)", html);
+		}
+
+#if ADVSELECTOR // AdvSelector builds once BaseCollection.cs does (it needs grid.cs's CollectionChangeEventArgs)
+		static void AddColors(AdvSelector sel)
+		{
+			sel.AddItem(AdvSelectorItem.ItemType.Color, "Automatic", "", "", System.Drawing.Color.Black, "", AdvSelectorItem.ItemSize.Full);
+			sel.AddItem(AdvSelectorItem.ItemType.Color, "", "", "Red", System.Drawing.Color.Red, "", AdvSelectorItem.ItemSize.Normal);
+			sel.AddItem(AdvSelectorItem.ItemType.Custom, "Blue", "b", "", System.Drawing.Color.Blue, "", AdvSelectorItem.ItemSize.Normal);
+		}
+
+		[Fact]
+		public void AdvSelectorTakesThePickedItemAndRaisesClick()
+		{
+			AdvSelector sel = null;
+			bool clicked = false;
+			PageHost host = new PageHost((page, form) =>
+			{
+				sel = new AdvSelector(); sel.ID = "sel"; sel.ShowSelectedText = true; AddColors(sel);
+				sel.Click += (s, e) => clicked = true;
+				form.Controls.Add(sel);
+			});
+			string html = host.Get();
+			Assert.Contains("function asi_Create(", html);
+			Assert.Contains("'Automatic','#000000');selcef('sel');", html);
+			Assert.Contains("asi_Create('AdvSelector',", html);
+			Assert.Equal("-1", host.Field("selSI"));
+
+			html = host.Post(new NameValueCollection { { "selSI", "2" } }, "sel", "btnclick");
+			Assert.True(clicked);
+			Assert.Equal(2, sel.SelectedIndex);
+			Assert.Equal("b", host.Field("selCV"));
+			Assert.Contains("asi_Create('Blue',", html);
+		}
+
+		[Fact]
+		public void AdvSelectorKeepsItemsDropDownAndPopupPositionOverPostbacks()
+		{
+			AdvSelector sel = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				sel = new AdvSelector(); sel.ID = "sel";
+				if (!page.IsPostBack) { AddColors(sel); sel.DropDown.Columns = 3; }
+				form.Controls.Add(sel);
+			});
+			host.Get();
+			string html = host.Post(new NameValueCollection { { "selSI", "1" }, { "selSST", "40px" }, { "selSSL", "" } });
+			Assert.Equal(3, sel.Items.Count);
+			Assert.Contains("width:" + (80 * 3 + 2 * 3 + 9) + ";", html);
+			Assert.Contains("document.getElementById('selpopup').style.top = '40px';", html);
+			Assert.Equal("40px", host.Field("selSST"));
+		}
+#endif
+	}
+}
