@@ -223,7 +223,7 @@ namespace BraleTra
                 sabAttr += "border:" + this.DropDown.BorderWidth + " " + this.DropDown.BorderStyle + " " + RGBtoHex(this.DropDown.BorderColor) + ";display:none;position:absolute;z-index:9999;background:" + RGBtoHex(this.DropDown.BackColor) + ";color:" + RGBtoHex(this.DropDown.ForeColor) + ";width:auto;height:auto;padding:2px;cursor:pointer;";
 
                 int GradientDirection = 0;
-                if (this.DropDown.GradientDirection == GradDirection.Horizontal)
+                if (this.DropDown.GradientDirection == BraleTra.GradientDirection.Horizontal)
                     GradientDirection = 1;
                 // The gradient filter is added only when both colours are set. GradientType is 1
                 // for horizontal and 0 otherwise.
@@ -629,10 +629,9 @@ namespace BraleTra
                    "  document.cookie = s;\n" +
                     " }\n";
 
-                // The fixed key "AFFCookies" registers the shared cookie helpers once per page.
-                // Each instance's Load and Save functions are inside this block, so only the first
-                // instance that registers it gets its functions.
-                Page.RegisterClientScriptBlock("AFFCookies", "<script>\n" + scriptPersist + "\n</script>");
+                // The key holds ClientID, so each instance registers its own Load and Save
+                // functions; the shared cookie helpers are repeated in each block.
+                Page.RegisterClientScriptBlock(sabCtrl + "AFFCookies", "<script>\n" + scriptPersist + "\n</script>");
             }
             // Asks for LoadPostData on every postback even though no input is named after
             // UniqueID.

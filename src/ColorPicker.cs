@@ -154,14 +154,14 @@ namespace BraleTra
     protected override void TrackViewState()
     {
       if (button != null) ViewState["Button"] = button.SaveToString();
-      if (colors != null) ViewState["Colors"] = button.SaveToString();
+      if (colors != null) ViewState["Colors"] = colors.SaveToString();
       base.TrackViewState ();
     }
 
     protected override object SaveViewState()
     {
       if (button != null) ViewState["Button"] = button.SaveToString();
-      if (colors != null) ViewState["Colors"] = button.SaveToString();
+      if (colors != null) ViewState["Colors"] = colors.SaveToString();
       return base.SaveViewState ();
     }
 

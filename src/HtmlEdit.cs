@@ -209,10 +209,9 @@ namespace BraleTra
 			if (FLst != null)
 				FFontList.LoadFromString(FLst);
 
-			Color FBackgroundColor = Color.Empty;//default color value
-			FBackgroundColor = (Color)ViewState["BackgroundColor"];
+			BackgroundColor = (Color)ViewState["BackgroundColor"];
 
-			bool FEditorEditable = (bool) ViewState["EditorEditable"];
+			EditorEditable = (bool) ViewState["EditorEditable"];
       }
         
       /// <summary>
