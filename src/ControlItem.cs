@@ -28,6 +28,14 @@ namespace BraleTra
 
     public class ControlItemCollection : CollectionBase
     {
+        /// <summary>
+        /// The page parser learns the item type of markup entries from this indexer.
+        /// </summary>
+        public ControlItem this[int index]
+        {
+            get { return (ControlItem)List[index]; }
+        }
+
         public void Add(ControlItem item)
         {
             List.Add(item);
