@@ -1,0 +1,100 @@
+using System.Collections.Specialized;
+using System.Drawing;
+using System.Web.UI.WebControls;
+using Xunit;
+
+namespace BraleTra.Tests
+{
+	public class ColorFormHtmlTests
+	{
+		[Fact]
+		public void ColorPickerPickRaisesColorChangedAndKeepsItsPalette()
+		{
+			ColorPicker cp = null;
+			ColorPickerEventArgs picked = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				cp = new ColorPicker(); cp.ID = "cp";
+				if (!page.IsPostBack) cp.Colors.Color4 = Color.FromArgb(10, 20, 30);
+				cp.OnColorChanged += (s, e) => picked = e;
+				form.Controls.Add(cp);
+			});
+			Assert.Contains("cpColorChange('#0A141E',3)", host.Get());
+			string html = host.Post(new NameValueCollection { { "cpHT", "3" } }, "cp", "3");
+			Assert.Equal(3, picked.Index);
+			Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), picked.Color.ToArgb());
+			Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), cp.Color.ToArgb());
+			Assert.Contains("cpColorChange('#0A141E',3)", html);
+		}
+
+		static AutoFormFill AddAutoFormFill(System.Web.UI.HtmlControls.HtmlForm form, string id, string box)
+		{
+			TextBox tb = new TextBox(); tb.ID = box;
+			form.Controls.Add(tb);
+			AutoFormFill aff = new AutoFormFill(); aff.ID = id;
+			ControlItem item = new ControlItem(); item.Control = box;
+			aff.FormControls.Add(item);
+			form.Controls.Add(aff);
+			return aff;
+		}
+
+		[Fact]
+		public void AutoFormFillOffersPresetsAndValuesPostedBefore()
+		{
+			PageHost host = new PageHost((page, form) => AddAutoFormFill(form, "aff", "tb").PresetValues = "#Anna");
+			Assert.Contains("affarValues[affarValues.length] = 'Anna';", host.Get());
+			string html = host.Post(new NameValueCollection { { "affHT", "Carl~" } });
+			Assert.Contains("affarValues[affarValues.length] = 'Anna';", html);
+			Assert.Contains("affarValues[affarValues.length] = 'Carl~';", html);
+		}
+
+		[Fact]
+		public void AutoFormFillInCookieModeGivesEachInstanceItsOwnLoadAndSave()
+		{
+			PageHost host = new PageHost((page, form) =>
+			{
+				AddAutoFormFill(form, "aff1", "tb1").PersistMode = AutoFormFill.PersistModes.Cookies;
+				AddAutoFormFill(form, "aff2", "tb2").PersistMode = AutoFormFill.PersistModes.Cookies;
+			});
+			string html = host.Get();
+			Assert.Contains("function aff1LoadPersistent(", html);
+			Assert.Contains("function aff1SavePersistent(", html);
+			Assert.Contains("function aff2LoadPersistent(", html);
+			Assert.Contains("function aff2SavePersistent(", html);
+		}
+
+		[Fact]
+		public void HtmlEditShowsLinesInItsTemplateAndTakesThePostedHtml()
+		{
+			HtmlEdit ed = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				ed = new HtmlEdit(); ed.ID = "ed";
+				form.Controls.Add(ed);
+				if (!page.IsPostBack) ed.Lines.Add("Hello <b>world</b>");
+			});
+			string html = host.Get();
+			Assert.Contains("function edInitialize()", html);
+			Assert.Contains("document.getElementById(\"edmyid\").value =", html);
+			Assert.DoesNotContain("<#", html);
+			Assert.Contains(">Hello &lt;b&gt;world&lt;/b&gt;</textarea>", html);
+			host.Post(new NameValueCollection { { "edHT", "new text" } });
+			Assert.Equal("new text", ed.Lines[0].Text);
+		}
+
+		[Fact]
+		public void HtmlEditKeepsBackgroundColorAndEditorEditableOverAPostback()
+		{
+			PageHost host = new PageHost((page, form) =>
+			{
+				HtmlEdit ed = new HtmlEdit(); ed.ID = "ed";
+				if (!page.IsPostBack) { ed.BackgroundColor = Color.Red; ed.EditorEditable = false; }
+				form.Controls.Add(ed);
+			});
+			host.Get();
+			string html = host.Post(new NameValueCollection { { "edHT", "x" } });
+			Assert.Contains("bgcolor=\"Red\"", html);
+			Assert.Contains("designMode = 'Off'", html);
+		}
+	}
+}
