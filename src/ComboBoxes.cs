@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Web.UI.WebControls;
 
 namespace BraleTra
 {
