@@ -152,6 +152,7 @@ namespace BraleTra
 					}
 					case Column.ColumnType.DynDatePicker:
 					{
+						id_text = id + "R" + ARow + "C" + ACol;
 						tmp_div = "<div style=\"position:relative;top:0px;z-index:" + line_count + ";\">";
 						tmp_div = tmp_div + GetDatePicker(tmp,ACol,ARow,id_text,col.Width,col.WidthType,false);
 						tmp_div = tmp_div + "</div>";
@@ -192,64 +193,64 @@ namespace BraleTra
 			string simgPrev;
 			string simgNext;
 			string simgLast;
-			PType tmpctrl = dh.PagerType;
+			PType tmpctrl = controller.PagerType;
 			switch(tmpctrl)
 			{
 				case PType.Image:
-					slinkFirst = " <a href=\"#\" onClick=\"" + this.PostBackEvent("first") + "\"><img alt=\"" + dh.HintFirst + "\" border=0 src=\"" + dh.ImgFirst + "\"></a> ";
-					simgFirst = " <img alt=\"" + dh.HintFirst + "\" border=0 src=\"" + dh.ImgFirst + "\"> ";
-					slinkPrev = " <a href=\"#\" onClick=\"" + this.PostBackEvent("prev") + "\"><img alt=\"" + dh.HintPrev + "\" border=0 src=\"" + dh.ImgPrev + "\"></a> ";
-					simgPrev = " <img alt=\"" + dh.HintPrev + "\" border=0 src=\"" + dh.ImgPrev + "\"> ";
-					slinkNext = " <a href=\"#\" onClick=\"" + this.PostBackEvent("next") + "\"><img alt=\"" + dh.HintNext + "\" border=0 src=\"" + dh.ImgNext + "\"></a> ";
-					simgNext = " <img alt=\"" + dh.HintNext + "\" border=0 src=\"" + dh.ImgNext + "\"> ";
-					slinkLast = " <a href=\"#\" onClick=\"" + this.PostBackEvent("last") + "\"><img alt=\"" + dh.HintLast + "\" border=0 src=\"" + dh.ImgLast + "\"></a> ";
-					simgLast = " <img alt=\"" + dh.HintLast + "\" border=0 src=\"" + dh.ImgLast + "\"> ";
+					slinkFirst = " <a href=\"#\" onClick=\"" + this.PostBackEvent("first") + "\"><img alt=\"" + controller.HintFirst + "\" border=0 src=\"" + controller.ImgFirst + "\"></a> ";
+					simgFirst = " <img alt=\"" + controller.HintFirst + "\" border=0 src=\"" + controller.ImgFirst + "\"> ";
+					slinkPrev = " <a href=\"#\" onClick=\"" + this.PostBackEvent("prev") + "\"><img alt=\"" + controller.HintPrev + "\" border=0 src=\"" + controller.ImgPrev + "\"></a> ";
+					simgPrev = " <img alt=\"" + controller.HintPrev + "\" border=0 src=\"" + controller.ImgPrev + "\"> ";
+					slinkNext = " <a href=\"#\" onClick=\"" + this.PostBackEvent("next") + "\"><img alt=\"" + controller.HintNext + "\" border=0 src=\"" + controller.ImgNext + "\"></a> ";
+					simgNext = " <img alt=\"" + controller.HintNext + "\" border=0 src=\"" + controller.ImgNext + "\"> ";
+					slinkLast = " <a href=\"#\" onClick=\"" + this.PostBackEvent("last") + "\"><img alt=\"" + controller.HintLast + "\" border=0 src=\"" + controller.ImgLast + "\"></a> ";
+					simgLast = " <img alt=\"" + controller.HintLast + "\" border=0 src=\"" + controller.ImgLast + "\"> ";
 					break;
 				case PType.Button:
 				{
 					string atitle="";
-					if (dh.HintFirst.Length > 0) 
+					if (controller.HintFirst.Length > 0) 
 					{
-						atitle = "title=\"" + dh.HintFirst + "\"";
+						atitle = "title=\"" + controller.HintFirst + "\"";
 					}
-					slinkFirst = " <input type=\"button\" " + atitle + " onClick=\"" + this.PostBackEvent("first") + "\" value=\"" + dh.TextFirst + "\"> ";
-					simgFirst = " <input type=\"button\" " + atitle + " disabled value=\"" + dh.TextFirst + "\"> ";
+					slinkFirst = " <input type=\"button\" " + atitle + " onClick=\"" + this.PostBackEvent("first") + "\" value=\"" + controller.TextFirst + "\"> ";
+					simgFirst = " <input type=\"button\" " + atitle + " disabled value=\"" + controller.TextFirst + "\"> ";
 					atitle = "";
-					if (dh.HintPrev.Length > 0) 
+					if (controller.HintPrev.Length > 0) 
 					{
-						atitle = "title=\"" + dh.HintPrev + "\"";
+						atitle = "title=\"" + controller.HintPrev + "\"";
 					}
-					slinkPrev = " <input type=\"button\" " + atitle + " onClick=\"" + this.PostBackEvent("prev") + "\" value=\"" + dh.TextPrev + "\"> ";
-					simgPrev = " <input type=\"button\" " + atitle + " disabled value=\"" + dh.TextPrev + "\"> ";
+					slinkPrev = " <input type=\"button\" " + atitle + " onClick=\"" + this.PostBackEvent("prev") + "\" value=\"" + controller.TextPrev + "\"> ";
+					simgPrev = " <input type=\"button\" " + atitle + " disabled value=\"" + controller.TextPrev + "\"> ";
 					atitle = "";
-					if (dh.HintNext.Length > 0) 
+					if (controller.HintNext.Length > 0) 
 					{
-						atitle = "title=\"" + dh.HintNext + "\"";
+						atitle = "title=\"" + controller.HintNext + "\"";
 					}
-					slinkNext = " <input type=\"button\" " + atitle + " onClick=\"" + this.PostBackEvent("next") + "\" value=\"" + dh.TextNext + "\"> ";
-					simgNext = " <input type=\"button\" " + atitle + " disabled value=\"" + dh.TextNext + "\"> ";
+					slinkNext = " <input type=\"button\" " + atitle + " onClick=\"" + this.PostBackEvent("next") + "\" value=\"" + controller.TextNext + "\"> ";
+					simgNext = " <input type=\"button\" " + atitle + " disabled value=\"" + controller.TextNext + "\"> ";
 					atitle = "";
-					if (dh.HintLast.Length > 0) 
+					if (controller.HintLast.Length > 0) 
 					{
-						atitle = "title=\"" + dh.HintLast + "\"";
+						atitle = "title=\"" + controller.HintLast + "\"";
 					}
-					slinkLast = " <input type=\"button\" " + atitle + " onClick=\"" + this.PostBackEvent("last") + "\" value=\"" + dh.TextLast + "\"> ";
-					simgLast = " <input type=\"button\" " + atitle + " disabled value=\"" + dh.TextLast + "\"> ";
+					slinkLast = " <input type=\"button\" " + atitle + " onClick=\"" + this.PostBackEvent("last") + "\" value=\"" + controller.TextLast + "\"> ";
+					simgLast = " <input type=\"button\" " + atitle + " disabled value=\"" + controller.TextLast + "\"> ";
 					break;
 				}
 				default:
-					slinkFirst = " <a href=\"#\" onClick=\"" + this.PostBackEvent("first") + "\">" + dh.TextFirst + "</a> ";
-					simgFirst = " " + dh.TextFirst + " ";
-					slinkPrev = " <a href=\"#\" onClick=\"" + this.PostBackEvent("prev") + "\">" + dh.TextPrev + "</a> ";
-					simgPrev = " " + dh.TextPrev + " ";
-					slinkNext = " <a href=\"#\" onClick=\"" + this.PostBackEvent("next") + "\">" + dh.TextNext + "</a> ";
-					simgNext = " " + dh.TextNext + " ";
-					slinkLast = " <a href=\"#\" onClick=\"" + this.PostBackEvent("last") + "\">" + dh.TextLast + "</a> ";
-					simgLast = " " + dh.TextLast + " ";
+					slinkFirst = " <a href=\"#\" onClick=\"" + this.PostBackEvent("first") + "\">" + controller.TextFirst + "</a> ";
+					simgFirst = " " + controller.TextFirst + " ";
+					slinkPrev = " <a href=\"#\" onClick=\"" + this.PostBackEvent("prev") + "\">" + controller.TextPrev + "</a> ";
+					simgPrev = " " + controller.TextPrev + " ";
+					slinkNext = " <a href=\"#\" onClick=\"" + this.PostBackEvent("next") + "\">" + controller.TextNext + "</a> ";
+					simgNext = " " + controller.TextNext + " ";
+					slinkLast = " <a href=\"#\" onClick=\"" + this.PostBackEvent("last") + "\">" + controller.TextLast + "</a> ";
+					simgLast = " " + controller.TextLast + " ";
 					break;
 			}
 			string calign ="";
-			switch(dh.Alignment)
+			switch(controller.Alignment)
 			{
 				case Controller.ControlAl.Left:
 					calign = "";
@@ -261,16 +262,16 @@ namespace BraleTra
 					calign = "align=\"center\"";
 					break;
 			}
-			string backcolor = this.RGBtoHex(dh.BackColor);
+			string backcolor = this.RGBtoHex(controller.BackColor);
 			int type = 0;
 			string calcbackcolor ="";
-			if (((System.Enum)dh.GradientOrientation).ToString() == "Horizontal") 
+			if (((System.Enum)controller.GradientOrientation).ToString() == "Horizontal") 
 			{ 
 				type =1;
 			}
-			if (dh.BackColorTo == System.Drawing.Color.Empty) 
+			if (controller.BackColorTo == System.Drawing.Color.Empty) 
 			{
-				if (dh.BackColor == System.Drawing.Color.Empty) 
+				if (controller.BackColor == System.Drawing.Color.Empty) 
 				{
 					calcbackcolor = "";
 				}
@@ -281,7 +282,7 @@ namespace BraleTra
 			}
 			else 
 			{
-				string colorto = this.RGBtoHex(dh.BackColorTo );
+				string colorto = this.RGBtoHex(controller.BackColorTo );
 				calcbackcolor  = "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType=" + type + ", StartColorStr=" + backcolor + ", EndColorStr=" + colorto + ");background:" + backcolor + ";";
 			}
 			string cspans = "";
@@ -289,8 +290,8 @@ namespace BraleTra
 			{
 				cspans = "colspan=\"" + Columns.Count + "\"";
 			}
-			output.WriteLine("<tr><td " + calign + " valign=\"middle\" style=\"text-indent:1;Height:" + dh.Height.ToString() + ";Overflow:hidden;" + calcbackcolor + "\" " + cspans + ">" + dh.Caption + "");
-			switch(dh.Pager)
+			output.WriteLine("<tr><td " + calign + " valign=\"middle\" style=\"text-indent:1;Height:" + controller.Height.ToString() + ";Overflow:hidden;" + calcbackcolor + "\" " + cspans + ">" + controller.Caption + "");
+			switch(controller.Pager)
 			{
 				case Controller.Pagers.PrevNextFirstLast:
 					if ((int)ViewState["FStartPage"] > 1) 
@@ -333,11 +334,11 @@ namespace BraleTra
 					}
 					break;
 				case Controller.Pagers.Pagelist:
-					if (dh.MaxPages < fmax) 
+					if (controller.MaxPages < fmax) 
 					{
 						if ((int)ViewState["FStartPage"] > 1) 
 						{
-							if (dh.PagerType == PType.Button) 
+							if (controller.PagerType == PType.Button) 
 							{
 								output.WriteLine("<input type=\"button\" onClick=\"" + this.PostBackEvent("rite") + "\" value=\"<\">");
 							}
@@ -350,7 +351,7 @@ namespace BraleTra
 						{
 							for (int i = 1 ; i<(int)ViewState["FStartPage"]; i++)
 							{
-								if (dh.PagerType == PType.Button) 
+								if (controller.PagerType == PType.Button) 
 								{
 									output.WriteLine("<input type=\"button\" onClick=\"" + this.PostBackEvent("page" + i) + "\" value=\"" + i + "\">");
 								}
@@ -360,14 +361,14 @@ namespace BraleTra
 								}
 							}
 						}
-						int maxpage = dh.MaxPages + (int)ViewState["FStartPage"] -1;
+						int maxpage = controller.MaxPages + (int)ViewState["FStartPage"] -1;
 						if (maxpage > fmax) 
 						{
 							maxpage = fmax;
 						}
 						for (int i = (int)ViewState["FStartPage"]; i <= maxpage; i++)
 						{
-							if (dh.PagerType == PType.Button) 
+							if (controller.PagerType == PType.Button) 
 							{
 								output.WriteLine("<input type=\"button\" onClick=\"" + this.PostBackEvent("page" + i) + "\" value=\"" + i + "\">");
 							}
@@ -376,9 +377,9 @@ namespace BraleTra
 								output.WriteLine("<a href=\"#\" onClick=\"" + this.PostBackEvent("page" + i) + "\">" + i + "</a>");
 							}
 						}
-						if (dh.MaxPages + (int)ViewState["FStartPage"] -1 < fmax) 
+						if (controller.MaxPages + (int)ViewState["FStartPage"] -1 < fmax) 
 						{
-							if (dh.PagerType == PType.Button) 
+							if (controller.PagerType == PType.Button) 
 							{
 								output.WriteLine("<input type=\"button\" onClick=\"" + this.PostBackEvent("left") + "\" value=\">\">");
 							}
@@ -392,7 +393,7 @@ namespace BraleTra
 					{
 						for (int i = 1 ; i<=fmax; i++)
 						{
-							if (dh.PagerType == PType.Button) 
+							if (controller.PagerType == PType.Button) 
 							{
 								output.WriteLine("<input type=\"button\" onClick=\"" + this.PostBackEvent("page" + i) + "\" value=\"" + i + "\">");
 							}
@@ -433,24 +434,24 @@ namespace BraleTra
 			{
 				fend = TotalRows -1;
 			}
-			switch(dh.IndicatorType)
+			switch(controller.IndicatorType)
 			{
 				case Controller.FIndicatorType.PageNo:
-					output.WriteLine(" " + dh.IndicatorFormat + "", (int)ViewState["FStartPage"],fmax);
+					output.WriteLine(" " + controller.IndicatorFormat + "", (int)ViewState["FStartPage"],fmax);
 					break;
 				case Controller.FIndicatorType.RecordNo:
-					output.WriteLine(" " + dh.IndicatorFormat + "", fstart+1,TotalRows);
+					output.WriteLine(" " + controller.IndicatorFormat + "", fstart+1,TotalRows);
 					break;
 				case Controller.FIndicatorType.RecordNoFromTo:
-					output.WriteLine(" " + dh.IndicatorFormat + "", fstart + 1, fend + 1, TotalRows + "");
+					output.WriteLine(" " + controller.IndicatorFormat + "", fstart + 1, fend + 1, TotalRows + "");
 					break;
 			}
-			if (dh.RowCountSelect == true)
+			if (controller.RowCountSelect == true)
 			{
 				output.WriteLine("<SELECT onChange=\"" + id + "RowCountSelectChange(this.options[this.selectedIndex].value)\" id=\"RowCountSelect" + id + "\">");
-				if (dh.RowCountValues.Count>1)
+				if (controller.RowCountValues.Count>1)
 				{
-					foreach (ListItem LI in dh.RowCountValues)
+					foreach (ListItem LI in controller.RowCountValues)
 					{
 						string rowselected ="";
 						if ((this.RowCount.ToString() == LI.Text.ToString().Remove(LI.Text.Length-1,1)) || (this.RowCount.ToString() == LI.Text))
@@ -520,7 +521,7 @@ namespace BraleTra
 		private void SetupDaysOfWeek()
 		{
 			ListItemCollection lic;
-			lic = ds.NameOfDays;
+			lic = datePickerEditor.NameOfDays;
 			lic.Clear();
 			lic.Add("Sun"); 
 			lic.Add("Mon");
@@ -535,7 +536,7 @@ namespace BraleTra
 		private void SetupMonths()
 		{
 			ListItemCollection lic;
-			lic = ds.NameOfMonths;
+			lic = datePickerEditor.NameOfMonths;
 			if (lic.Count != 12)
 			{
 				lic.Clear();

@@ -133,8 +133,8 @@ namespace BraleTra
 				npagecount = TotalRows/RowCount;
 			}
 			bool IsRowClick = false;
-			// RowClick is true exactly when dy is set.
-			if (dy != null) {
+			// RowClick is true exactly when a RowClick handler is attached.
+			if (RowClick != null) {
 				IsRowClick = true;
 			}
 			// Client constructor for this grid. Booleans are lower-cased so they emit as the
@@ -161,26 +161,26 @@ namespace BraleTra
 				"  this.fontfamily = '" + Font.Name + "';\n" +
 				"  this.fontsize = '" + Font.Size + "';\n" +
 				"  this.showselect = " + ShowSelect.ToString().ToLower() + ";\n" +
-				"  this.ImgCheckBox = '" + dm.ImgCheckBox + "';\n" +
-				"  this.ImgCheckBoxHint = '" + dm.ImgCheckBoxHint + "';\n" +
-				"  this.ImgCheckBoxChecked = '" + dm.ImgCheckBoxChecked + "';\n" +
-				"  this.ImgCheckBoxCheckedHint = '" + dm.ImgCheckBoxCheckedHint + "';\n" +
-				"  this.NodeOpen = '" + dm.NodeOpen + "';\n" +
-				"  this.NodeClose = '" + dm.NodeClose + "';\n" +
-				"  this.NodeOpenHint = '" + dm.NodeOpenHint + "';\n" +
-				"  this.NodeCloseHint = '" + dm.NodeCloseHint + "';\n" +
-				"  this.RCSelect = " + dh.RowCountSelect.ToString().ToLower() + ";\n" +
-				"  this.BandsActive = " + dl.Active.ToString().ToLower() + ";\n" +
+				"  this.ImgCheckBox = '" + images.ImgCheckBox + "';\n" +
+				"  this.ImgCheckBoxHint = '" + images.ImgCheckBoxHint + "';\n" +
+				"  this.ImgCheckBoxChecked = '" + images.ImgCheckBoxChecked + "';\n" +
+				"  this.ImgCheckBoxCheckedHint = '" + images.ImgCheckBoxCheckedHint + "';\n" +
+				"  this.NodeOpen = '" + images.NodeOpen + "';\n" +
+				"  this.NodeClose = '" + images.NodeClose + "';\n" +
+				"  this.NodeOpenHint = '" + images.NodeOpenHint + "';\n" +
+				"  this.NodeCloseHint = '" + images.NodeCloseHint + "';\n" +
+				"  this.RCSelect = " + controller.RowCountSelect.ToString().ToLower() + ";\n" +
+				"  this.BandsActive = " + bands.Active.ToString().ToLower() + ";\n" +
 				"  this.HasDynFunc = " + HasDynFunc().ToString().ToLower() + ";\n" +
 				"  this.DetailRowShow = '" + DetailRowShow + "';\n" +
-				"  this.kbenabled = " + (dh.KeyboardEnabled).ToString().ToLower() + "\n" +
-				"  " + uid + "Obj.prototype.clientCellClick = function(r,c,s) {\n " + dn.CellClick + "\n}\n" + 
-				"  " + uid + "Obj.prototype.clientBtnClick = function(ctrl,r,c,s) {\n " + dn.ButtonClick + "\n}\n" +
-				"  " + uid + "Obj.prototype.clientNodeClick = function(ctrl,r,c,s) {\n " + dn.NodeClick + "\n}\n" +
-				"  " + uid + "Obj.prototype.clientImgClick = function(ctrl,r,c,s) {\n " + dn.ImageClick + "\n}\n" +
-				"  " + uid + "Obj.prototype.clientComboChange = function(ctrl,r,c,s) {\n " + dn.ComboChange + "\n}\n" +
-				"  " + uid + "Obj.prototype.clientEditDone = function(ctrl,r,c,s) {\n " + dn.EditDone + "\n}\n" +
-				"  " + uid + "Obj.prototype.clientGridKeyDown = function(ctrl,r,c,e) {\n " + dn.GridKeyDown + "\n}\n" +
+				"  this.kbenabled = " + (controller.KeyboardEnabled).ToString().ToLower() + "\n" +
+				"  " + uid + "Obj.prototype.clientCellClick = function(r,c,s) {\n " + clientEvents.CellClick + "\n}\n" + 
+				"  " + uid + "Obj.prototype.clientBtnClick = function(ctrl,r,c,s) {\n " + clientEvents.ButtonClick + "\n}\n" +
+				"  " + uid + "Obj.prototype.clientNodeClick = function(ctrl,r,c,s) {\n " + clientEvents.NodeClick + "\n}\n" +
+				"  " + uid + "Obj.prototype.clientImgClick = function(ctrl,r,c,s) {\n " + clientEvents.ImageClick + "\n}\n" +
+				"  " + uid + "Obj.prototype.clientComboChange = function(ctrl,r,c,s) {\n " + clientEvents.ComboChange + "\n}\n" +
+				"  " + uid + "Obj.prototype.clientEditDone = function(ctrl,r,c,s) {\n " + clientEvents.EditDone + "\n}\n" +
+				"  " + uid + "Obj.prototype.clientGridKeyDown = function(ctrl,r,c,e) {\n " + clientEvents.GridKeyDown + "\n}\n" +
 				"  this.ColEditor = new Array();\n" +
 				"  this.ColCheckTrue = new Array();\n" +
 				"  this.ColCheckFalse = new Array();\n" +
@@ -205,19 +205,19 @@ namespace BraleTra
 			// matches the HasDynFunc flag written above.
 			if (HasDynFunc())
 				gridscript +=
-					"  " + uid + "Obj.prototype.DynEditDone = function(ctrl,r,c,s) {\n " + dn.DynEditDone + "\n}\n" +
-					"  " + uid + "Obj.prototype.DynEditChange = function(ctrl,r,c,s) {\n " + dn.DynEditChange + "\n}\n" +
-					"  " + uid + "Obj.prototype.DynComboChange = function(ctrl,r,c,s) {\n " + dn.DynComboChange + "\n}\n" +
-					"  " + uid + "Obj.prototype.DynCheckClick = function(ctrl,r,c,s) {\n " + dn.DynCheckClick + "\n}\n";
-			if (ea == null)
+					"  " + uid + "Obj.prototype.DynEditDone = function(ctrl,r,c,s) {\n " + clientEvents.DynEditDone + "\n}\n" +
+					"  " + uid + "Obj.prototype.DynEditChange = function(ctrl,r,c,s) {\n " + clientEvents.DynEditChange + "\n}\n" +
+					"  " + uid + "Obj.prototype.DynComboChange = function(ctrl,r,c,s) {\n " + clientEvents.DynComboChange + "\n}\n" +
+					"  " + uid + "Obj.prototype.DynCheckClick = function(ctrl,r,c,s) {\n " + clientEvents.DynCheckClick + "\n}\n";
+			if (CellClick == null)
 				gridscript += "  this.CheckClick = false;\n";
 			else
 				gridscript += "  this.CheckClick = true;\n";
-			if (dv == null)
+			if (CellClick == null)
 				gridscript += "  this.BtnClick = false;\n";
 			else
 				gridscript += "  this.BtnClick = true;\n";
-			if (dz == null)
+			if (CellClick == null)
 				gridscript += "  this.ImgClick = false;\n";
 			else
 				gridscript += "  this.ImgClick = true;\n";
@@ -283,13 +283,13 @@ namespace BraleTra
 			// One RowColor entry is added per rendered row, alternating and starting with
 			// PrimaryColor. When bands are inactive the array stays empty.
 			for(int ir=tsr; ir<=ter; ir++) {
-				if (dl.Active) {
+				if (bands.Active) {
 					if (band == 0) {
-						gridscript += "  this.RowColor[this.RowColor.length] = '" + RGBtoHex(dl.PrimaryColor) + "';\n";
+						gridscript += "  this.RowColor[this.RowColor.length] = '" + RGBtoHex(bands.PrimaryColor) + "';\n";
 						band = 1;
 					}
 					else {
-						gridscript += "  this.RowColor[this.RowColor.length] = '" + RGBtoHex(dl.SecondaryColor) + "';\n";
+						gridscript += "  this.RowColor[this.RowColor.length] = '" + RGBtoHex(bands.SecondaryColor) + "';\n";
 						band = 0;
 					}
 				}
@@ -302,7 +302,7 @@ namespace BraleTra
 				int ic = 0;
 				gridscript += "for(r = " + tsr.ToString() + ";r <= " + ter.ToString() + ";r++) {\n";
 				foreach (Column col in Columns) {
-					if (col.Type == Column.ColumnType.Text || col.Type == Column.ColumnType.DynText) {
+					if (col.Type == Column.ColumnType.Normal || col.Type == Column.ColumnType.DynText) {
 						// Each column's value goes into a client variable Cn named by column
 						// index, which is what formulas refer to. Multiplying by 1 turns the text
 						// into a number. The replace swaps only the first comma for a dot.

@@ -40,60 +40,60 @@ namespace BraleTra
 			columncolorwhite.Color = System.Drawing.Color.White;
 			columncolorwhite.ColorName = "White";
 			columncolorwhite.TextColor = System.Drawing.Color.Black;
-			de.Add(columncolorwhite);
+			colors.Add(columncolorwhite);
 
 			columncolormaroon.Color = System.Drawing.Color.Maroon;
 			columncolormaroon.ColorName = "Maroon";
 			columncolormaroon.TextColor = System.Drawing.Color.White;
-			de.Add(columncolormaroon);
+			colors.Add(columncolormaroon);
 
 			columncolorgreen.Color = System.Drawing.Color.Green;
 			columncolorgreen.ColorName = "Green";
 			columncolorgreen.TextColor = System.Drawing.Color.White;
-			de.Add(columncolorgreen);
+			colors.Add(columncolorgreen);
 
 			columncolornavy.Color = System.Drawing.Color.Navy;
 			columncolornavy.ColorName = "Navy";
 			columncolornavy.TextColor = System.Drawing.Color.White;
-			de.Add(columncolornavy);
+			colors.Add(columncolornavy);
 			
 			columncolorpurple.Color = System.Drawing.Color.Purple;
 			columncolorpurple.ColorName = "Purple";
 			columncolorpurple.TextColor = System.Drawing.Color.White;
-			de.Add(columncolorpurple);
+			colors.Add(columncolorpurple);
 
 			columncolorsilver.Color = System.Drawing.Color.Silver;
 			columncolorsilver.ColorName = "Silver";
-			de.Add(columncolorsilver);
+			colors.Add(columncolorsilver);
 
 			columncolorred.Color = System.Drawing.Color.Red;
 			columncolorred.ColorName = "Red";
-			de.Add(columncolorred);
+			colors.Add(columncolorred);
 
 			columncolorlime.Color = System.Drawing.Color.Lime;
 			columncolorlime.ColorName = "Lime";
-			de.Add(columncolorlime);
+			colors.Add(columncolorlime);
 			
 			columncoloryellow.Color = System.Drawing.Color.Yellow;
 			columncoloryellow.ColorName = "Yellow";
-			de.Add(columncoloryellow);
+			colors.Add(columncoloryellow);
 
 			columncolorblue.Color = System.Drawing.Color.Blue;
 			columncolorblue.ColorName = "Blue";
-			de.Add(columncolorblue);
+			colors.Add(columncolorblue);
 
 			columncolorfuchsia.Color = System.Drawing.Color.Fuchsia;
 			columncolorfuchsia.ColorName = "Fuchsia";
-			de.Add(columncolorfuchsia);
+			colors.Add(columncolorfuchsia);
 
 			columncoloraqua.Color = System.Drawing.Color.Aqua;
 			columncoloraqua.ColorName = "Aqua";
-			de.Add(columncoloraqua);
+			colors.Add(columncoloraqua);
 
 			columncolorblack.Color = System.Drawing.Color.Black;
 			columncolorblack.TextColor = System.Drawing.Color.White;
 			columncolorblack.ColorName = "Black";
-			de.Add(columncolorblack);
+			colors.Add(columncolorblack);
 
 		}
 
@@ -174,7 +174,7 @@ namespace BraleTra
 		{
 			get
 			{
-				return es;
+				return allCells;
 			}
 		}
 
@@ -183,7 +183,7 @@ namespace BraleTra
 		/// </summary>
 		public void Clear()
 		{
-			es.Clear();
+			allCells.Clear();
 		}
 		/// <summary>
 		/// Inserts a Count rows in the grid at position Row
@@ -195,7 +195,7 @@ namespace BraleTra
 		{
 			for (int i = 0; i < Count; i++) 
 			{
-				es.Insert(Row, null);
+				allCells.Insert(Row, null);
 			}
 		}
 
@@ -208,7 +208,7 @@ namespace BraleTra
 		{
 			for (int i = 0; i < Count; i++) 
 			{
-				es.RemoveAt(Row);
+				allCells.RemoveAt(Row);
 			}
 		}
 
@@ -220,12 +220,12 @@ namespace BraleTra
 
 		public void InsertColumns(int Col, int Count)
 		{
-			for (int i = 0; i < es.Count; i++) 
+			for (int i = 0; i < allCells.Count; i++) 
 			{
-				if (es[i] != null) 
+				if (allCells[i] != null) 
 				{
 					int j;
-					StringCollection strlist = (StringCollection)es[i];
+					StringCollection strlist = (StringCollection)allCells[i];
 					for (j = 0; j < Count; j++) 
 					{
 						strlist.Insert(Col, "");
@@ -246,12 +246,12 @@ namespace BraleTra
 		/// <param name="Count"></param>
 		public void RemoveColumns(int Col, int Count)
 		{
-			for (int i = 0; i < es.Count; i++) 
+			for (int i = 0; i < allCells.Count; i++) 
 			{
-				if (es[i] != null) 
+				if (allCells[i] != null) 
 				{
 					int j;
-					StringCollection strlist = (StringCollection)es[i];
+					StringCollection strlist = (StringCollection)allCells[i];
 					for (j = 0; j < Count; j++) 
 					{
 						strlist.RemoveAt(Col);
@@ -274,9 +274,9 @@ namespace BraleTra
 		{
 			for (int i = 0; i < Count; i++) 
 			{
-				if (i + Row < es.Count) 
+				if (i + Row < allCells.Count) 
 				{
-					es[i+Row] = null;
+					allCells[i+Row] = null;
 				}
 			}
 		}
@@ -288,12 +288,12 @@ namespace BraleTra
 		/// <param name="Count"></param>
 		public void ClearColumns(int Col, int Count)
 		{
-			for (int i = 0; i < es.Count; i++) 
+			for (int i = 0; i < allCells.Count; i++) 
 			{
-				if (es[i] != null) 
+				if (allCells[i] != null) 
 				{
 					int j;
-					StringCollection strlist = (StringCollection)es[i];
+					StringCollection strlist = (StringCollection)allCells[i];
 					for (j = 0; j < Count; j++) 
 					{
 						strlist[Col + j] = "";
@@ -308,9 +308,9 @@ namespace BraleTra
 		/// <param name="Row2"></param>
 		public void SwapRows(int Row1, int Row2)
 		{
-			object temp = es[Row1];
-			es[Row1] = es[Row2];
-			es[Row2] = temp;
+			object temp = allCells[Row1];
+			allCells[Row1] = allCells[Row2];
+			allCells[Row2] = temp;
 		}
 
 		/// <summary>
@@ -513,17 +513,17 @@ namespace BraleTra
 		public void QSort()
 		{
 			// Pads the row list up to TotalRows with empty rows so every index the sort touches
-			// exists in es.
-			while (es.Count < TotalRows)
+			// exists in allCells.
+			while (allCells.Count < TotalRows)
 			{
-				es.Add(null);
+				allCells.Add(null);
 			}
 			// Adds one extra row past the data to serve as the pivot scratch row used by
 			// QuickSortRows; the sort range stops at TotalRows-2, the last data row, and the count
 			// is restored afterwards. For TotalRows 10, rows 0 to 9 are sorted and row 10 holds
 			// the pivot.
 			TotalRows = TotalRows + 1;
-			this.QuickSortRows(dp.Column, 0, TotalRows - 2);
+			this.QuickSortRows(sortSettings.Column, 0, TotalRows - 2);
 			TotalRows = TotalRows - 1;
 
 
@@ -572,7 +572,7 @@ namespace BraleTra
 			// DataIndex so values stay with their data column after a reorder.
 			if (ColumnMoving) 
 			{
-				Column tmp = (Column)dd[Col];
+				Column tmp = (Column)columns[Col];
 				Col = tmp.DataIndex;
 				
 			}
@@ -586,22 +586,22 @@ namespace BraleTra
 			
 			// Rows are stored sparsely; missing rows are padded with null and created on first
 			// write, and short rows are padded with empty strings up to Col.
-			while (es.Count <= Row) 
+			while (allCells.Count <= Row) 
 			{
-				es.Add(null);
+				allCells.Add(null);
 			}
 			
 			StringCollection newlist;
-			if (es[Row] != null) 
+			if (allCells[Row] != null) 
 			{
-				newlist = (StringCollection)es[Row];
+				newlist = (StringCollection)allCells[Row];
 			} 
 			else 
 			{
 				newlist = new StringCollection();
 			}
 			
-			es[Row] = newlist;
+			allCells[Row] = newlist;
 			
 			while (newlist.Count <= Col) 
 			{
@@ -620,20 +620,20 @@ namespace BraleTra
 		protected void InitCellValue(int Row, int Col, string Value) 
 		{
 			//<sub name="InitCellValue" type="Protected" access="">
-			while (es.Count <= Row) 
+			while (allCells.Count <= Row) 
 			{
-				es.Add(null);
+				allCells.Add(null);
 			}
 			StringCollection newlist;
-			if (es[Row] != null) 
+			if (allCells[Row] != null) 
 			{
-                newlist = (StringCollection)es[Row];
+                newlist = (StringCollection)allCells[Row];
 			} 
 			else 
 			{
 				newlist = new StringCollection();
 			}
-			es[Row] = newlist;
+			allCells[Row] = newlist;
 			while (newlist.Count <= Col) 
 			{
 				newlist.Add("");
@@ -652,16 +652,16 @@ namespace BraleTra
 			//<function name="GetCellValue" type="Protected" access="String">
 			if (ColumnMoving) 
 			{
-				Column tmp = (Column)dd[Col];
+				Column tmp = (Column)columns[Col];
 				Col = tmp.DataIndex;
 			}
 			StringCollection stringlist;
 			string cellvalue = "";
 			// Missing rows or columns read as an empty string, which the get handler may then
 			// replace.
-			if (Row < es.Count && es[Row] != null) 
+			if (Row < allCells.Count && allCells[Row] != null) 
 			{
-				stringlist = (StringCollection)es[Row];
+				stringlist = (StringCollection)allCells[Row];
 				if (Col < stringlist.Count) 
 				{
 					cellvalue = stringlist[Col];
@@ -690,22 +690,22 @@ namespace BraleTra
 				Value = SetCellDataEvent(Col, Row, Value);
 			}
 			
-			while (er.Count <= Row) 
+			while (cells.Count <= Row) 
 			{
-				er.Add(null);
+				cells.Add(null);
 			}
 			
 			StringCollection newlist;
-			if (er[Row] != null) 
+			if (cells[Row] != null) 
 			{
-				newlist = (StringCollection)er[Row];
+				newlist = (StringCollection)cells[Row];
 			} 
 			else 
 			{
 				newlist = new StringCollection();
 			}
 			
-			er[Row] = newlist;
+			cells[Row] = newlist;
 			
 			while (newlist.Count <= Col) 
 			{
@@ -724,20 +724,20 @@ namespace BraleTra
 		protected void InitDetailValue(int Row, int Col, string Value) 
 		{
 			//<sub name="InitDetailValue" type="Protected" access="">
-			while (er.Count <= Row) 
+			while (cells.Count <= Row) 
 			{
-				er.Add(null);
+				cells.Add(null);
 			}
 			StringCollection newlist;
-			if (er[Row] != null) 
+			if (cells[Row] != null) 
 			{
-				newlist = (StringCollection)er[Row];
+				newlist = (StringCollection)cells[Row];
 			} 
 			else 
 			{
 				newlist = new StringCollection();
 			}
-			er[Row] = newlist;
+			cells[Row] = newlist;
 			while (newlist.Count <= Col) 
 			{
 				newlist.Add("");
@@ -757,9 +757,9 @@ namespace BraleTra
 			//<function name="GetDetailValue" type="Protected" access="String">
 			StringCollection stringlist;
 			string cellvalue = "";
-			if (Row < er.Count && er[Row] != null) 
+			if (Row < cells.Count && cells[Row] != null) 
 			{
-				stringlist = (StringCollection)er[Row];
+				stringlist = (StringCollection)cells[Row];
 				if (Col < stringlist.Count) 
 				{
 					cellvalue = stringlist[Col];
@@ -854,7 +854,7 @@ namespace BraleTra
 				{
 					for (int j = 0; j < AdvWebGrid.Columns.Count; j++)
 					{
-						string tmpVal = GetCellValue(i,j);
+						string tmpVal = AdvWebGrid.GetCellValue(i,j);
 						// Quotes are doubled, and a value holding a quote or a semicolon is
 						// wrapped in quotes, so the semicolon separator stays unambiguous. For
 						// example a"b becomes "a""b".
@@ -1059,5 +1059,335 @@ namespace BraleTra
 		}
 		//</class>
 
+		/// <summary>
+		/// Handles the arguments that the pager, the header and the client script post.
+		/// </summary>
+		public void RaisePostBackEvent(string eventArgument)
+		{
+			int fmax = 1;
+			if (RowCount > 0)
+				fmax = (TotalRows + RowCount - 1) / RowCount;
+			if (fmax < 1) fmax = 1;
+			int page = -1;
+			string arg = eventArgument;
+			string[] n = (arg.Length > 4 ? arg.Substring(4) : "").Split(',');
+			switch (arg.Length > 4 ? arg.Substring(0, 4) : arg)
+			{
+				case "first": page = 1; break;
+				case "prev": page = StartPage - 1; break;
+				case "next": page = StartPage + 1; break;
+				case "last": page = fmax; break;
+				case "rite": page = StartPage - controller.MaxPages; break;
+				case "left": page = StartPage + controller.MaxPages; break;
+				case "page": page = int.Parse(n[0]); break;
+				case "slct":
+					RowCount = int.Parse(n[0]);
+					if (StartPage > (TotalRows + RowCount - 1) / RowCount) ViewState["FStartPage"] = Math.Max(1, (TotalRows + RowCount - 1) / RowCount);
+					break;
+				case "sort":
+					int scol = int.Parse(n[0]);
+					if (ColumnHeaderClick != null) ColumnHeaderClick(this, new ColumnEventArgs(scol));
+					if (BeforeSort != null) BeforeSort(this, new PageEventArgs(scol));
+					if (sortSettings.Column == scol && sortSettings.Direction == FSortOrder.Ascending)
+						sortSettings.Direction = FSortOrder.Descending;
+					else
+						sortSettings.Direction = FSortOrder.Ascending;
+					sortSettings.Column = scol;
+					DoSort();
+					if (AfterSort != null) AfterSort(this, new PageEventArgs(scol));
+					break;
+				case "edit": Edit(int.Parse(n[0])); break;
+				case "post": Post(); break;
+				case "cncl": Cancel(); break;
+				case "rclk":
+					if (RowClick != null) RowClick(this, new RowEventArgs(int.Parse(n[0])));
+					break;
+				case "dclk":
+					if (GridDoubleClick != null) GridDoubleClick(this, new RowEventArgs(int.Parse(n[0])));
+					break;
+				case "cclk":
+					if (CellClick != null) CellClick(this, new CellEventArgs(int.Parse(n[0]), int.Parse(n[1])));
+					break;
+				case "cmov":
+					int from = int.Parse(n[0]), to = int.Parse(n[1]);
+					object mc = Columns[from];
+					columns.MoveRemoveAt(from);
+					columns.MoveInsert(to, mc);
+					if (ColumnMoved != null) ColumnMoved(this, new ColumnMovedEventArgs(from, to));
+					break;
+			}
+			if (page != -1)
+			{
+				page = Math.Max(1, Math.Min(page, fmax));
+				if (BeforePageChange != null) BeforePageChange(this, new PageEventArgs(page));
+				ViewState["FStartPage"] = page;
+				if (AfterPageChange != null) AfterPageChange(this, new PageEventArgs(page));
+			}
+		}
+
+		/// <summary>
+		/// Stores a posted value; BeforeCellChange and AfterCellChange are raised when it differs.
+		/// </summary>
+		private void PostCellValue(int Row, int Col, string Value)
+		{
+			if (GetCellValue(Row, Col) == Value) return;
+			if (BeforeCellChange != null) BeforeCellChange(this, new ModEventArgs(Row, Col, "Change"));
+			SetCellValue(Row, Col, Value);
+			if (AfterCellChange != null) AfterCellChange(this, new ModEventArgs(Row, Col, "Change"));
+		}
+
+		/// <summary>
+		/// Fills TotalRows and the cells from DataSource, each column from its DataField.
+		/// </summary>
+		protected override void OnDataBinding(EventArgs e)
+		{
+			base.OnDataBinding(e);
+			IEnumerable dataSource = GetDataSource();
+			if (dataSource == null) return;
+			int row = 0;
+			foreach (object dataItem in dataSource)
+			{
+				for (int i = 0; i < Columns.Count; i++)
+				{
+					Column col = (Column)Columns[i];
+					if (col.DataField != string.Empty)
+						SetCellValue(row, i, Convert.ToString(DataBinder.GetPropertyValue(dataItem, col.DataField)));
+					if (col.DetailField != string.Empty)
+						InitDetailValue(row, i, Convert.ToString(DataBinder.GetPropertyValue(dataItem, col.DetailField)));
+				}
+				row++;
+			}
+			TotalRows = row;
+		}
+
+		/// <summary>
+		/// The rows of DataSource; an IListSource such as a DataSet gives the list named by DataMember.
+		/// </summary>
+		private IEnumerable GetDataSource()
+		{
+			IListSource listSource = du as IListSource;
+			if (listSource == null)
+				return du as IEnumerable;
+			IList list = listSource.GetList();
+			if (!listSource.ContainsListCollection)
+				return list;
+			PropertyDescriptorCollection props = ((ITypedList)list).GetItemProperties(new PropertyDescriptor[0]);
+			PropertyDescriptor member = DataMember != string.Empty ? props.Find(DataMember, true) : (props.Count > 0 ? props[0] : null);
+			return member == null ? null : (IEnumerable)member.GetValue(list[0]);
+		}
+
+		/// <summary>
+		/// The properties of a data item, sorted by name.
+		/// </summary>
+		private PropertyDescriptor[] GetItemProperties(object dataItem)
+		{
+			PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(dataItem);
+			PropertyDescriptor[] props = new PropertyDescriptor[pdc.Count];
+			pdc.CopyTo(props, 0);
+			Array.Sort(props, new PropertyDescriptorComparer());
+			return props;
+		}
+
+		protected virtual void OnGetCellEditor(CellEditorEventArgs e)
+		{
+			if (CellEditor != null) CellEditor(this, e);
+		}
+
+		protected virtual void OnGetCellProp(CellPropEventArgs e)
+		{
+			if (CellFocus != null) CellFocus(this, e);
+		}
+
+		/// <summary>
+		/// The GetCellData handler's value for a cell, or null when no handler is attached.
+		/// </summary>
+		private string GetCellDataEvent(int Row, int Col, string Value)
+		{
+			if (GetCellData == null) return null;
+			GetCellDataEventArgs e = new GetCellDataEventArgs(Row, Col, Value);
+			GetCellData(this, e);
+			return e.Value;
+		}
+
+		/// <summary>
+		/// The SetCellData handler's value for a cell, or null when no handler is attached.
+		/// </summary>
+		private string SetCellDataEvent(int Col, int Row, string Value)
+		{
+			if (SetCellData == null) return null;
+			SetCellDataEventArgs e = new SetCellDataEventArgs(Row, Col, Value);
+			SetCellData(this, e);
+			return e.Value;
+		}
+
+		/// <summary>
+		/// A detail row cell: its stored text and colours, as the DetailOpen handler leaves them.
+		/// </summary>
+		private DetailEventArgs GetDetailData(int Row, int Col, Color Background, Color TextColor)
+		{
+			DetailEventArgs e = new DetailEventArgs(Row, Col);
+			e.Detail = GetDetailValue(Row, Col);
+			e.Background = Background;
+			e.TextColor = TextColor;
+			if (DetailOpen != null) DetailOpen(this, e);
+			return e;
+		}
+
+		private decimal GetFooterValue(int Col)
+		{
+			return (decimal)ColFooter(Col);
+		}
+
+		/// <summary>
+		/// The options of a combo cell, as the CellComboItems handler leaves them.
+		/// </summary>
+		private string GetComboOptions(int Row, int Col, string Value)
+		{
+			CellComboItemsEventArgs e = new CellComboItemsEventArgs(Row, Col, ((Column)Columns[Col]).ComboItems);
+			if (CellComboItems != null) CellComboItems(this, e);
+			string s = "";
+			foreach (ListItem item in e.ComboItems)
+				s += "<option value=\"" + HttpUtility.HtmlAttributeEncode(item.Value) + "\"" + (item.Value == Value ? " selected" : "") + ">" + item.Text + "</option>";
+			return s;
+		}
+
+		/// <summary>
+		/// The date picker: a text input and a button that opens the calendar in the "dp" div.
+		/// </summary>
+		private string GetDatePicker(string Value, int ACol, int ARow, string AID, int AWidth, WType AWidthType, bool AEditor)
+		{
+			string uid = UniqueID.Replace(":", string.Empty).Replace("_", string.Empty);
+			string input = AEditor ? AID + "dp" : AID;
+			string sep = datePickerEditor.DateSeparator == DateSeparatorEnum.Point ? "." : datePickerEditor.DateSeparator == DateSeparatorEnum.Minus ? "-" : "/";
+			string s = "<input type=\"text\" id=\"" + input + "\" value=\"" + HttpUtility.HtmlAttributeEncode(Value) + "\" style=\"width:" + (AWidthType == WType.Absolute ? (AWidth - 24) + "px" : "75%") + "\"";
+			if (AEditor)
+				s += " onBlur=\"UpdDirEdit(" + uid + "Obj,this," + ACol + "," + ARow + ");\"";
+			s += ">";
+			string open = "GDPOpen('" + input + "','dp" + AID + "','" + datePickerEditor.DateFormat + "','" + sep + "'," + datePickerEditor.StartDay + ")";
+			if (datePickerEditor.DropDownImage != string.Empty)
+				s += "<img src=\"" + datePickerEditor.DropDownImage + "\" onClick=\"" + open + "\">";
+			else
+				s += "<input type=\"button\" value=\"...\" onClick=\"" + open + "\">";
+			if (!AEditor)
+				s += "<div id=\"dp" + AID + "\" style=\"position:absolute;z-index:" + datePickerEditor.zIndex + ";\"></div>";
+			return s;
+		}
+
+		/// <summary>
+		/// Opens a cell: its value, link, check box, image, button or, on EditRow, its editor. The
+		/// element with id &lt;grid&gt;R&lt;row&gt;C&lt;col&gt; holds the value the client reads.
+		/// </summary>
+		private string BeginRefLink(int ARow, int ACol, Column.ColumnType AType, string ALinkStyle)
+		{
+			string id = UniqueID.Replace(":", string.Empty).Replace("_", string.Empty);
+			string cid = " id=\"" + id + "R" + ARow + "C" + ACol + "\"";
+			Column col = (Column)Columns[ACol];
+			string v = GetCellValue(ARow, ACol);
+			string av = HttpUtility.HtmlAttributeEncode(v);
+			string s = "<div style=\"" + ALinkStyle + "\">";
+			string calc = HasDynFunc() ? " onChange=\"" + id + "Obj.DoCalc(" + id + "Obj);\"" : "";
+			if (ARow == EditRow)
+			{
+				CellEditorEventArgs e = new CellEditorEventArgs(ARow, ACol, col.Editor);
+				OnGetCellEditor(e);
+				switch (e.ColumnEditor)
+				{
+					case Column.ColumnEditor.None:
+						break;
+					case Column.ColumnEditor.DatePicker:
+						return s + GetInputCell(ARow, ACol, v);
+					case Column.ColumnEditor.PopupEdit:
+						return s + v + GetInputCell(ARow, ACol, v);
+					case Column.ColumnEditor.Combo:
+					case Column.ColumnEditor.ColorComboBox:
+						return s + "<select" + cid + ">" + GetComboOptions(ARow, ACol, v) + "</select>";
+					case Column.ColumnEditor.Checkbox:
+						return s + "<input type=\"checkbox\"" + cid + (v == col.CheckTrue ? " checked" : "") + ">";
+					case Column.ColumnEditor.Memo:
+						return s + "<textarea" + cid + " style=\"width:100%\">" + HttpUtility.HtmlEncode(v) + "</textarea>";
+					case Column.ColumnEditor.DateEdit:
+					case Column.ColumnEditor.TimeEdit:
+						// One input per part; the client joins the parts with "~" (see LoadPostData).
+						bool date = e.ColumnEditor == Column.ColumnEditor.DateEdit;
+						int parts = (date ? DateTimeEditor.ShowYear : DateTimeEditor.ShowSeconds) ? 3 : 2;
+						string[] pv = v.Split('/', '.', '-', ':');
+						for (int i = 0; i < parts; i++)
+							s += (i > 0 ? (date ? "/" : ":") : "") + "<input type=\"text\" id=\"" + id + "R" + ARow + "C" + ACol + "_" + i + "\" size=\"" + (date && i == 2 ? 4 : 2) + "\" value=\"" + (i < pv.Length ? HttpUtility.HtmlAttributeEncode(pv[i]) : "") + "\">";
+						return s;
+					default:
+						return s + "<input type=\"" + (e.ColumnEditor == Column.ColumnEditor.Password ? "password" : "text") + "\"" + cid + " value=\"" + av + "\" style=\"width:100%\">";
+				}
+			}
+			switch (AType)
+			{
+				case Column.ColumnType.Checkbox:
+				case Column.ColumnType.SelectCheckbox:
+				case Column.ColumnType.DataCheckbox:
+					return s + "<input type=\"checkbox\"" + cid + (v == col.CheckTrue ? " checked" : "") + ">";
+				case Column.ColumnType.DynCheckBox:
+					return s + "<input type=\"checkbox\"" + cid + (v == col.DynCheckTrue ? " checked" : "") + (calc != "" ? " onClick=\"" + id + "Obj.DoCalc(" + id + "Obj);\"" : "") + ">";
+				case Column.ColumnType.RadioButton:
+					return s + "<input type=\"radio\" name=\"" + id + "C" + ACol + "\"" + cid + (v == col.CheckTrue ? " checked" : "") + ">";
+				case Column.ColumnType.ImageCheckBox:
+					return s + "<img" + cid + " src=\"" + (v == col.CheckTrue ? images.ImgCheckBoxChecked : images.ImgCheckBox) + "\" title=\"" + (v == col.CheckTrue ? images.ImgCheckBoxCheckedHint : images.ImgCheckBoxHint) + "\">";
+				case Column.ColumnType.Button:
+				case Column.ColumnType.DataButton:
+					if (col.DataButtonType == PType.Image)
+						return s + "<img" + cid + " src=\"" + av + "\">";
+					return s + "<input type=\"button\"" + cid + " value=\"" + (col.ButtonText != string.Empty ? HttpUtility.HtmlAttributeEncode(col.ButtonText) : av) + "\" style=\"" + (col.ButtonWidth > 0 ? "width:" + col.ButtonWidth + "px;" : "") + (col.ButtonColor != Color.Empty ? "background:" + RGBtoHex(col.ButtonColor) + ";" : "") + "\">";
+				case Column.ColumnType.Image:
+				case Column.ColumnType.DataImage:
+					return s + "<img" + cid + " src=\"" + av + "\"" + (col.ImageWidth > 0 ? " width=\"" + col.ImageWidth + "\"" : "") + (col.ImageHeight > 0 ? " height=\"" + col.ImageHeight + "\"" : "") + ">";
+				case Column.ColumnType.Color:
+					return s + "<div" + cid + " style=\"background:" + av + ";\">&nbsp;</div>";
+				case Column.ColumnType.Progress:
+					return s + "<div" + cid + " style=\"width:" + av + "%;background:" + RGBtoHex(col.ProgressColor) + ";\">" + v + "%</div>";
+				case Column.ColumnType.Email:
+					return s + "<a" + cid + " href=\"mailto:" + av + "\">" + v;
+				case Column.ColumnType.URL:
+				case Column.ColumnType.LinkField:
+					return s + "<a" + cid + " href=\"" + av + "\">" + v;
+				case Column.ColumnType.LinkRowNumber:
+					return s + "<a" + cid + " href=\"#\" onClick=\"" + PostBackEvent("rclk" + ARow) + "\">" + (ARow + 1);
+				case Column.ColumnType.RowNumber:
+					return s + "<div" + cid + ">" + (ARow + 1) + "</div>";
+				case Column.ColumnType.RowIndicator:
+					if (ARow == EditRow)
+						return s + "<img src=\"" + images.Post + "\" title=\"" + images.PostHint + "\" onClick=\"UpdatePostData(" + id + "Obj);" + PostBackEvent("post") + "\"><img src=\"" + images.Cancel + "\" title=\"" + images.CancelHint + "\" onClick=\"" + PostBackEvent("cncl") + "\">";
+					return s + (ARow == ActiveRow ? "<img src=\"" + images.ActiveRow + "\">" : "") + "<img src=\"" + images.Edit + "\" title=\"" + images.EditHint + "\" onClick=\"UpdatePostData(" + id + "Obj);" + PostBackEvent("edit" + ARow) + "\">";
+				case Column.ColumnType.Node:
+					return s + "<img" + cid + " src=\"" + (DetailStates[ARow] ? images.NodeOpen : images.NodeClose) + "\">";
+				case Column.ColumnType.Password:
+					return s + "<div" + cid + ">" + new string('*', v.Length) + "</div>";
+				case Column.ColumnType.Popup:
+					return s + "<div" + cid + ">" + v + "</div>" + GetInputCell(ARow, ACol, v);
+				case Column.ColumnType.PopupImage:
+				case Column.ColumnType.DynDatePicker:
+					return s + GetInputCell(ARow, ACol, v);
+				case Column.ColumnType.DynEdit:
+				case Column.ColumnType.DynDateEdit:
+				case Column.ColumnType.DynTimeEdit:
+				case Column.ColumnType.DynLookupEdit:
+					return s + "<input type=\"text\"" + cid + " value=\"" + av + "\" style=\"width:100%\"" + calc + ">";
+				case Column.ColumnType.DynMemo:
+					return s + "<textarea" + cid + " style=\"width:100%\"" + calc + ">" + HttpUtility.HtmlEncode(v) + "</textarea>";
+				case Column.ColumnType.DynCombo:
+					return s + "<select" + cid + calc + ">" + GetComboOptions(ARow, ACol, v) + "</select>";
+				case Column.ColumnType.Scroll:
+					return s + "<div" + cid + " style=\"overflow:auto;height:" + (RowHeight > 0 ? RowHeight : 18) + "px;\">" + v + "</div>";
+			}
+			return "<div" + cid + " style=\"" + ALinkStyle + "\">" + v;
+		}
+
+		/// <summary>
+		/// Closes what BeginRefLink opened.
+		/// </summary>
+		private string EndRefLink(int ARow, int ACol, string AType)
+		{
+			if (ARow != EditRow && (AType == "Email" || AType == "URL" || AType == "LinkField" || AType == "LinkRowNumber"))
+				return "</a></div>";
+			return "</div>";
+		}
 	}
 }
+

@@ -90,7 +90,7 @@ namespace BraleTra
 						int CellRow;
 						int CellCol;
 						if (CellValues.Length > 1 && TryGetCellIndex(CellValues[0], out CellRow, out CellCol))
-							SetCellValue(CellRow, CellCol, CellValues[1]);
+							PostCellValue(CellRow, CellCol, CellValues[1]);
 					} 
 			}
 			
@@ -135,7 +135,7 @@ namespace BraleTra
 								_TimeText = _TimeValues[0] + _seperator + _TimeValues[1];
 
 							
-							SetCellValue(ActiveRow, i, _TimeText);
+							PostCellValue(ActiveRow, i, _TimeText);
 						}
 						else if(col.Editor == Column.ColumnEditor.DateEdit)
 						{
@@ -155,11 +155,11 @@ namespace BraleTra
 								_DateText = _DateValues[0] + _seperator + _DateValues[1];
 
 							
-							SetCellValue(ActiveRow, i, _DateText);
+							PostCellValue(ActiveRow, i, _DateText);
 
 						}
 						else
-							SetCellValue(ActiveRow, i, Cell[isFirst++]);
+							PostCellValue(ActiveRow, i, Cell[isFirst++]);
 						
 					}
 				}
@@ -200,10 +200,13 @@ namespace BraleTra
 				{
 					if (j >= Cell[0].Length)
 						break;
+					bool wasSelected = Selected[k];
 					if (Cell[0].Substring(j,1).CompareTo("1") == 0)
 						Selected[k] = true;
 					else
 						Selected[k] = false;
+					if (Selected[k] != wasSelected && RowSelect != null)
+						RowSelect(this, new ModEventArgs(k, -1, Selected[k] ? "Select" : "Unselect"));
 					j++;
 				}
 
@@ -227,7 +230,7 @@ namespace BraleTra
 						int CellRow;
 						int CellCol;
 						if (CellValues.Length > 1 && TryGetCellIndex(CellValues[0], out CellRow, out CellCol))
-							SetCellValue(CellRow, CellCol, CellValues[1]);
+							PostCellValue(CellRow, CellCol, CellValues[1]);
 				
 				}
 			}

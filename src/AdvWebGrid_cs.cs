@@ -14,47 +14,60 @@ namespace BraleTra
     [Designer(typeof(WebGridDesigner))]
 	public partial class AdvWebGrid : System.Web.UI.WebControls.WebControl, IPostBackEventHandler, IPostBackDataHandler
     {
-        private object AdvWebGridBeforeCellChangeEvent;
-        private ModEventHandler AdvWebGridAfterCellChangeEvent;
+        public event ModEventHandler BeforeCellChange;
+        public event ModEventHandler AfterCellChange;
 
-        private RowPostEventHandler AdvWebGridAfterRowDeleteEvent;
+        public event RowPostEventHandler AfterRowDelete;
 
-        private ModEventHandler AdvWebGridAfterRowAddEvent;
+        public event ModEventHandler AfterRowAdd;
 
-        private RowEventHandler AdvWebGridBeforeRowAddEvent;
+        public event RowEventHandler BeforeRowAdd;
 
-        private ModEventHandler AdvWebGridRowSelectEvent;
+        public event ModEventHandler RowSelect;
 
-        private ModEventHandler AdvWebGridBeforeRowDeleteEvent;
+        public event ModEventHandler BeforeRowDelete;
 
-        private PageEventHandler AdvWebGridAfterPageChangeEvent;
-        private CellEventHandler AdvWebGridCellClickEvent;
-        private PageEventHandler AdvWebGridBeforeSortEvent;
+        public event PageEventHandler AfterPageChange;
+        public event CellEventHandler CellClick;
+        public event PageEventHandler BeforeSort;
 
-        private PageEventHandler AdvWebGridBeforePageChangeEvent;
+        public event PageEventHandler BeforePageChange;
 
-        private PageEventHandler AdvWebGridAfterSortEvent;
+        public event PageEventHandler AfterSort;
 
-        private PageEventHandler AdvWebGridAfterFilterEvent;
+        public event PageEventHandler AfterFilter;
 
-        private ColumnEventHandler AdvWebGridColumnHeaderClickEvent;
+        public event ColumnEventHandler ColumnHeaderClick;
 
-        private RowEventHandler AdvWebGridRowClickEvent;
+        public event RowEventHandler RowClick;
 
-        private RowEventHandler AdvWebGridGridDoubleClickEvent;
+        public event RowEventHandler GridDoubleClick;
 
-        private CellPropEventHandler AdvWebGridCellFocusEvent;
+        public event CellPropEventHandler CellFocus;
 
-        private CellEditorEventHandler AdvWebGridCellEditorEvent;
+        public event CellEditorEventHandler CellEditor;
 
-        private CellComboItemsEventHandler AdvWebGridCellComboItemsEvent;
+        public event CellComboItemsEventHandler CellComboItems;
 
-        private ColumnMovedEventHandler AdvWebGridColumnMovedEvent;
-        private DetailEventHandler AdvWebGridDetailOpenEvent;
+        public event ColumnMovedEventHandler ColumnMoved;
+        public event DetailEventHandler DetailOpen;
 
-        private GetCellDataEventHandler AdvWebGridGetCellDataEvent;
+        public event GetCellDataEventHandler GetCellData;
 
-        private SetCellDataEventHandler AdvWebGridSetCellDataEvent;
+        public event SetCellDataEventHandler SetCellData;
+
+        private object du;
+        private string db = string.Empty;
+        private string dc = string.Empty;
+
+        [Browsable(false)]
+        [Category("Data")]
+        [Description("The source of the rows that DataBind fills the cells from.")]
+        public object DataSource
+        {
+            get { return du; }
+            set { du = value; }
+        }
 
         [Browsable(true)]
         [Category("Behavior")]
@@ -605,14 +618,15 @@ namespace BraleTra
         {
             System.Web.SessionState.HttpSessionState s = System.Web.HttpContext.Current.Session;
             string gridid = GenerateSessionID();
-            // Bands is keyed by GenerateSessionID; the four entries below are keyed by UniqueID
-            // with every colon removed. Any reader of these entries must build the key the same
-            // way as the line that wrote it.
+            // Bands and Selected are keyed by GenerateSessionID; the three other entries below are
+            // keyed by UniqueID with every colon removed. Any reader of these entries must build
+            // the key the same way as the line that wrote it.
             s[gridid + "Bands"] = bands;
             s[this.UniqueID.Replace(":","") + "Columns"] = columns;
-            s[this.UniqueID.Replace(":", "") + "Selected"] = Selected;
+            s[gridid + "Selected"] = Selected;
             s[this.UniqueID.Replace(":", "") + "Cells"] = allCells;
             s[this.UniqueID.Replace(":", "") + "SortCol"] = SortSettings;
+            ViewState["DetailStates"] = detailStates.SaveToString();
             
             // Session writes happen before the base call, so they are made even though the
             // returned object carries only the view state dictionary.
@@ -626,8 +640,8 @@ namespace BraleTra
         /// </summary>
         protected override void TrackViewState()
         {
-            // DetailStates is serialized to a string before tracking begins, so this initial value
-            // is not marked dirty and is not saved unless changed later.
+            // DetailStates is serialized to a string before tracking begins; SaveViewState writes
+            // it again after tracking, so later changes are saved.
             if (detailStates != null) ViewState["DetailStates"] = detailStates.SaveToString();
             base.TrackViewState();
             System.Web.SessionState.HttpSessionState s = System.Web.HttpContext.Current.Session;

@@ -32,6 +32,27 @@ namespace BraleTra
   public class Column: ICloneable, ISerializable
 	{
 		/// <summary>
+		/// Strings start empty, fonts and combo items exist, widths are an equal percent share
+		/// (WGArrayList.Add gives it) and DataIndex -1 lets WGArrayList.Add number the column.
+		/// </summary>
+		public Column()
+		{
+			FTitle = FSubTitle = FFooterText = FFooterFormat = FReference = FButtonText = "";
+			FFormula = FClickConfirm = FSortPrefix = FSortSuffix = FHint = FDataField = FDetailField = FCSSClass = FID = "";
+			FCheckTrue = FDynCheckTrue = "1";
+			FCheckFalse = FDynCheckFalse = "0";
+			FHeaderFont = new System.Web.UI.WebControls.Style();
+			FFooterFont = new System.Web.UI.WebControls.Style();
+			FFont = new System.Web.UI.WebControls.Style();
+			FDetailFont = new System.Web.UI.WebControls.Style();
+			FComboItems = new ListItemCollection();
+			FWidthType = WType.Percent;
+			FFooterType = Footer.None;
+			FVisible = true;
+			FDataIndex = -1;
+		}
+
+		/// <summary>
 		/// Builds a separate copy by setting each property through its setter. Fonts are copied
 		/// with CopyFrom into the new column's own FontInfo objects, and combo items are added one
 		/// by one. Either way the copy does not share those objects with this column. Reference,

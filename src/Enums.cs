@@ -22,7 +22,7 @@ namespace BraleTra
 
 	public enum FMouseSelect { None, Edit }
 
-	public enum DetailRow { Normal }
+	public enum DetailRow { Normal, AllOpen }
 
 	public enum DateFormatEnum { dmy, mdy, ymd, ydm }
 

@@ -1,3 +1,4 @@
+using FOrientation = BraleTra.Controller.FOrientation;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -49,7 +50,7 @@ namespace BraleTra
 				}
 			};
 			if (Columns.Count == 0) 
-				SetSeed() ;
+				AddDefaultColumns() ;
 			string facedit = "";
 			if (EditRow != -1) 
 			{
@@ -68,7 +69,7 @@ namespace BraleTra
 			string fBackgroundStyle = "";
 			string fBackgroundAttr=String.Empty;
 			int forientation=0;
-			if (FGradientDirection.gdHorizontal.Equals(this.GradientOrientation))
+			if (this.GradientOrientation == FOrientation.Horizontal)
 				forientation = 1;
     
 			if (GridBackColorTo == System.Drawing.Color.Empty)
@@ -92,7 +93,7 @@ namespace BraleTra
 			string fColorRowHeader = RGBtoHex(this.RowHeader.BackColor);
 			string fRowHeaderBackColor = "";
 			int fRowHeaderGradientOrientation=0;
-			if (FGradientDirection.gdHorizontal.Equals(this.RowHeader.GradientOrientation))
+			if (this.RowHeader.GradientOrientation == FOrientation.Horizontal)
 				fRowHeaderGradientOrientation = 1;
 			if (this.RowHeader.BackColorTo == System.Drawing.Color.Empty)
 			{
@@ -186,7 +187,7 @@ namespace BraleTra
 				output.WriteLine("<tr>");
 				if (this.RowHeader.Visible)
 				{
-					if (HeaderStyle == THeaderStyle.hsflat)
+					if (HeaderStyle == FStyle.Flat)
 						output.WriteLine("<td style=\"width:"+this.RowHeader.Width+";"+fRowHeaderBackColor+"\">&nbsp;</td>");
 					else
 						output.WriteLine("<td style=\"width:"+this.RowHeader.Width+";"+fRowHeaderBackColor+"border:1px solid;border-color:ButtonHighlight ButtonShadow ButtonShadow ButtonHighlight;\">&nbsp;</td>");
@@ -213,7 +214,7 @@ namespace BraleTra
 					rowHeaderSpacingPadding="";
 				}
 
-				if (HeaderStyle == THeaderStyle.hsflat)
+				if (HeaderStyle == FStyle.Flat)
 					output.Write("<table "+fClass+" id=\""+iname+"tbl1\" "+fBackgroundAttr+" "+headerSpacingPadding+" cellspacing="+HeaderBorders.Spacing.ToString()+" cellpadding="+HeaderBorders.Padding.ToString()+" style=\"color:"+RGBtoHex(this.ForeColor)+";"+tableFontSize+"border-collapse:"+HeaderBorders.Collapse+";"+fBackgroundStyle+"\"");
 				else
 					output.Write("<table "+fClass+" id=\""+iname+"tbl1\" "+fBackgroundAttr+" "+rowHeaderSpacingPadding+" cellspacing="+HeaderBorders.Spacing.ToString()+" cellpadding="+HeaderBorders.Padding.ToString()+" style=\"color:"+RGBtoHex(this.ForeColor)+";"+tableFontSize+"border-collapse:"+HeaderBorders.Collapse+";"+fBackgroundStyle+"\"");
@@ -244,7 +245,7 @@ namespace BraleTra
 							addwidth += HeaderBorders.Padding;
 							addwidth += HeaderBorders.Spacing;
 							addwidth += HeaderBorders.Width;
-							if (HeaderBorders.Collapse == TableCollapsing.Separate)
+							if (HeaderBorders.Collapse == Borders.FBCollapse.Separate)
 								addwidth += HeaderBorders.Width;
 							n++;
 						}
@@ -262,7 +263,7 @@ namespace BraleTra
 					string fColorCol = RGBtoHex(col.HeaderColor);
 					string cbkg="";
 					int orientation=0;
-					if (FGradientDirection.gdHorizontal.Equals(col.HeaderGradientOrientation))
+					if (col.HeaderGradientOrientation == FOrientation.Horizontal)
 						orientation = 1;
 					if (col.HeaderColorTo == System.Drawing.Color.Empty)
 					{
@@ -304,13 +305,13 @@ namespace BraleTra
 						colspan="colspan=\""+col.TitleSpan+"\"";
 					}
 					string align="";
-					if (col.HeaderAlignment != THAlignment.taLeftJustify)
+					if (col.HeaderAlignment != Column.Aligning.Left)
 						align="align=\""+col.HeaderAlignment+"\"";
 					string attr = string.Empty;
 					if (this.ColumnMoving)
 						attr = "id=\""+iname+"hcell"+i+"\" onmousedown=\"colMove("+iname+"Obj,this,event);\"";
 					string hs = string.Empty;
-					if (HeaderStyle == THeaderStyle.hsflat)
+					if (HeaderStyle == FStyle.Flat)
 						hs="<td "+rowspan+" "+colspan+" "+align+" "+attr+" valign=\""+col.HeaderVAlignment+"\" style=\"cursor:default;width:"+fwidth+";height:25;font-size:"+col.HeaderFont.Size.ToString()+";"+fBold+"font-family:"+col.HeaderFont.Name.ToString()+";"+cbkg+""+vis+"\">";
 					else
 						hs="<td "+rowspan+" "+colspan+" "+align+" "+attr+" valign=\""+col.HeaderVAlignment+"\" style=\"cursor:default;border:1px solid;border-color:ButtonHighlight ButtonShadow ButtonShadow ButtonHighlight;width:"+fwidth+";height:25;font-size:"+col.HeaderFont.Size.ToString()+";"+cbkg+""+fBold+"font-family:"+col.HeaderFont.Name.ToString()+";"+cbkg+";"+vis+"\">";					
@@ -325,16 +326,16 @@ namespace BraleTra
 						if (ViewState["FDetailRowShow"].ToString() != "AllOpen")
 						{
 							s="";
-							if (dm.NodeOpenHint.Length>0)
-								s="title=\""+dm.NodeOpenHint+"\"";
-							output.Write("<img id=\""+iname+"TopNode\" src=\""+dm.NodeClose+"\" "+s+" onClick=\"openallnodes(this,"+iname+"Obj)\" onMouseOver=\"toHand(this);\" onMouseOut=\"this.style.cursor='pointer'\">");
+							if (images.NodeOpenHint.Length>0)
+								s="title=\""+images.NodeOpenHint+"\"";
+							output.Write("<img id=\""+iname+"TopNode\" src=\""+images.NodeClose+"\" "+s+" onClick=\"openallnodes(this,"+iname+"Obj)\" onMouseOver=\"toHand(this);\" onMouseOut=\"this.style.cursor='pointer'\">");
 						} 
 						else
 						{
 							s="";
-							if (dm.NodeCloseHint.Length>0)
-								s="title=\""+dm.NodeCloseHint+"\"";
-							output.Write("<img id=\""+iname+"TopNode\" src=\""+dm.NodeOpen+"\" "+s+" onClick=\"openallnodes(this,"+iname+"Obj)\" onMouseOver=\"toHand(this);\" onMouseOut=\"this.style.cursor='pointer'\">");
+							if (images.NodeCloseHint.Length>0)
+								s="title=\""+images.NodeCloseHint+"\"";
+							output.Write("<img id=\""+iname+"TopNode\" src=\""+images.NodeOpen+"\" "+s+" onClick=\"openallnodes(this,"+iname+"Obj)\" onMouseOver=\"toHand(this);\" onMouseOut=\"this.style.cursor='pointer'\">");
 						}
 					}
 					if (col.ColumnHeaderCheckBox && !hc)
@@ -357,19 +358,19 @@ namespace BraleTra
 					{
 						output.WriteLine("</a>");
 					}
-					if (dp.Show && dp.Column == i)
+					if (sortSettings.Show && sortSettings.Column == i)
 					{
-						if (FSortOrder.None  == dp.Direction)
+						if (FSortOrder.Ascending == sortSettings.Direction)
 						{
-							if (dp.Ascending != "")
-								output.WriteLine("<img src=\""+dp.Ascending+"\">");
+							if (sortSettings.Ascending != "")
+								output.WriteLine("<img src=\""+sortSettings.Ascending+"\">");
 							else
 								output.WriteLine("<font face=\"webdings\">5</font>");
 						} 
-						else if (dp.Direction == FSortOrder.Descending)
+						else if (sortSettings.Direction == FSortOrder.Descending)
 						{
-							if (dp.Descending != "")
-								output.WriteLine("<img src=\""+dp.Descending+"\">");
+							if (sortSettings.Descending != "")
+								output.WriteLine("<img src=\""+sortSettings.Descending+"\">");
 							else
 								output.WriteLine("<font face=\"webdings\">6</font>");
 						}
@@ -425,7 +426,7 @@ namespace BraleTra
 								addwidth += HeaderBorders.Padding;
 								addwidth += HeaderBorders.Spacing;
 								addwidth += HeaderBorders.Width;
-								if (HeaderBorders.Collapse == TableCollapsing.Separate)
+								if (HeaderBorders.Collapse == Borders.FBCollapse.Separate)
 									addwidth += HeaderBorders.Width;
 								n++;
 							}
@@ -474,9 +475,9 @@ namespace BraleTra
 							colspan="colspan=\""+col2.SubTitleSpan+"\"";
 						}
 						string align="";
-						if (col2.HeaderAlignment != THAlignment.taLeftJustify)
+						if (col2.HeaderAlignment != Column.Aligning.Left)
 							align="align=\""+col2.HeaderAlignment+"\"";
-						if (HeaderStyle == THeaderStyle.hsflat)
+						if (HeaderStyle == FStyle.Flat)
 							output.WriteLine("<td "+colspan+" "+align+" valign=\""+col2.HeaderVAlignment+"\" style=\"width:"+fwidth+";height:"+RowHeight+";font-size:"+col2.HeaderFont.Size.ToString()+";"+fBold+"font-family:"+col2.HeaderFont.Name.ToString()+";"+cbkg2+";"+vis2+"\">");
 						else
 							output.WriteLine("<td "+colspan+" "+align+" valign=\""+col2.HeaderVAlignment+"\" style=\"border:1px solid;border-color:ButtonHighlight ButtonShadow ButtonShadow ButtonHighlight;width:"+fwidth+";height:"+RowHeight+";font-size:"+col2.HeaderFont.Size.ToString()+";"+fBold+"font-family:"+col2.HeaderFont.Name.ToString()+";"+cbkg2+";"+vis2+"\">");
@@ -489,16 +490,16 @@ namespace BraleTra
 							if (ViewState["FDetailRowShow"].ToString() != "AllOpen")
 							{
 								s="";
-								if (dm.NodeOpenHint.Length>0)
-									s="title=\""+dm.NodeOpenHint+"\"";
-								output.WriteLine("<img id=\""+iname+"TopNode\" src=\""+dm.NodeClose+"\" "+s+" onClick=\""+iname+"openallnodes(this)\" onMouseOver=\"toHand(this);\" onMouseOut=\"this.style.cursor='pointer'\">");
+								if (images.NodeOpenHint.Length>0)
+									s="title=\""+images.NodeOpenHint+"\"";
+								output.WriteLine("<img id=\""+iname+"TopNode\" src=\""+images.NodeClose+"\" "+s+" onClick=\""+iname+"openallnodes(this)\" onMouseOver=\"toHand(this);\" onMouseOut=\"this.style.cursor='pointer'\">");
 							} 
 							else
 							{
 								s="";
-								if (dm.NodeCloseHint.Length>0)
-									s="title=\""+dm.NodeCloseHint+"\"";
-								output.WriteLine("<img id=\""+iname+"TopNode\" src=\""+dm.NodeOpen+"\" "+s+" onClick=\""+iname+"openallnodes(this)\" onMouseOver=\"toHand(this);\" onMouseOut=\"this.style.cursor='pointer'\">");
+								if (images.NodeCloseHint.Length>0)
+									s="title=\""+images.NodeCloseHint+"\"";
+								output.WriteLine("<img id=\""+iname+"TopNode\" src=\""+images.NodeOpen+"\" "+s+" onClick=\""+iname+"openallnodes(this)\" onMouseOver=\"toHand(this);\" onMouseOut=\"this.style.cursor='pointer'\">");
 							}
 						}
 						if (col2.ColumnHeaderCheckBox)
@@ -561,7 +562,7 @@ namespace BraleTra
 					lHframeTable="";
 					lHnoframeTable="";
 				}
-				if (HeaderStyle == THeaderStyle.hsflat)
+				if (HeaderStyle == FStyle.Flat)
 					output.WriteLine("<table "+fClass+" id=\""+iname+"tbl1\" "+lHframeTable+" cellspacing="+this.RowHeader.Borders.Spacing.ToString()+" cellpadding="+this.RowHeader.Borders.Padding.ToString()+" style=\"width:100%;color:"+RGBtoHex(this.ForeColor)+";font-size:"+this.RowHeader.Font.Size.ToString()+";font-family:"+this.RowHeader.Font.Name.ToString()+";border-collapse:"+this.RowHeader.Borders.Collapse+";"+fRowHeaderBackColor+"\">");
 				else
 					output.WriteLine("<table "+fClass+" id=\""+iname+"tblRowHeader\" valign=\"top\" "+lHnoframeTable+" cellspacing="+this.RowHeader.Borders.Spacing.ToString()+" cellpadding="+this.RowHeader.Borders.Padding.ToString()+" style=\"width:100%;color:"+RGBtoHex(this.ForeColor)+";font-size:"+this.RowHeader.Font.Size.ToString()+";font-family:"+this.RowHeader.Font.Name.ToString()+";border-collapse:"+this.RowHeader.Borders.Collapse+";"+fRowHeaderBackColor+"\">");
@@ -569,7 +570,7 @@ namespace BraleTra
 				for (int j=nRow1; j<=nRow2; j++)
 				{
 					int j2 = j+1;
-					if (HeaderStyle == THeaderStyle.hsflat)
+					if (HeaderStyle == FStyle.Flat)
 						output.WriteLine("<tr><td height=\""+RowHeight+"\" width=\"100%\" align=\"center\" style=\""+fRowHeaderBackColor+"\">"+j2+"</td></tr>");
 					else
 						output.WriteLine("<tr><td height=\""+RowHeight+"\" width=\"100%\" align=\"center\" style=\""+fRowHeaderBackColor+"border:1px solid;border-color:ButtonHighlight ButtonShadow ButtonShadow ButtonHighlight;\">"+j2+"</td></tr>");
@@ -611,8 +612,8 @@ namespace BraleTra
 			if (!Font.Size.IsEmpty)
 				tableFontSize="font-size:"+Font.Size.ToString()+";";
 
-			ftable=" frame=\""+this.DataGridBorders.Outer.ToString()+"\" rules=\""+this.DataGridBorders.Inner.ToString()+"\" border=\""+this.DataGridBorders.Width.ToString()+"\" bordercolor=\"" +RGBtoHex(this.DataGridBorders.Color)+"\" bordercolorlight=\"" +RGBtoHex(this.DataGridBorders.ColorLight)+"\" bordercolordark=\"" +RGBtoHex(this.DataGridBorders.ColorDark)+"\"";	
-			if (this.DataGridBorders.Width == 0)
+			ftable=" frame=\""+this.GridBorders.Outer.ToString()+"\" rules=\""+this.GridBorders.Inner.ToString()+"\" border=\""+this.GridBorders.Width.ToString()+"\" bordercolor=\"" +RGBtoHex(this.GridBorders.Color)+"\" bordercolorlight=\"" +RGBtoHex(this.GridBorders.ColorLight)+"\" bordercolordark=\"" +RGBtoHex(this.GridBorders.ColorDark)+"\"";	
+			if (this.GridBorders.Width == 0)
 				ftable="";
 			string hc2 =string.Empty;
 
@@ -621,7 +622,7 @@ namespace BraleTra
 			string hc3 ="";
 			if (HoverColor != System.Drawing.Color.Empty || HoverFontColor != System.Drawing.Color.Empty)
 				hc3 =" onmouseout=\"moveout(event,"+iname+"Obj)\"  onmouseover=\"movein(event,"+iname+"Obj)\"";
-			output.Write("<table "+hc2+" "+hc3+" "+fClass+" id=\""+iname+"tbl1\" "+fBackgroundAttr+" "+ftable+" cellspacing="+this.DataGridBorders.Spacing.ToString()+" cellpadding="+this.DataGridBorders.Padding.ToString()+" style=\"color:"+RGBtoHex(this.ForeColor)+";"+tableFontSize+"border-collapse:"+this.DataGridBorders.Collapse+";"+fBackgroundStyle+"\"");
+			output.Write("<table "+hc2+" "+hc3+" "+fClass+" id=\""+iname+"tbl1\" "+fBackgroundAttr+" "+ftable+" cellspacing="+this.GridBorders.Spacing.ToString()+" cellpadding="+this.GridBorders.Padding.ToString()+" style=\"color:"+RGBtoHex(this.ForeColor)+";"+tableFontSize+"border-collapse:"+this.GridBorders.Collapse+";"+fBackgroundStyle+"\"");
 
 			if (HasPerc())
 				output.Write(" width=\"100%\"");
@@ -632,16 +633,16 @@ namespace BraleTra
 			{
 				string rowstyle="";
 				string bkgcolor="";
-				if (AlternateRow.Active)
+				if (Bands.Active)
 				{
 					if (color == 0) 
 					{
-						bkgcolor = RGBtoHex(AlternateRow.PrimaryColor);
+						bkgcolor = RGBtoHex(Bands.PrimaryColor);
 						color = 1;
 					} 
 					else 
 					{
-						bkgcolor = RGBtoHex(AlternateRow.SecondaryColor);
+						bkgcolor = RGBtoHex(Bands.SecondaryColor);
 						color = 0;
 					}
 					rowstyle = "bgcolor=\""+bkgcolor+"\"";
@@ -680,7 +681,7 @@ namespace BraleTra
 					CellPropEventArgs caea = new CellPropEventArgs(j, c2, GetCellValue(j, c2), cols.Color, cols.Alignment, cols.Font, cols.ForeColor);
 					OnGetCellProp(caea);
 					string bcolor="";
-					if (caea.Background != System.Drawing.Color.Empty && (AlternateRow.Active == false) && ActiveRow != j && (Color)ViewState["FActiveRowColor"]==System.Drawing.Color.Empty)
+					if (caea.Background != System.Drawing.Color.Empty && (Bands.Active == false) && ActiveRow != j && (Color)ViewState["FActiveRowColor"]==System.Drawing.Color.Empty)
 						bcolor = "background:"+RGBtoHex(caea.Background)+";";
 					
 					string width ="";
@@ -698,7 +699,7 @@ namespace BraleTra
 						wcalc=width;
 					}
 					string dblclick="";
-					if (cols.Editor != ColumnEditor.ceNone && this.AutoEdit && Page != null)
+					if (cols.Editor != Column.ColumnEditor.None && this.AutoEdit && Page != null)
 						dblclick="ondblClick=\""+ this.Page.GetPostBackEventReference(this, "edit"+j.ToString()+"")+"\"";
 					string V2 = "";
 					if (!cols.Visible)
@@ -731,7 +732,7 @@ namespace BraleTra
 					if (caea.Font.Name != string.Empty)
 						tableFontName="font-family:"+caea.Font.Name+";";
 					output.Write("<td id=\""+iname+"Cellr"+j+"c"+c2+"\" "+tooltip+" "+dblclick+"");
-					if (cols.VerticalAlignment != TVAlignment.vaMiddle)
+					if (cols.VerticalAlignment != Column.VAligning.Middle)
 						output.Write(" valign=\""+cols.VerticalAlignment+"\"");
 					if (cols.CssClass != string.Empty)
 						output.Write(" style=\"width:"+wcalc+";"+fBold+rhbkg+tableFontSize+tableFontName+""+bcolor+""+V2+"\" class=\""+cols.CssClass+"\"");
@@ -746,7 +747,7 @@ namespace BraleTra
 						intwidth = cols.Width;
 						linkstyle = linkstyle+"width:"+intwidth.ToString()+"px;overflow:hidden;";
 					}
-					if (caea.Alignment != THAlignment.taLeftJustify)
+					if (caea.Alignment != Column.Aligning.Left)
 						linkstyle +="text-align:"+caea.Alignment+";";
 					output.Write(BeginRefLink(j, c2, cols.Type, linkstyle));
 					
@@ -840,7 +841,7 @@ namespace BraleTra
 				output.WriteLine("<tr>");
 				if (this.RowHeader.Visible)
 				{
-					if (HeaderStyle == THeaderStyle.hsflat)
+					if (HeaderStyle == FStyle.Flat)
 						output.WriteLine("<td style=\"width:"+this.RowHeader.Width+";"+fRowHeaderBackColor+";\" >&nbsp;</td>");
 					else
 						output.WriteLine("<td style=\"width:"+this.RowHeader.Width+";"+fRowHeaderBackColor+";border:1px solid;border-color:ButtonHighlight ButtonShadow ButtonShadow ButtonHighlight;\" >&nbsp;</td>");
@@ -867,7 +868,7 @@ namespace BraleTra
 					frameTableFoot="";
 					noframeTableFoot="";
 				}
-				if (HeaderStyle == THeaderStyle.hsflat)
+				if (HeaderStyle == FStyle.Flat)
 					output.WriteLine("<table "+fclassfoot+" id=\""+iname+"tbl1\"  "+frameTableFoot+" cellspacing="+this.FooterBorders.Spacing.ToString()+" cellpadding="+this.FooterBorders.Padding.ToString()+"  style=\""+fBackgroundStyle+"width:"+g+";color:"+RGBtoHex(this.ForeColor)+";font-size:"+this.Font.Size.ToString()+";border-collapse:"+this.FooterBorders.Collapse+"\"><tr>");
 				else
 					output.WriteLine("<table "+fclassfoot+" id=\""+iname+"tbl1\"  "+noframeTableFoot+" cellspacing="+this.FooterBorders.Spacing.ToString()+" cellpadding="+this.FooterBorders.Padding.ToString()+"  style=\""+fBackgroundStyle+"width:"+g+";color:"+RGBtoHex(this.ForeColor)+";font-size:"+this.Font.Size.ToString()+";border-collapse:"+this.FooterBorders.Collapse+"\"><tr>");
@@ -889,7 +890,7 @@ namespace BraleTra
 					string fColorCol = RGBtoHex(col.FooterColor);
 					string cbkg="";
 					int orientation=0;
-					if (FGradientDirection.gdHorizontal.Equals(col.FooterGradientOrientation))
+					if (col.FooterGradientOrientation == FOrientation.Horizontal)
 						orientation = 1;
 					if (col.FooterColorTo == System.Drawing.Color.Empty)
 					{
@@ -915,10 +916,10 @@ namespace BraleTra
 						fBold +="color:"+RGBtoHex(col.FooterForeColor)+";";
 					
 					string align="";
-					if (col.FooterAlignment != THAlignment.taLeftJustify)
+					if (col.FooterAlignment != Column.Aligning.Left)
 						align="align=\""+col.FooterAlignment+"\"";
 
-					if (HeaderStyle == THeaderStyle.hsflat)
+					if (HeaderStyle == FStyle.Flat)
 						output.WriteLine("<td "+align+" style=\"width:"+fwidth+";height:25;font-size:"+col.FooterFont.Size.ToString()+";"+fBold+"font-family:"+col.FooterFont.Name.ToString()+";"+cbkg+""+V2+"\">");
 					else
 						output.WriteLine("<td "+align+" style=\"border:1px solid;border-color:ButtonHighlight ButtonShadow ButtonShadow ButtonHighlight;width:"+fwidth+";height:25;font-size:"+col.FooterFont.Size.ToString()+";"+fBold+"font-family:"+col.FooterFont.Name.ToString()+";"+cbkg+""+V2+"\">");
@@ -926,7 +927,7 @@ namespace BraleTra
 					if (WType.Absolute.Equals(col.WidthType))
 					{
 						output.Write("<div style=\"width:"+fwidth+";overflow:hidden");
-						if (col.FooterAlignment != THAlignment.taLeftJustify)
+						if (col.FooterAlignment != Column.Aligning.Left)
 						{
 							output.Write(";text-align:"+col.FooterAlignment);
 						}

@@ -115,7 +115,7 @@ namespace BraleTra
                           // columns whose Type name does not contain "Dyn". The same test at the
                           // closing tag must stay identical, or the div is left open or closed
                           // twice.
-                          if (c.Editor != Column.ColumnEditor.SimpleEdit && c.Type.ToString().IndexOf("Dyn") < 0)
+                          if (c.Editor != Column.ColumnEditor.None && c.Type.ToString().IndexOf("Dyn") < 0)
                               sEditorattr += "<DIV here style='position:absolute;visibility:hidden;display:none;' id='HE" + webgridid + "C" + k + "'>";
                             switch (c.Editor)
                             {
@@ -280,7 +280,7 @@ namespace BraleTra
                                     break;
                             }
 
-                          if (c.Editor != Column.ColumnEditor.SimpleEdit && c.Type.ToString().IndexOf("Dyn") < 0)
+                          if (c.Editor != Column.ColumnEditor.None && c.Type.ToString().IndexOf("Dyn") < 0)
                               sEditorattr += "</DIV>";
 
                             sOut += sEditorattr;
