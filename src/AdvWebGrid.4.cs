@@ -1353,8 +1353,8 @@ namespace BraleTra
 					return s + "<div" + cid + ">" + (ARow + 1) + "</div>";
 				case Column.ColumnType.RowIndicator:
 					if (ARow == EditRow)
-						return s + "<img src=\"" + images.Post + "\" title=\"" + images.PostHint + "\" onClick=\"UpdatePostData(" + id + "Obj);" + PostBackEvent("post") + "\"><img src=\"" + images.Cancel + "\" title=\"" + images.CancelHint + "\" onClick=\"" + PostBackEvent("cncl") + "\">";
-					return s + (ARow == ActiveRow ? "<img src=\"" + images.ActiveRow + "\">" : "") + "<img src=\"" + images.Edit + "\" title=\"" + images.EditHint + "\" onClick=\"UpdatePostData(" + id + "Obj);" + PostBackEvent("edit" + ARow) + "\">";
+						return s + "<a href=\"#\" onClick=\"UpdatePostData(" + id + "Obj);" + PostBackEvent("post") + "\">" + (images.Post != string.Empty ? "<img border=0 src=\"" + images.Post + "\" title=\"" + images.PostHint + "\">" : images.PostHint) + "</a> <a href=\"#\" onClick=\"" + PostBackEvent("cncl") + "\">" + (images.Cancel != string.Empty ? "<img border=0 src=\"" + images.Cancel + "\" title=\"" + images.CancelHint + "\">" : images.CancelHint) + "</a>";
+					return s + (ARow == ActiveRow && images.ActiveRow != string.Empty ? "<img src=\"" + images.ActiveRow + "\">" : "") + "<a href=\"#\" onClick=\"" + PostBackEvent("edit" + ARow) + "\">" + (images.Edit != string.Empty ? "<img border=0 src=\"" + images.Edit + "\" title=\"" + images.EditHint + "\">" : images.EditHint) + "</a>";
 				case Column.ColumnType.Node:
 					return s + "<img" + cid + " src=\"" + (DetailStates[ARow] ? images.NodeOpen : images.NodeClose) + "\">";
 				case Column.ColumnType.Password:

@@ -32,8 +32,8 @@ namespace BraleTra
   public class Column: ICloneable, ISerializable
 	{
 		/// <summary>
-		/// Strings start empty, fonts and combo items exist, widths are an equal percent share
-		/// (WGArrayList.Add gives it) and DataIndex -1 lets WGArrayList.Add number the column.
+		/// Strings start empty, fonts and combo items exist, header and footer take the
+		/// controller's colour, and DataIndex -1 lets WGArrayList.Add number the column.
 		/// </summary>
 		public Column()
 		{
@@ -46,7 +46,8 @@ namespace BraleTra
 			FFont = new System.Web.UI.WebControls.Style();
 			FDetailFont = new System.Web.UI.WebControls.Style();
 			FComboItems = new ListItemCollection();
-			FWidthType = WType.Percent;
+			FWidth = 100;
+			FHeaderColor = FFooterColor = ColorTranslator.FromHtml("#ECE9D8");
 			FFooterType = Footer.None;
 			FVisible = true;
 			FDataIndex = -1;
