@@ -193,10 +193,12 @@ namespace BraleTra
 
 		public void InsertRows(int Row, int Count)
 		{
+			if (BeforeRowAdd != null) BeforeRowAdd(this, new RowEventArgs(Row));
 			for (int i = 0; i < Count; i++) 
 			{
 				allCells.Insert(Row, null);
 			}
+			if (AfterRowAdd != null) AfterRowAdd(this, new ModEventArgs(Row, -1, "Add"));
 		}
 
 		/// <summary>
@@ -206,10 +208,12 @@ namespace BraleTra
 		/// <param name="Count"></param>
 		public void RemoveRows(int Row, int Count)
 		{
+			if (BeforeRowDelete != null) BeforeRowDelete(this, new ModEventArgs(Row, -1, "Delete"));
 			for (int i = 0; i < Count; i++) 
 			{
 				allCells.RemoveAt(Row);
 			}
+			if (AfterRowDelete != null) AfterRowDelete(this, new RowPostEventArgs(Row, ""));
 		}
 
 		/// <summary>
@@ -1071,7 +1075,7 @@ namespace BraleTra
 			int page = -1;
 			string arg = eventArgument;
 			string[] n = (arg.Length > 4 ? arg.Substring(4) : "").Split(',');
-			switch (arg.Length > 4 ? arg.Substring(0, 4) : arg)
+			switch (arg == "first" || arg.Length <= 4 ? arg : arg.Substring(0, 4))
 			{
 				case "first": page = 1; break;
 				case "prev": page = StartPage - 1; break;

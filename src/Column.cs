@@ -48,7 +48,6 @@ namespace BraleTra
 			FComboItems = new ListItemCollection();
 			FWidth = 100;
 			FHeaderColor = FFooterColor = ColorTranslator.FromHtml("#ECE9D8");
-			FFooterType = Footer.None;
 			FVisible = true;
 			FDataIndex = -1;
 		}
