@@ -158,6 +158,7 @@ namespace BraleTra.Tests
 			selects = "";
 			host.Post(Fields());
 			Assert.True(Grid(host).Selected[2]);
+			Assert.True(Grid(host).DetailStates[0]);
 			Assert.Equal("", selects);
 		}
 
