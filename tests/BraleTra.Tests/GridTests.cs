@@ -264,5 +264,24 @@ namespace BraleTra.Tests
 			Assert.Equal("4", grid[1, 1]);
 			Assert.Equal("Name|Qty", grid.GetFieldNames());
 		}
+
+		[Fact]
+		public void StreamToCSVWritesTheGivenGridsRows()
+		{
+			PageHost host = new PageHost((page, form) =>
+			{
+				AdvWebGrid g = new AdvWebGrid(), other = new AdvWebGrid();
+				g.ID = "g";
+				Col(g, "A", Column.ColumnType.Normal);
+				Col(g, "B", Column.ColumnType.Normal);
+				Fill(g, 0, "a;0", "a\"1");
+				g[1, 0] = "b0";
+				form.Controls.Add(g);
+				page.Load += (s, e) => { if (page.IsPostBack) other.StreamToCSV(g, "out", page); };
+			});
+			host.Get();
+			host.Post(Fields());
+			Assert.StartsWith("\"a;0\";b0\n\"a\"\"1\";\n<", host.Context.Response.Output.ToString());
+		}
 	}
 }
