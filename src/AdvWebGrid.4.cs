@@ -1091,14 +1091,14 @@ namespace BraleTra
 				case "sort":
 					int scol = int.Parse(n[0]);
 					if (ColumnHeaderClick != null) ColumnHeaderClick(this, new ColumnEventArgs(scol));
-					if (BeforeSort != null) BeforeSort(this, new PageEventArgs(scol));
 					if (sortSettings.Column == scol && sortSettings.Direction == FSortOrder.Ascending)
 						sortSettings.Direction = FSortOrder.Descending;
 					else
 						sortSettings.Direction = FSortOrder.Ascending;
 					sortSettings.Column = scol;
+					if (BeforeSort != null) BeforeSort(this, new PageEventArgs(StartPage));
 					DoSort();
-					if (AfterSort != null) AfterSort(this, new PageEventArgs(scol));
+					if (AfterSort != null) AfterSort(this, new PageEventArgs(StartPage));
 					break;
 				case "edit": Edit(int.Parse(n[0])); break;
 				case "post": Post(); break;

@@ -223,23 +223,29 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
-		public void ClientClicksRaiseRowAndCellClick()
+		public void ClientClicksAndColumnMovesRaiseTheirEvents()
 		{
 			string log = "";
 			PageHost host = Host(g =>
 			{
 				Col(g, "A", Column.ColumnType.Normal);
+				Col(g, "B", Column.ColumnType.Normal);
+				g.ColumnMoving = true;
 				Fill(g, 0, "r0", "r1");
 				g.RowClick += (s, e) => log += "row" + e.Row + ";";
 				g.CellClick += (s, e) => log += "cell" + e.Col + "," + e.Row + ";";
 				g.GridDoubleClick += (s, e) => log += "dbl" + e.Row + ";";
+				g.ColumnMoved += (s, e) => log += "moved" + e.From + e.To + ";";
 			});
 			host.Get();
 			Assert.Contains("this.RowClick = true;", host.Html);
 			host.Post(Fields(), "g", "rclk1");
 			host.Post(Fields(), "g", "cclk0,1");
 			host.Post(Fields(), "g", "dclk0");
-			Assert.Equal("row1;cell0,1;dbl0;", log);
+			host.Post(Fields(), "g", "cmov0,1");
+			Assert.Equal("row1;cell0,1;dbl0;moved01;", log);
+			Assert.Equal("r1", Grid(host)[1, 1]);
+			Assert.Contains(">B<", host.Html.Substring(0, host.Html.IndexOf(">A<")));
 		}
 
 		[Fact]
