@@ -32,8 +32,9 @@ namespace BraleTra
   public class Column: ICloneable, ISerializable
 	{
 		/// <summary>
-		/// Strings start empty, fonts and combo items exist, header and footer take the
-		/// controller's colour, and DataIndex -1 lets WGArrayList.Add number the column.
+		/// Strings start empty, fonts and combo items exist, the column is 100 wide with the
+		/// controller's colour in header and footer, and DataIndex -1 lets WGArrayList.Add number
+		/// the column.
 		/// </summary>
 		public Column()
 		{
