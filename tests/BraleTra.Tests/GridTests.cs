@@ -249,9 +249,12 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
-		public void DataBindFillsRowsFromADataTable()
+		public void DataBindFillsRowsFromTheDataMembersTable()
 		{
-			DataTable t = new DataTable();
+			DataSet set = new DataSet();
+			set.Tables.Add("first").Columns.Add("Name");
+			set.Tables["first"].Rows.Add("decoy");
+			DataTable t = set.Tables.Add("fruit");
 			t.Columns.Add("Name");
 			t.Columns.Add("Qty", typeof(int));
 			t.Rows.Add("apple", 3);
@@ -260,7 +263,8 @@ namespace BraleTra.Tests
 			{
 				Col(g, "Name", Column.ColumnType.Normal).DataField = "Name";
 				Col(g, "Qty", Column.ColumnType.Normal).DataField = "Qty";
-				g.DataSource = t;
+				g.DataSource = set;
+				g.DataMember = "fruit";
 				g.DataBind();
 			});
 			host.Get();
