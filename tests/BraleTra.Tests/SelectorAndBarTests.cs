@@ -58,7 +58,6 @@ namespace BraleTra.Tests
 			Assert.Contains("bar_activateTab(0,true)", html);
 		}
 
-#if ADVSELECTOR // AdvSelector builds once BaseCollection.cs does (it needs grid.cs's CollectionChangeEventArgs)
 		static void AddColors(AdvSelector sel)
 		{
 			sel.AddItem(AdvSelectorItem.ItemType.Color, "Automatic", "", "", System.Drawing.Color.Black, "", AdvSelectorItem.ItemSize.Full);
@@ -107,6 +106,5 @@ namespace BraleTra.Tests
 			Assert.Contains("document.getElementById('selpopup').style.top = '40px';", html);
 			Assert.Equal("40px", host.Field("selSST"));
 		}
-#endif
 	}
 }
