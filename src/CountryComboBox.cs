@@ -288,7 +288,7 @@ namespace BraleTra
 				// The SelectionChanged text becomes the body of a function named ID +
 				// "SelectionChanged". Inside it, idx is the zero-based selected index and val is
 				// the displayed text of the selected option, not its value.
-				string staticJS="<script>\nfunction "+this.ID+"SelectionChanged(){\n var idx = document.getElementById('"+this.ID+"').selectedIndex;\n var val = document.getElementById('"+this.ID+"')[document.getElementById('"+this.ID+"').selectedIndex].text;\n"+this.SelectionChanged+"\n}\n</script>\n";
+				string staticJS="<script>\nfunction "+this.ID+"SelectionChanged(){\n var idx = document.getElementById('"+this.ClientID+"').selectedIndex;\n var val = document.getElementById('"+this.ClientID+"')[document.getElementById('"+this.ClientID+"').selectedIndex].text;\n"+this.SelectionChanged+"\n}\n</script>\n";
 				// Registered under the control ID, so each ID gets one block; a second
 				// registration with the same key is ignored.
 				this.Page.RegisterClientScriptBlock(this.ID, staticJS);

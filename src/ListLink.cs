@@ -220,8 +220,8 @@ namespace BraleTra{
 <script>
     function " + UniqueID.Replace(":","") + @"BuildLists()
      {
-        lbF = document.getElementById(""" + wlf + @""");
-        lbT = document.getElementById(""" + wrt + @""");
+        var lbF = document.getElementById(""" + wlf + @""");
+        var lbT = document.getElementById(""" + wrt + @""");
         sf = """";
         st = """";
         for(i=0;i<lbF.options.length;i++)

@@ -181,14 +181,16 @@ namespace BraleTra
 						 "	if (document.getElementById(\""+mlist+"\").selectedIndex > 0)\n" +
                          "	{\n" +
 						 "		var mysel = document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].value;\n" +
+						 "		var mytext = document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].text;\n" +
 						 "		var myindex = document.getElementById(\""+mlist+"\").selectedIndex;\n\n"+
 						 "		var myselup = document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex-1].value;\n" +
+						 "		var mytextup = document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex-1].text;\n" +
 						 "		var myindexup = document.getElementById(\""+mlist+"\").selectedIndex-1;\n\n" +
 						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].value = myselup;\n" +
-						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].text = myselup;\n\n" +
+						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].text = mytextup;\n\n" +
 
 						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex-1].value = mysel;\n" +
-						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex-1].text = mysel;\n\n"+
+						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex-1].text = mytext;\n\n"+
 
 						 "		document.getElementById(\""+mlist+"\").selectedIndex = document.getElementById(\""+mlist+"\").selectedIndex-1;\n\n" +
                          "      "+this.UniqueID+"setPostBack(); \n" +
@@ -199,16 +201,18 @@ namespace BraleTra
 						 "	  if ((document.getElementById(\""+mlist+"\").selectedIndex >= 0) && (document.getElementById(\""+mlist+"\").selectedIndex < document.getElementById(\""+mlist+"\").options.length-1) )\n" +
 						 "	  {\n\n"+
 						 "		var mysel = document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].value;\n" +
+						 "		var mytext = document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].text;\n" +
 						 "		var myindex = document.getElementById(\""+mlist+"\").selectedIndex;\n\n"+
 
 						 "		var myseldn = document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex+1].value;\n" +
+						 "		var mytextdn = document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex+1].text;\n" +
 						 "		var myindexdn = document.getElementById(\""+mlist+"\").selectedIndex+1;\n\n" +
 
 						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].value = myseldn;\n" +
-						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].text = myseldn;\n\n" +
+						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex].text = mytextdn;\n\n" +
 
 						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex+1].value = mysel;\n" +
-						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex+1].text = mysel;\n\n"+
+						 "		document.getElementById(\""+mlist+"\").options[document.getElementById(\""+mlist+"\").selectedIndex+1].text = mytext;\n\n"+
 
 						 "		document.getElementById(\""+mlist+"\").selectedIndex = document.getElementById(\""+mlist+"\").selectedIndex+1;\n\n" +
 						 "      "+this.UniqueID+"setPostBack(); \n" +

@@ -459,7 +459,6 @@ namespace BraleTra
 			output.WriteLine("document.getElementById(\"" + this.UniqueID.Replace(":","") + "lstbtn\").innerHTML='" + ddSTR + "';");
 			output.WriteLine("document.getElementById(\"" + this.UniqueID.Replace(":","") + "outerexp\").style.color = '" + RGBtoHex(this.ForeColor) + "'; ");
 			output.WriteLine("  document.getElementById(\"" + this.UniqueID.Replace(":","") + "caption\").style.backgroundColor = '" + RGBtoHex((Color)this.ViewState["FBackColorExpanded"]) + "';");
-			output.WriteLine("}");
 			output.WriteLine("} return false;");			
 			output.WriteLine("}");
 			output.WriteLine("}");
