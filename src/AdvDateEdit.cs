@@ -457,7 +457,7 @@ namespace BraleTra {
             str += "\"" +
                 "  onKeyPress=\"return DEKeyPress(" + keyD + "Obj,this,1,event);\" style=\"background-color:transparent;\"\n" +
                 " onFocus=\"DEFocus(" + keyD + "Obj,this,false);\"\n" +
-                " onBlur=\"DEBlur(" + keyD + "Obj,this,false);\"\n" +
+                " onBlur=\"DEBlur(" + keyD + "Obj,this,false);\" onKeyDown=\"return DEKeyReturn(" + keyD + "Obj,this);\"\n" +
                 " onKeyup=\"DEautotab(" + keyD + "Obj,this, '" + keyD + order1 + "', '" + keyD + order2 + "',event);\"\n" +
                 ">\n";
 
@@ -489,7 +489,7 @@ namespace BraleTra {
                 str1 += Month;
             }
             str1 += "\"" +
-                "  onKeyPress=\"return DEKeyPress(" + keyD + "Obj,this,1,event);\" style=\"background-color:transparent;\" onFocus=\"DEFocus(" + keyD + "Obj,this,false);\" onBlur=\"DEBlur(" + keyD + "Obj,this,false);\" onKeyup=\"DEautotab(" + keyD + "Obj,this,'" + keyD + order1 + "','" + keyD + order2 + "',event)\">\n";
+                "  onKeyPress=\"return DEKeyPress(" + keyD + "Obj,this,1,event);\" style=\"background-color:transparent;\" onFocus=\"DEFocus(" + keyD + "Obj,this,false);\" onBlur=\"DEBlur(" + keyD + "Obj,this,false);\" onKeyDown=\"return DEKeyReturn(" + keyD + "Obj,this);\" onKeyup=\"DEautotab(" + keyD + "Obj,this,'" + keyD + order1 + "','" + keyD + order2 + "',event)\">\n";
 
             order1 = string.Empty;
             order2 = string.Empty;
@@ -522,7 +522,7 @@ namespace BraleTra {
                     str2 += Year;
                 }
                 str2 += "\"" +
-                    "  onKeyPress=\"return DEKeyPress(" + keyD + "Obj,this,1,event)\"; style=\"background-color:transparent;\" onFocus=\"DEFocus(" + keyD + "Obj,this,false);\" onBlur=\"DEBlur(" + keyD + "Obj,this,false);\" onKeyup=\"DEautotab(" + keyD + "Obj,this,'" + keyD + order1 + "','" + keyD + order2 + "',event)\">\n";
+                    "  onKeyPress=\"return DEKeyPress(" + keyD + "Obj,this,1,event)\"; style=\"background-color:transparent;\" onFocus=\"DEFocus(" + keyD + "Obj,this,false);\" onBlur=\"DEBlur(" + keyD + "Obj,this,false);\" onKeyDown=\"return DEKeyReturn(" + keyD + "Obj,this);\" onKeyup=\"DEautotab(" + keyD + "Obj,this,'" + keyD + order1 + "','" + keyD + order2 + "',event)\">\n";
 
                 // The separator goes before the year when the year comes last, and after it when
                 // the year comes first.

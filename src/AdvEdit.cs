@@ -310,13 +310,14 @@ if ((key == 8) || (key == 0) || (key == 13))
   return; 
 
 if (edittype == 1){
+if (key == 45) AEHandleMin(ctrl,sgn)
 if (key < 48 || key > 57){ 
 	if (isIE) event.returnValue = false; else return false;}
 
-if (key == 45) AEHandleMin(ctrl,sgn)
 } 
 
 if (edittype == 2){ 
+if (key == 45) AEHandleMin(ctrl,sgn) 
 if (key) code = key;
 var character = String.fromCharCode(code);
 if ((key < 48 || key > 57) && (character != decp)){
@@ -326,11 +327,10 @@ if (character == decp){
   if (ctrl.value.indexOf(decp) != -1){
 	if (isIE) event.returnValue = false; else return false;}		
 }
-if ((key >= 48) && (key <= 57) && (prec > 0)){
+if ((key >= 48) && (key <= 57) && (prec > 0) && (ctrl.value.indexOf(decp) != -1)){
   if (ctrl.value.length - ctrl.value.indexOf(decp) > prec) return false;
 }
 
-if (key == 45) AEHandleMin(ctrl,sgn) 
 } 
 if (edittype == 3){
 if (key > 96 && key < 123) {

@@ -17,8 +17,8 @@ namespace BraleTra
 	{
 		public AdvLUEdit():base()
 		{
-			// The defaults are stored in ViewState so the getters' casts never meet null, and the
-			// items survive postbacks.
+			// The defaults are stored in ViewState so the getters' casts never meet null; the items
+			// survive postbacks through SaveViewState below.
 			this.ViewState["FCaseSensitive"] = false;
 			this.ViewState["FLookupItems"] = new System.Web.UI.WebControls.ListItemCollection();
 		}
@@ -74,6 +74,25 @@ namespace BraleTra
 		{
 			ListItem Item = new ListItem(ALookup);
 			this.LookupItems.Add(Item);
+		}
+
+		// The collection is stored before tracking begins, so the StateBag never saves it; its own
+		// state travels beside the base state.
+		protected override void TrackViewState()
+		{
+			base.TrackViewState();
+			((IStateManager)this.LookupItems).TrackViewState();
+		}
+
+		protected override object SaveViewState()
+		{
+			return new Pair(base.SaveViewState(), ((IStateManager)this.LookupItems).SaveViewState());
+		}
+
+		protected override void LoadViewState(object savedState)
+		{
+			base.LoadViewState(((Pair)savedState).First);
+			((IStateManager)this.LookupItems).LoadViewState(((Pair)savedState).Second);
 		}
 
 		private void RenderLookup(string id, HtmlTextWriter output)

@@ -207,9 +207,9 @@ namespace BraleTra
 
         private Image CreateButtonImage(string imageUrl, string pressedImageUrl, string clickScript)
         {
-            // Colons in UniqueID are not valid in script identifiers, so they are replaced to
-            // build the function and element names.
-            string clientId = UniqueID.Replace(":", "_");
+            // ClientID is the id the inner editor renders under, so it builds the function and
+            // element names.
+            string clientId = ClientID;
             Image image = new Image();
             image.ImageUrl = imageUrl;
             image.Width = 18;
@@ -227,7 +227,7 @@ namespace BraleTra
 
         protected override void Render(HtmlTextWriter output)
         {
-            string clientId = UniqueID.Replace(":", "_");
+            string clientId = ClientID;
             output.WriteLine("<Script Language=\"JavaScript\">");
             // Rounds num to precision places, then adds 0.1^(precision+1) so that a decimal point
             // always appears, and truncates after it. For example, FormatNum(2.5,1) gives 2.5 +
@@ -270,16 +270,16 @@ namespace BraleTra
 
             // Two versions of each button are written: the IE ones are shown by default and the NS
             // ones hidden, and the script after the table switches them by browser.
-            string upButtonIE = "<BUTTON id=\"" + clientId + "upbtnIE\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
+            string upButtonIE = "<BUTTON type=\"button\" id=\"" + clientId + "upbtnIE\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
                 + "',1);return false;\" style=\"display:inline;width:" + buttonWidth
                 + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:4;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:0px;padding:0px;border:0px;margin-top:-0.4em;margin-right:-0.1em;\"><font face=\"Webdings\">5</font></DIV></BUTTON>";
-            string upButtonNS = "<BUTTON id=\"" + clientId + "upbtnNS\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
+            string upButtonNS = "<BUTTON type=\"button\" id=\"" + clientId + "upbtnNS\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
                 + "',1);return false;\" style=\"display:none;width:" + buttonWidth
                 + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:4;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:-2px;padding:-5px;position:relative;top:-5;border:0px;margin-top:-2em;margin-right:2em;\"><font face=\"Webdings\">5</font></DIV></BUTTON>";
-            string downButtonIE = "<BUTTON id=\"" + clientId + "dnbtnIE\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
+            string downButtonIE = "<BUTTON type=\"button\" id=\"" + clientId + "dnbtnIE\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
                 + "',2);return false;\" style=\"display:inline;width:" + buttonWidth
                 + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:-3;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:0px;padding:0px;border:0px;margin-top:-0.4em;margin-right:-0.1em;\"><font face=\"Webdings\">6</font></DIV></BUTTON>";
-            string downButtonNS = "<BUTTON id=\"" + clientId + "dnbtnNS\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
+            string downButtonNS = "<BUTTON type=\"button\" id=\"" + clientId + "dnbtnNS\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
                 + "',2);return false;\" style=\"display:none;width:" + buttonWidth
                 + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:-3;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:-2px;padding:-5px;position:relative;top:-6;border:0px;margin-top:-0.4em;margin-right:2em;\"><font face=\"Webdings\">6</font></DIV></BUTTON>";
 

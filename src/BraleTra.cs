@@ -442,7 +442,7 @@ namespace BraleTra
 			// a page each get their own handlers. removeBlanks is shared and emitted once per
 			// instance.
 			output.AddAttribute("OnBlur", this.UniqueID.Replace(":","") + "ValidateCardNumber(this)");
-			output.AddAttribute("OnKeyPress", this.UniqueID.Replace(":","") +"KeyPress(this,event);");
+			output.AddAttribute("OnKeyPress", "return " + this.UniqueID.Replace(":","") +"KeyPress(this,event);");
 			// validation javascript
 			output.WriteLine("<script language=\"JavaScript1.2\">");
 

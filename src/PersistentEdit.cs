@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Web;
@@ -39,13 +40,15 @@ namespace BraleTra
 					s1 = "this.style.background='" + ColorTranslator.ToHtml(this.BackColor) + "';";
 				}
 			}
-			// The cookie name is UniqueID with colons removed; LoadPersistent uses the same string
-			// as the cookie name and element id, so both calls must build it the same way.
-			output.AddAttribute("OnBlur",s1+ s2 + "SavePersistent('" + this.UniqueID.Replace(":", "") +"',this.value);");
-			base.Render(output);    
+			// The cookie name is ClientID; LoadPersistent uses the same string as the cookie name
+			// and element id, so both calls must build it the same way. The save goes in front of
+			// the OnBlur that base.Render writes, so the input carries a single OnBlur.
+			StringWriter sw = new StringWriter();
+			base.Render(new HtmlTextWriter(sw));
+			output.Write(sw.ToString().Replace("OnBlur=\"", "OnBlur=\"" + s1+ s2 + "SavePersistent('" + this.ClientID +"',this.value);"));
 			// This script is written after base.Render so the input already exists in the page
 			// when LoadPersistent runs and fills it from the cookie.
-			output.Write("<script>LoadPersistent('" + this.UniqueID.Replace(":", "") +"');</script>");
+			output.Write("<script>LoadPersistent('" + this.ClientID +"');</script>");
 		}
 
 		protected override void OnPreRender(EventArgs e)
@@ -55,7 +58,7 @@ namespace BraleTra
 			// with '|' and getCookieValue strips it. Saved cookies expire one year ahead.
 			string sScript=@"<script>
 function getCookieValue(s,n) {
- s=removeBlanks(s)
+ s=persistRemoveBlanks(s)
  var pairs=s.split("";"")
  for(var i=0;i<pairs.length;++i) {
  var pairSplit=pairs[i].split(""="")
@@ -69,7 +72,7 @@ function getCookieValue(s,n) {
   }
  return """"
 }
-function removeBlanks(s) {
+function persistRemoveBlanks(s) {
  var temp=""""
  for(var i=0;i<s.length;++i) {
  var c=s.charAt(i)

@@ -108,9 +108,8 @@ namespace BraleTra {
 				newText = values[GetUniqueName() + "textarea"];
 			}
 		   
-			// An empty post leaves the previous Text in place, so clearing the box and posting
-			// back does not clear Text.
-			if (newText.Length > 0)	{
+			// An empty post empties Text; only a missing field leaves the previous Text in place.
+			if (values[GetUniqueName() + "textarea"] != null)	{
 				this.Text = newText;
 				ViewState["FText"] = this.Text;
 			}
