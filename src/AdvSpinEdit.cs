@@ -173,6 +173,7 @@ namespace BraleTra
             editor.Visible = Visible;
             editor.Wrap = Wrap;
             editor.ID = UniqueID;
+            editor.ClientIDMode = ClientIDMode.Static;
             editor.FocusColor = FocusColor;
             editor.FocusBorderColor = FocusBorderColor;
             editor.Signed = Signed;
@@ -207,9 +208,9 @@ namespace BraleTra
 
         private Image CreateButtonImage(string imageUrl, string pressedImageUrl, string clickScript)
         {
-            // ClientID is the id the inner editor renders under, so it builds the function and
-            // element names.
-            string clientId = ClientID;
+            // Colons in UniqueID are not valid in script identifiers, so they are replaced to
+            // build the function and element names.
+            string clientId = UniqueID.Replace(":", "_");
             Image image = new Image();
             image.ImageUrl = imageUrl;
             image.Width = 18;
@@ -227,7 +228,7 @@ namespace BraleTra
 
         protected override void Render(HtmlTextWriter output)
         {
-            string clientId = ClientID;
+            string clientId = UniqueID.Replace(":", "_");
             output.WriteLine("<Script Language=\"JavaScript\">");
             // Rounds num to precision places, then adds 0.1^(precision+1) so that a decimal point
             // always appears, and truncates after it. For example, FormatNum(2.5,1) gives 2.5 +
