@@ -242,6 +242,26 @@ namespace BraleTra
             {
                 Glyphs instance = (Glyphs) TypeDescriptor.GetConverter(
                 typeof(Glyphs)).ConvertFromInvariantString(null, value);        
+                Bold = instance.Bold;
+                Italic = instance.Italic;
+                Underline = instance.Underline;
+                Strike = instance.Strike;
+                Left = instance.Left;
+                Center = instance.Center;
+                Right = instance.Right;
+                UnorderedList = instance.UnorderedList;
+                OrderedList = instance.OrderedList;
+                Indent = instance.Indent;
+                UnIndent = instance.UnIndent;
+                Cut = instance.Cut;
+                Copy = instance.Copy;
+                Paste = instance.Paste;
+                Clear = instance.Clear;
+                Link = instance.Link;
+                Preformat = instance.Preformat;
+                Folder = instance.Folder;
+                InsertImage = instance.InsertImage;
+                InsertHorizontalRule = instance.InsertHorizontalRule;
             }
         }
 
@@ -292,9 +312,29 @@ namespace BraleTra
                     // The pipe character is the separator between tokens, so no single setting may
                     // contain one.
                     string[] tokens = s.Split(System.Convert.ToChar("|"));
-                    // Each string input returns a new instance holding the field defaults: every
-                    // button visible and the folder set to "Images".
-                    return new Glyphs();
+                    // Tokens come in the order ConvertTo writes them; fewer than twenty throw.
+                    Glyphs g = new Glyphs();
+                    g.Bold = tokens[0] == "True";
+                    g.Italic = tokens[1] == "True";
+                    g.Underline = tokens[2] == "True";
+                    g.Strike = tokens[3] == "True";
+                    g.Left = tokens[4] == "True";
+                    g.Center = tokens[5] == "True";
+                    g.Right = tokens[6] == "True";
+                    g.UnorderedList = tokens[7] == "True";
+                    g.OrderedList = tokens[8] == "True";
+                    g.Indent = tokens[9] == "True";
+                    g.UnIndent = tokens[10] == "True";
+                    g.Cut = tokens[11] == "True";
+                    g.Copy = tokens[12] == "True";
+                    g.Paste = tokens[13] == "True";
+                    g.Clear = tokens[14] == "True";
+                    g.Link = tokens[15] == "True";
+                    g.Preformat = tokens[16] == "True";
+                    g.Folder = tokens[17];
+                    g.InsertImage = tokens[18] == "True";
+                    g.InsertHorizontalRule = tokens[19] == "True";
+                    return g;
                 
                 }
                 catch
@@ -319,9 +359,13 @@ namespace BraleTra
             if (destType == typeof(string) && value is Glyphs )
             {
                 Glyphs instance = (Glyphs)value;
+                return instance.Bold + "|" + instance.Italic + "|" + instance.Underline + "|" + instance.Strike + "|" + instance.Left
+                    + "|" + instance.Center + "|" + instance.Right + "|" + instance.UnorderedList + "|" + instance.OrderedList
+                    + "|" + instance.Indent + "|" + instance.UnIndent + "|" + instance.Cut + "|" + instance.Copy
+                    + "|" + instance.Paste + "|" + instance.Clear + "|" + instance.Link + "|" + instance.Preformat
+                    + "|" + instance.Folder + "|" + instance.InsertImage + "|" + instance.InsertHorizontalRule;
             }
 
-            // The string form is whatever the base converter produces for this value.
             return base.ConvertTo(context, culture, value, destType);
         }
     }

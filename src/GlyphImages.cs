@@ -63,8 +63,14 @@ namespace BraleTra
         public void LoadFromString(string value)
         {
             if (value.Length > 0)
-                System.ComponentModel.TypeDescriptor.GetConverter(typeof(GlyphImages)).
+            {
+                GlyphImages gi = (GlyphImages)System.ComponentModel.TypeDescriptor.GetConverter(typeof(GlyphImages)).
                     ConvertFromInvariantString(value);
+                NextMonth = gi.NextMonth;
+                NextYear = gi.NextYear;
+                PrevMonth = gi.PrevMonth;
+                PrevYear = gi.PrevYear;
+            }
         }
         /// <summary>
         /// Uses the converter registered on GlyphImages, so saving goes through the same
@@ -110,6 +116,10 @@ namespace BraleTra
                     //Special separator charactor is '|'
                     string[] v = s.Split(Convert.ToChar('|'));
                     GlyphImages sc = new GlyphImages();
+                    sc.NextMonth = v[0];
+                    sc.NextYear = v[1];
+                    sc.PrevMonth = v[2];
+                    sc.PrevYear = v[3];
                     return sc;
                 }
                 catch
@@ -127,6 +137,7 @@ namespace BraleTra
             if (destType == typeof(string) && value is GlyphImages)
             {
                 GlyphImages p = (GlyphImages)value;
+                return p.NextMonth + "|" + p.NextYear + "|" + p.PrevMonth + "|" + p.PrevYear;
             }
             return base.ConvertTo(context, culture, value, destType);
         }

@@ -12,7 +12,7 @@ namespace BraleTra
   /// One entry of a calculating label's formula: Token is the text to replace in the formula and
   /// Control is the client id of the input that supplies its value.
   /// </summary>
-  [PersistChildren(false)]
+  [PersistChildren(false), TypeConverter(typeof(FormulaPart.FormulaPartConverter))]
   public class FormulaPart
   {
     private CalculatingLabel _owner;
@@ -108,8 +108,7 @@ namespace BraleTra
       }
 
       /// <summary>
-      /// Any string input gives a new empty FormulaPart; the split result is discarded, so none of
-      /// the text ends up in the object.
+      /// Reads the "Control|Token" text that ConvertTo writes.
       /// </summary>
       public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo info, object value)
       {
@@ -118,8 +117,10 @@ namespace BraleTra
           try 
           {
             string str = (string) value;
-            str.Split(Convert.ToChar('|'));
+            string[] v = str.Split(Convert.ToChar('|'));
             FormulaPart m = new FormulaPart();
+            m.Control = v[0];
+            m.Token = v[1];
             return m;
           } 
           catch {}
@@ -133,6 +134,8 @@ namespace BraleTra
       public override object ConvertTo(ITypeDescriptorContext context,  
          CultureInfo culture, object value, Type destType)
       {
+        if (destType == typeof(string) && value is FormulaPart)
+          return ((FormulaPart)value).Control + "|" + ((FormulaPart)value).Token;
         return base.ConvertTo(context, culture, value, destType);
       }
     }
@@ -285,6 +288,7 @@ namespace BraleTra
 		}
 	}
 
+  [TypeConverter(typeof(CLArrayListConverter))]
   public class CLArrayList: System.Collections.ArrayList
   {
     private CalculatingLabel _owner;
@@ -297,13 +301,16 @@ namespace BraleTra
     }
 
     /// <summary>
-    /// The converted list is not kept, so this never changes the current contents.
+    /// Replaces the current parts with the parsed ones.
     /// </summary>
     public void LoadFromString(string value)
     {
       if (value.Length != 0) 
       {
         CLArrayList a = (CLArrayList)TypeDescriptor.GetConverter(typeof(CLArrayList)).ConvertFromInvariantString(null, value);
+        Clear();
+        foreach (FormulaPart part in a)
+          Add(part);
       }
     }
 
@@ -340,8 +347,11 @@ namespace BraleTra
         try 
         {
           string str = (string) value;
-          str.Split(Convert.ToChar('|'));
+          string[] v = str.Split(Convert.ToChar('|'));
           CLArrayList h = new CLArrayList();
+          // Each part is a Control|Token pair.
+          for (int i = 0; i + 1 < v.Length; i += 2)
+            h.Add(TypeDescriptor.GetConverter(typeof(FormulaPart)).ConvertFromInvariantString(v[i] + "|" + v[i + 1]));
           return h;
         } 
         catch {}
@@ -353,6 +363,13 @@ namespace BraleTra
     public override object ConvertTo(ITypeDescriptorContext context,  
       CultureInfo culture, object value, Type destType)
     {
+      if (destType == typeof(string) && value is CLArrayList)
+      {
+        string[] parts = new string[((CLArrayList)value).Count];
+        for (int i = 0; i < parts.Length; i++)
+          parts[i] = TypeDescriptor.GetConverter(typeof(FormulaPart)).ConvertToInvariantString(((CLArrayList)value)[i]);
+        return string.Join("|", parts);
+      }
       return base.ConvertTo(context, culture, value, destType);
     }
   }  

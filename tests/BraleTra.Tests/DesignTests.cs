@@ -1,0 +1,79 @@
+using System.ComponentModel;
+using Xunit;
+
+namespace BraleTra.Tests
+{
+	public class DesignTests
+	{
+		[Fact]
+		public void GlyphsKeepTheirSettingsThroughTheirString()
+		{
+			Glyphs g = new Glyphs();
+			g.Bold = false;
+			g.Folder = "img/tb";
+			Glyphs back = new Glyphs();
+			back.LoadFromString(g.SaveToString());
+			Assert.False(back.Bold);
+			Assert.True(back.Italic);
+			Assert.Equal("img/tb", back.Folder);
+		}
+
+		[Fact]
+		public void GlyphImagesKeepTheirUrlsThroughTheirString()
+		{
+			GlyphImages g = new GlyphImages();
+			g.NextMonth = "n.gif";
+			g.PrevYear = "py.gif";
+			GlyphImages back = new GlyphImages();
+			back.LoadFromString(g.SaveToString());
+			Assert.Equal("n.gif", back.NextMonth);
+			Assert.Equal("", back.NextYear);
+			Assert.Equal("py.gif", back.PrevYear);
+		}
+
+		[Fact]
+		public void FormulaPartsKeepControlAndTokenThroughTheirString()
+		{
+			CLArrayList parts = new CLArrayList();
+			FormulaPart p = new FormulaPart();
+			p.Control = "price";
+			p.Token = "A";
+			parts.Add(p);
+			p = new FormulaPart();
+			p.Control = "qty";
+			p.Token = "B";
+			parts.Add(p);
+			CLArrayList back = new CLArrayList();
+			back.LoadFromString(parts.SaveToString());
+			Assert.Equal(2, back.Count);
+			Assert.Equal("qty", ((FormulaPart)back[1]).Control);
+			Assert.Equal("B", ((FormulaPart)back[1]).Token);
+		}
+
+		[Fact]
+		public void CreditCardTypesKeepTheirFlagsThroughTheirString()
+		{
+			CreditCardTypes c = new CreditCardTypes();
+			c.ccVISA = false;
+			c.ccJCB = true;
+			CreditCardTypes back = new CreditCardTypes();
+			back.LoadFromString(c.SaveToString());
+			Assert.False(back.ccVISA);
+			Assert.True(back.ccJCB);
+			Assert.True(back.ccMasterCard);
+		}
+
+		[Fact]
+		public void MarginReadsBackTheTextItsConverterWrites()
+		{
+			TypeConverter conv = TypeDescriptor.GetConverter(typeof(Margin));
+			string s = conv.ConvertToInvariantString(new Margin(1, 2, 3, 4));
+			Assert.Equal("3, 2, 4, 1", s);
+			Margin m = (Margin)conv.ConvertFromInvariantString(s);
+			Assert.Equal(1, m.Left);
+			Assert.Equal(2, m.Right);
+			Assert.Equal(3, m.Top);
+			Assert.Equal(4, m.Bottom);
+		}
+	}
+}
