@@ -66,7 +66,7 @@ namespace BraleTra
 
 					// The cast throws if the current value is non-null and not a string; a null or
 					// unknown ID finds nothing and keeps the first-item default.
-					int i = list.ControlListBox.Items.IndexOf((string)value);
+					int i = value == null ? -1 : list.ControlListBox.Items.IndexOf((string)value);
 					
 					if (i >= 0)
 						list.ControlListBox.SelectedIndex = i;
@@ -133,7 +133,7 @@ namespace BraleTra
 						}
 					}
 
-					int i = list.ControlListBox.Items.IndexOf((string)value);
+					int i = value == null ? -1 : list.ControlListBox.Items.IndexOf((string)value);
 					
 					if (i >= 0)
 						list.ControlListBox.SelectedIndex = i;
@@ -195,7 +195,7 @@ namespace BraleTra
 						}
 					}
 
-					int i = list.ControlListBox.Items.IndexOf((string)value);
+					int i = value == null ? -1 : list.ControlListBox.Items.IndexOf((string)value);
 					
 					if (i >= 0)
 						list.ControlListBox.SelectedIndex = i;
@@ -257,7 +257,7 @@ namespace BraleTra
 						}
 					}
 
-					int i = list.ControlListBox.Items.IndexOf((string)value);
+					int i = value == null ? -1 : list.ControlListBox.Items.IndexOf((string)value);
 					
 					if (i >= 0)
 						list.ControlListBox.SelectedIndex = i;
@@ -306,7 +306,7 @@ namespace BraleTra
 						if (c is System.Web.UI.Control && !(c is CalculatingLabel))
 							list.ListItems.Add(((System.Web.UI.Control)c).ID);
 
-					int i = list.ControlListBox.Items.IndexOf((string)value);
+					int i = value == null ? -1 : list.ControlListBox.Items.IndexOf((string)value);
 					list.ControlListBox.SelectedIndex = i >= 0 ? i : (list.ListItems.Count > 0 ? 0 : -1);
 
 					if (srv.ShowDialog(list) == DialogResult.OK && list.ControlListBox.SelectedItem != null)
