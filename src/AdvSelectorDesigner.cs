@@ -138,34 +138,34 @@ namespace BraleTra
 				RaiseComponentChanging(prop); 
 				RaiseComponentChanged(prop, null, null); 
 
-				// Dotted names such as "DropDown.BackColor" are passed to Find exactly as written
-				// here, including the dot.
-				prop = props.Find("DropDown.BackColor", true); 
+				// The DropDown colours are sub-properties: they are announced through DropDown, the
+				// property the host persists them with.
+				prop = props.Find("DropDown", true); 
 
 				RaiseComponentChanging(prop); 
 				RaiseComponentChanged(prop, null, null); 
 
-				prop = props.Find("DropDown.BackColorTo", true); 
+				prop = props.Find("DropDown", true); 
 
 				RaiseComponentChanging(prop); 
 				RaiseComponentChanged(prop, null, null); 
 
-				prop = props.Find("DropDown.CaptionColor", true); 
+				prop = props.Find("DropDown", true); 
 
 				RaiseComponentChanging(prop); 
 				RaiseComponentChanged(prop, null, null); 
 
-				prop = props.Find("DropDown.CaptionColorTo",true); 
+				prop = props.Find("DropDown", true); 
 
 				RaiseComponentChanging(prop); 
 				RaiseComponentChanged(prop, null, null); 
 
-				prop = props.Find("DropDown.CaptionForeColor", true); 
+				prop = props.Find("DropDown", true); 
 
 				RaiseComponentChanging(prop); 
 				RaiseComponentChanged(prop, null, null); 
 
-				prop = props.Find("DropDown.CaptionDragGripColor", true); 
+				prop = props.Find("DropDown", true); 
 
 				RaiseComponentChanging(prop); 
 				RaiseComponentChanged(prop, null, null); 
@@ -194,7 +194,7 @@ namespace BraleTra
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.Columns", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
@@ -214,27 +214,27 @@ namespace BraleTra
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.ItemHeight", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.ItemWidth", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.Items", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.GlyphMarginX", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.GlyphMarginY", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
@@ -264,7 +264,7 @@ namespace BraleTra
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.Columns", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
@@ -284,27 +284,27 @@ namespace BraleTra
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.GlyphHeight", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.GlyphWidth", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.ItemHeight", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.ItemWidth", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
 
-			prop = props.Find("DropDown.Items", true); 
+			prop = props.Find("DropDown", true); 
 
 			RaiseComponentChanging(prop); 
 			RaiseComponentChanged(prop, null, null); 
