@@ -83,8 +83,15 @@ namespace BraleTra
         public void LoadFromString(string value)
         {
             if (value.Length > 0)
-                System.ComponentModel.TypeDescriptor.GetConverter(typeof(ClientEvents)).
+            {
+                ClientEvents ce = (ClientEvents)System.ComponentModel.TypeDescriptor.GetConverter(typeof(ClientEvents)).
                     ConvertFromInvariantString(value);
+                DateClick = ce.DateClick;
+                NextMonthClick = ce.NextMonthClick;
+                NextYearClick = ce.NextYearClick;
+                PrevMonthClick = ce.PrevMonthClick;
+                PrevYearClick = ce.PrevYearClick;
+            }
         }
         /// <summary>
         /// Goes through the converter registered on this type, so saving uses the same
@@ -128,6 +135,11 @@ namespace BraleTra
                     //Special separator charactor is '|'
                     string[] v = s.Split(Convert.ToChar('|'));
                     ClientEvents sc = new ClientEvents();
+                    sc.DateClick = v[0];
+                    sc.NextMonthClick = v[1];
+                    sc.NextYearClick = v[2];
+                    sc.PrevMonthClick = v[3];
+                    sc.PrevYearClick = v[4];
                     return sc;
                 }
                 catch
@@ -141,10 +153,10 @@ namespace BraleTra
         }
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
         {
-            // String output for this type still ends in the base ConvertTo call below.
             if (destType == typeof(string) && value is ClientEvents)
             {
                 ClientEvents p = (ClientEvents)value;
+                return p.DateClick + "|" + p.NextMonthClick + "|" + p.NextYearClick + "|" + p.PrevMonthClick + "|" + p.PrevYearClick;
             }
             return base.ConvertTo(context, culture, value, destType);
         }

@@ -19,7 +19,7 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
-		public void GlyphImagesKeepTheirUrlsThroughTheirString()
+		public void DatePickerGlyphsAndEventsKeepTheirTextsThroughTheirString()
 		{
 			GlyphImages g = new GlyphImages();
 			g.NextMonth = "n.gif";
@@ -29,6 +29,13 @@ namespace BraleTra.Tests
 			Assert.Equal("n.gif", back.NextMonth);
 			Assert.Equal("", back.NextYear);
 			Assert.Equal("py.gif", back.PrevYear);
+			ClientEvents e = new ClientEvents();
+			e.DateClick = "picked(day)";
+			e.PrevYearClick = "back()";
+			ClientEvents eback = new ClientEvents();
+			eback.LoadFromString(e.SaveToString());
+			Assert.Equal("picked(day)", eback.DateClick);
+			Assert.Equal("back()", eback.PrevYearClick);
 		}
 
 		[Fact]
