@@ -82,5 +82,19 @@ namespace BraleTra.Tests
 			Assert.Equal(3, m.Top);
 			Assert.Equal(4, m.Bottom);
 		}
+
+		[Fact]
+		public void GridOptionConvertersShowTheDesignerASummaryAndTheirParts()
+		{
+			Controller c = new Controller();
+			c.Position = Controller.ControlPos.Both;
+			Assert.Equal("Top & bottom position", c.SaveToString());
+			Scroll sc = new Scroll();
+			sc.Persistent = true;
+			Assert.Equal("Disabled", sc.SaveToString());
+			sc.Enable = true;
+			Assert.Equal("Enabled, Persistent", sc.SaveToString());
+			Assert.NotNull(TypeDescriptor.GetConverter(typeof(Borders)).GetProperties(new Borders())["Width"]);
+		}
 	}
 }
