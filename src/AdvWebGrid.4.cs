@@ -193,10 +193,12 @@ namespace BraleTra
 
 		public void InsertRows(int Row, int Count)
 		{
+			if (BeforeRowAdd != null) BeforeRowAdd(this, new RowEventArgs(Row));
 			for (int i = 0; i < Count; i++) 
 			{
 				allCells.Insert(Row, null);
 			}
+			if (AfterRowAdd != null) AfterRowAdd(this, new ModEventArgs(Row, -1, "Add"));
 		}
 
 		/// <summary>
@@ -206,10 +208,12 @@ namespace BraleTra
 		/// <param name="Count"></param>
 		public void RemoveRows(int Row, int Count)
 		{
+			if (BeforeRowDelete != null) BeforeRowDelete(this, new ModEventArgs(Row, -1, "Delete"));
 			for (int i = 0; i < Count; i++) 
 			{
 				allCells.RemoveAt(Row);
 			}
+			if (AfterRowDelete != null) AfterRowDelete(this, new RowPostEventArgs(Row, ""));
 		}
 
 		/// <summary>
@@ -1071,7 +1075,7 @@ namespace BraleTra
 			int page = -1;
 			string arg = eventArgument;
 			string[] n = (arg.Length > 4 ? arg.Substring(4) : "").Split(',');
-			switch (arg.Length > 4 ? arg.Substring(0, 4) : arg)
+			switch (arg == "first" || arg.Length <= 4 ? arg : arg.Substring(0, 4))
 			{
 				case "first": page = 1; break;
 				case "prev": page = StartPage - 1; break;
@@ -1087,14 +1091,14 @@ namespace BraleTra
 				case "sort":
 					int scol = int.Parse(n[0]);
 					if (ColumnHeaderClick != null) ColumnHeaderClick(this, new ColumnEventArgs(scol));
-					if (BeforeSort != null) BeforeSort(this, new PageEventArgs(scol));
 					if (sortSettings.Column == scol && sortSettings.Direction == FSortOrder.Ascending)
 						sortSettings.Direction = FSortOrder.Descending;
 					else
 						sortSettings.Direction = FSortOrder.Ascending;
 					sortSettings.Column = scol;
+					if (BeforeSort != null) BeforeSort(this, new PageEventArgs(StartPage));
 					DoSort();
-					if (AfterSort != null) AfterSort(this, new PageEventArgs(scol));
+					if (AfterSort != null) AfterSort(this, new PageEventArgs(StartPage));
 					break;
 				case "edit": Edit(int.Parse(n[0])); break;
 				case "post": Post(); break;
@@ -1353,8 +1357,8 @@ namespace BraleTra
 					return s + "<div" + cid + ">" + (ARow + 1) + "</div>";
 				case Column.ColumnType.RowIndicator:
 					if (ARow == EditRow)
-						return s + "<img src=\"" + images.Post + "\" title=\"" + images.PostHint + "\" onClick=\"UpdatePostData(" + id + "Obj);" + PostBackEvent("post") + "\"><img src=\"" + images.Cancel + "\" title=\"" + images.CancelHint + "\" onClick=\"" + PostBackEvent("cncl") + "\">";
-					return s + (ARow == ActiveRow ? "<img src=\"" + images.ActiveRow + "\">" : "") + "<img src=\"" + images.Edit + "\" title=\"" + images.EditHint + "\" onClick=\"UpdatePostData(" + id + "Obj);" + PostBackEvent("edit" + ARow) + "\">";
+						return s + "<a href=\"#\" onClick=\"UpdatePostData(" + id + "Obj);" + PostBackEvent("post") + "\">" + (images.Post != string.Empty ? "<img border=0 src=\"" + images.Post + "\" title=\"" + images.PostHint + "\">" : images.PostHint) + "</a> <a href=\"#\" onClick=\"" + PostBackEvent("cncl") + "\">" + (images.Cancel != string.Empty ? "<img border=0 src=\"" + images.Cancel + "\" title=\"" + images.CancelHint + "\">" : images.CancelHint) + "</a>";
+					return s + (ARow == ActiveRow && images.ActiveRow != string.Empty ? "<img src=\"" + images.ActiveRow + "\">" : "") + "<a href=\"#\" onClick=\"" + PostBackEvent("edit" + ARow) + "\">" + (images.Edit != string.Empty ? "<img border=0 src=\"" + images.Edit + "\" title=\"" + images.EditHint + "\">" : images.EditHint) + "</a>";
 				case Column.ColumnType.Node:
 					return s + "<img" + cid + " src=\"" + (DetailStates[ARow] ? images.NodeOpen : images.NodeClose) + "\">";
 				case Column.ColumnType.Password:
