@@ -404,6 +404,7 @@ namespace BraleTra
 			// The constructor name is reused for the instance. advwebgridObj ends up pointing at
 			// whichever grid's block runs last.
 			gridscript += "}\n" + uid + "Obj = new " + uid + "Obj();\nvar advwebgridObj = " + uid + "Obj;\n";
+			gridscript += "function " + uid + "ImageClick(img,r,c,s) { ImageClick(" + uid + "Obj,img,r,c,s); }\nfunction " + uid + "openallnodes(img) { openallnodes(img," + uid + "Obj); }\n";
 			// Registered under uid so each grid on the page gets its own script block.
 			if (this.Page != null) this.Page.RegisterClientScriptBlock(uid, "\n<script>\n" + gridscript + "\n</script>");
 			// Without CachedScript the shared grid script is embedded inline from the assembly
@@ -437,10 +438,10 @@ namespace BraleTra
 					for(int i = 0; i < manifestResourceStream.Length; i++)
 						c[i] = (char)b[i];
 					String tjs = new String(c);
-					if (!this.Page.IsClientScriptBlockRegistered("brirenex_datepicker") && this.Page != null) this.Page.RegisterClientScriptBlock("brirenex_griddatepicker", "<script>" + tjs + "</script>");
+					if (!this.Page.IsClientScriptBlockRegistered("brirenex_griddatepicker") && this.Page != null) this.Page.RegisterClientScriptBlock("brirenex_griddatepicker", "<script>" + tjs + "</script>");
 				}
 				else
-					if (!this.Page.IsClientScriptBlockRegistered("brirenex_datepicker") && this.Page != null) this.Page.RegisterClientScriptBlock("brirenex_griddatepicker", "<script src=\"brirenex_griddatepicker.js\"></script>");
+					if (!this.Page.IsClientScriptBlockRegistered("brirenex_griddatepicker") && this.Page != null) this.Page.RegisterClientScriptBlock("brirenex_griddatepicker", "<script src=\"brirenex_griddatepicker.js\"></script>");
 			}
 		}
 	}
