@@ -120,6 +120,7 @@ function ShowEditor(obj, r, c) {
   var ed = document.getElementById('L' + obj.id + 'C' + c), box = document.getElementById('HE' + obj.id + 'C' + c) || ed;
   var td = document.getElementById(obj.id + 'Cellr' + r + 'c' + c), cell = Ctl(obj, r, c), rc, v, el;
   if (!ed || !td) return false;
+  if (obj.EditCol != -1) HideEditor(obj, obj.EditCol);
   rc = td.getBoundingClientRect();
   box.style.position = 'absolute'; box.style.zIndex = 1000;
   box.style.left = (rc.left + window.pageXOffset) + 'px'; box.style.top = (rc.top + window.pageYOffset) + 'px';
@@ -350,7 +351,8 @@ function SEUpdateVal(obj, el, c, r) {
   if (!SEbtn) UpdDirEdit(obj, el, c, r);
 }
 
-// Shows the spin buttons meant for this browser: the IE pair where document.all is true.
+// Shows the spin buttons meant for this browser: the IE pair where document.all is true; elsewhere
+// the pair that steps on click, whose click returns false so the button does not submit the form.
 function showBtnSingleLine(obj) {
   var n = ['upbtnIEr', 'dnbtnIEr', 'upbtnNSr', 'dnbtnNSr'], i, el;
   for (i = 0; i < 4; i++)
