@@ -45,14 +45,15 @@ function SetCheck(obj, r, c, on) {
 
 // Fills the hidden fields that LoadPostData reads.
 function UpdatePostData(obj) {
-  var r, c, el, v, s = '', bits = '', dbits = '', dyn = '', chk = false;
+  var r, c, i, el, v, s = '', bits = '', dbits = '', dyn = '', chk = false;
   if (obj.IsEditing()) {
     // HT: one value per column with an editor, for the row edited on the server.
     for (c = 0; c < obj.ColCount; c++) {
       if (obj.ColEditor[c] == 'None') continue;
       el = Ctl(obj, obj.GetEditRow(), c);
       v = el ? CellText(obj, el, c) : '';
-      if (obj.ColEditor[c] == 'DateEdit' || obj.ColEditor[c] == 'TimeEdit') v = v.replace(/[^0-9]+/g, '~');
+      // Date and time editors have one input per part, <id>R<r>C<c>_<i>, joined with '~'.
+      for (i = 0; el = document.getElementById(obj.id + 'R' + obj.GetEditRow() + 'C' + c + '_' + i); i++) v += (i ? '~' : '') + el.value;
       s += v + '|';
     }
     SetField(obj, 'HT', s);
@@ -183,7 +184,10 @@ function CellClick(e, obj) {
   }
   if (/^(INPUT|SELECT|TEXTAREA|A)$/.test(t.tagName)) return;
   obj.clientCellClick(r, c, s);
-  if (obj.MouseSelect == 'Edit' && obj.ColEditor[c] != 'None' && ty.indexOf('Dyn') != 0 && ShowEditor(obj, r, c)) return;
+  // A Popup cell shows or hides its text; a PopupEdit cell of the edited row opens its editor.
+  if (m = document.getElementById(obj.id + 'popupR' + r + 'C' + c)) m.style.visibility = m.style.visibility == 'visible' ? 'hidden' : 'visible';
+  if (r == obj.EditRow && (m = document.getElementById(obj.id + 'popupeditR' + r + 'C' + c))) { m.style.visibility = 'visible'; return; }
+  if (obj.MouseSelect == 'Edit' && r != obj.EditRow && obj.ColEditor[c] != 'None' && ty.indexOf('Dyn') != 0 && ShowEditor(obj, r, c)) return;
   if (obj.RowClick) Post(obj, 'rclk' + r, c);
   else GridFocus(obj);
 }
