@@ -218,7 +218,7 @@ function tablekey(obj, e) {
   var t = e.target, k = e.keyCode, r = obj.ActiveRow * 1, c = obj.selcol < 0 ? 0 : obj.selcol;
   if (!obj.kbenabled || t.id != obj.id + 'hi' && /^(INPUT|SELECT|TEXTAREA)$/.test(t.tagName)) return true;
   obj.clientGridKeyDown(t, r, c, e);
-  if (r < obj.StartRow) r = obj.StartRow - (k == 40 ? 1 : 0);
+  if (r < obj.StartRow || r > obj.EndRow) r = obj.StartRow - (k == 40 ? 1 : 0);
   if (k == 33 || k == 34) { Post(obj, k == 33 ? 'prev' : 'next'); return false; }
   if (k == 38 && r > obj.StartRow) r--;
   else if (k == 40 && r < obj.EndRow) r++;
