@@ -303,23 +303,13 @@ function KeyPress(el, kind, e, minus, dp, prec) {
   return true;
 }
 
-// A Dyn cell <id>R<r>C<c> being typed in recalculates the grid.
-function DynCell(el) {
-  var m = /^(.+)R(\d+)C(\d+)$/.exec(el.id), obj = m && window[m[1] + 'Obj'];
-  return obj && obj.HasDynFunc && obj.ColType[m[3]].indexOf('Dyn') == 0 ? [obj, m[2] * 1, m[3] * 1] : null;
-}
-
+// The numeric editors' key up: Enter is handled on key down by DirKeyDown.
 function KeyUp(el, e) {
-  var d = DynCell(el);
-  if (d) { d[0].DynEditChange(el, d[1], d[2], el.value); d[0].DoCalc(d[0]); }
   return true;
 }
 
 function KeyReturn(el, e) {
-  var d = DynCell(el);
-  if (e.keyCode != 13) return true;
-  if (d) { d[0].DynEditDone(el, d[1], d[2], el.value); d[0].DoCalc(d[0]); }
-  return false;
+  return e.keyCode != 13;
 }
 
 function ComboChange(sel, r, c, s, obj, isEditor) {
@@ -340,6 +330,7 @@ function ClickProc(id, dir) {
 }
 
 function SESFocus(id) {
+  SEbtn = false;
   document.getElementById(id).focus();
 }
 
@@ -373,10 +364,7 @@ function FormatNum(v, prec) {
 function ColumnVal(obj, r, c, e) {
   var el = e ? Ctl(obj, r, c) : document.getElementById(obj.id + 'R' + r + 'C' + c), v;
   if (!el) return 0;
-  if (!e) v = el.innerHTML;
-  else if (el.type == 'checkbox') v = el.checked ? obj.DynCheckTrue[c] : obj.DynCheckFalse[c];
-  else v = /^(INPUT|SELECT|TEXTAREA)$/.test(el.tagName) ? el.value : el.innerHTML;
-  v = 1 * String(v).replace(',', '.');
+  v = 1 * String(e ? CellText(obj, el, c) : el.innerHTML).replace(',', '.');
   return isNaN(v) ? 0 : v;
 }
 
@@ -418,8 +406,9 @@ function colMove(obj, th, e) {
     var i, h, b;
     sh.style.left = (ev.clientX - dx + window.pageXOffset) + 'px';
     sh.style.display = ''; sh.style.visibility = 'visible';
-    for (i = 0; (h = document.getElementById(obj.id + 'hcell' + i)) || i < obj.ColCount; i++) {
-      if (!h) continue;
+    ev.preventDefault();
+    for (i = 0; i < obj.ColCount; i++) {
+      if (!(h = document.getElementById(obj.id + 'hcell' + i))) continue;
       b = h.getBoundingClientRect();
       if (ev.clientX < b.left || ev.clientX >= b.right) continue;
       to = i;
@@ -428,7 +417,6 @@ function colMove(obj, th, e) {
       m2.style.top = (b.bottom + window.pageYOffset) + 'px';
       m1.style.display = m2.style.display = to != from ? '' : 'none';
     }
-    return false;
   }
   function up() {
     document.removeEventListener('mousemove', move);
