@@ -49,6 +49,7 @@ namespace BraleTra
 			FComboItems = new ListItemCollection();
 			FWidth = 100;
 			FHeaderColor = FFooterColor = ColorTranslator.FromHtml("#ECE9D8");
+			FPopupColor = Color.White;
 			FVisible = true;
 			FDataIndex = -1;
 		}

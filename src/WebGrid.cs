@@ -117,7 +117,7 @@ namespace BraleTra
 				fWidth = fWidth-this.RowHeader.Width;
 			int svs = 0;
 			if (this.Scroll.Enable)
-				svs =SystemInformation.VerticalScrollBarWidth ;
+				svs = 17; // the browser's scroll bar; SystemInformation needs a display that a server lacks
 
 			int wf = 0;
 			foreach(Column col in Columns)

@@ -267,8 +267,8 @@ namespace BraleTra
                                     sEditorattr += dnbtnIEr + dnbtnNSr;
                                     sEditorattr += "</tr></table>";
                                     // The inline script runs when the markup is parsed. It calls
-                                    // showBtnSingleLine for the client object named from this.ID.
-                                    sEditorattr += "<Script>showBtnSingleLine(" + this.ID + "Obj)</Script>\t\t\t\t\t\t\t\t\t\t\t\t";
+                                    // showBtnSingleLine for the grid's client object.
+                                    sEditorattr += "<Script>showBtnSingleLine(" + webgridid + "Obj)</Script>\t\t\t\t\t\t\t\t\t\t\t\t";
                                     break;
                                 case Column.ColumnEditor.DatePicker:
                                     // The date picker wrapper is raised to z-index 1000 so the

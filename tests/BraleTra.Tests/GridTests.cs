@@ -44,6 +44,18 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void ScrollingGridRendersWithoutADisplay()
+		{
+			PageHost host = Host(g =>
+			{
+				Col(g, "Fruit", Column.ColumnType.Normal);
+				Fill(g, 0, "apple", "pear");
+				g.Scroll.Enable = true;
+			});
+			Assert.Contains("SyncScroll(", host.Get());
+		}
+
+		[Fact]
 		public void GridRendersHeaderCellsPagerFooterAndFields()
 		{
 			PageHost host = Host(g =>
