@@ -11,6 +11,8 @@ RUN=/tmp/braletra-example-$PORT
 dotnet build ../src/BraleTra.csproj -c Release -o "$RUN/build" >/dev/null
 mkdir -p bin "$RUN"
 cp "$RUN/build/BraleTra.dll" bin/
+# The client scripts, served beside the page for controls with CachedScript set.
+cp ../src/Resources/*.js .
 cat > "$RUN/nginx.conf" <<CONF
 pid $RUN/nginx.pid;
 error_log $RUN/nginx-error.log;
