@@ -660,7 +660,7 @@ namespace BraleTra {
     "     key = 39;\n" +
     "   }\n" +
     " }\n" +
-    " if ((key >= 96) && (key < 106) || (key == 39) && (!event.shiftKey) ) {\n" +
+    " if ((key >= 48) && (key < 58) || (key >= 96) && (key < 106) || (key == 39) && (!event.shiftKey) ) {\n" +
     "   if ( (destination != '') && (destination != obj.id) ){\n" +
     "     if ( (original.getAttribute && original.value.length==parseInt(original.getAttribute(\"maxlength\"))) || (key == 39) ) {\n" +
     "       el = document.getElementById(destination);\n" +

@@ -95,6 +95,7 @@ function LoadPersistent(CompName)
   s = document.cookie;
   s = getCookieValue(s,CompName);
   s = insertBlanks(s);
+  if (s != """")
   document.getElementById(CompName).value = s
  }
 function SavePersistent(CompName,AValue)

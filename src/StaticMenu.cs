@@ -464,6 +464,24 @@ namespace BraleTra
       RenderEndTag(output);
     }
 
+    // The list in ViewState cannot be serialized itself, so it saves and loads its own state.
+    protected override void TrackViewState()
+    {
+      base.TrackViewState();
+      ((IStateManager)Topics).TrackViewState();
+    }
+
+    protected override object SaveViewState()
+    {
+      return new Pair(base.SaveViewState(), ((IStateManager)Topics).SaveViewState());
+    }
+
+    protected override void LoadViewState(object savedState)
+    {
+      base.LoadViewState(((Pair)savedState).First);
+      ((IStateManager)Topics).LoadViewState(((Pair)savedState).Second);
+    }
+
     protected override void OnPreRender(EventArgs e)
     {
       base.OnPreRender (e);

@@ -196,5 +196,20 @@ namespace BraleTra.Tests
 			Assert.Equal("News", got.Value);
 			Assert.Equal(1, got.Index);
 		}
+
+		[Fact]
+		public void StaticMenuKeepsTopicsAddedOnTheFirstRequestOverAPostback()
+		{
+			LinkEventArgs got = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				StaticMenu sm = new StaticMenu(); sm.ID = "SM"; sm.TopicClick += (s, e) => got = e;
+				form.Controls.Add(sm);
+				page.Load += (s, e) => { if (!page.IsPostBack) { sm.AddTopic("Home"); sm.AddTopic("News"); } };
+			});
+			host.Get();
+			Assert.Contains(">News</td>", host.Post(new NameValueCollection(), "SM", "1"));
+			Assert.Equal("News", got.Value);
+		}
 	}
 }
