@@ -82,7 +82,7 @@ namespace BraleTra
                         tmp_div = tmp_div + "<textarea ID=\"" + id + "R" + ARow + "C" + ACol;
                         tmp_div = tmp_div + "\" style=\"border-style:none;border-width:0px;border-color:'';background:'';width:100%;" + style;
                         tmp_div = tmp_div + "font-family:" + col.Font.Name.ToString();
-                        tmp_div = tmp_div + ";height:70%;\"></textarea><br>";
+                        tmp_div = tmp_div + ";height:70%;\">" + System.Web.HttpUtility.HtmlEncode(tmp) + "</textarea><br>";
                         tmp_div = tmp_div + "<input type=\"button\" value=\"OK\" onClick=\"PopupEditClose(document.getElementById('" + id + "popupeditR" + ARow + "C" + ACol + "'),'ok','" + ACol + "'," + id + "Obj)\">";
                         tmp_div = tmp_div + "<input type=\"button\" value=\"Cancel\" onClick=\"PopupEditClose(document.getElementById('" + id + "popupeditR" + ARow + "C" + ACol + "'),'cancel','-1'," + id + "Obj)\">";
                         tmp_div = tmp_div + "</div></div>";

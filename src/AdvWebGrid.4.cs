@@ -1269,7 +1269,7 @@ namespace BraleTra
 			s += ">";
 			string open = "GDPOpen('" + input + "','dp" + AID + "','" + datePickerEditor.DateFormat + "','" + sep + "'," + datePickerEditor.StartDay + ")";
 			if (datePickerEditor.DropDownImage != string.Empty)
-				s += "<img src=\"" + datePickerEditor.DropDownImage + "\" onClick=\"" + open + "\">";
+				s += "<img src=\"" + datePickerEditor.DropDownImage + "\" tabIndex=\"-1\" onClick=\"" + open + "\">";
 			else
 				s += "<input type=\"button\" value=\"...\" onClick=\"" + open + "\">";
 			if (!AEditor)

@@ -235,6 +235,19 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void EditedRowsPopupMemoCarriesTheCellsValue()
+		{
+			PageHost host = Host(g =>
+			{
+				Col(g, "A", Column.ColumnType.Normal).Editor = Column.ColumnEditor.PopupEdit;
+				Fill(g, 0, "a & b");
+			});
+			host.Get();
+			host.Post(Fields(), "g", "edit0");
+			Assert.Contains(">a &amp; b</textarea>", host.Html);
+		}
+
+		[Fact]
 		public void ClientClicksAndColumnMovesRaiseTheirEvents()
 		{
 			string log = "";
