@@ -1068,10 +1068,7 @@ namespace BraleTra
 		/// </summary>
 		public void RaisePostBackEvent(string eventArgument)
 		{
-			int fmax = 1;
-			if (RowCount > 0)
-				fmax = (TotalRows + RowCount - 1) / RowCount;
-			if (fmax < 1) fmax = 1;
+			int fmax = PageCount();
 			int page = -1;
 			string arg = eventArgument;
 			string[] n = (arg.Length > 4 ? arg.Substring(4) : "").Split(',');
@@ -1086,7 +1083,7 @@ namespace BraleTra
 				case "page": page = int.Parse(n[0]); break;
 				case "slct":
 					RowCount = int.Parse(n[0]);
-					if (StartPage > (TotalRows + RowCount - 1) / RowCount) ViewState["FStartPage"] = Math.Max(1, (TotalRows + RowCount - 1) / RowCount);
+					if (StartPage > PageCount()) ViewState["FStartPage"] = PageCount();
 					break;
 				case "sort":
 					int scol = int.Parse(n[0]);
@@ -1132,6 +1129,14 @@ namespace BraleTra
 		/// <summary>
 		/// Stores a posted value; BeforeCellChange and AfterCellChange are raised when it differs.
 		/// </summary>
+		/// <summary>
+		/// The number of pages at the current RowCount, at least one.
+		/// </summary>
+		private int PageCount()
+		{
+			return RowCount > 0 ? Math.Max(1, (TotalRows + RowCount - 1) / RowCount) : 1;
+		}
+
 		private void PostCellValue(int Row, int Col, string Value)
 		{
 			if (GetCellValue(Row, Col) == Value) return;
