@@ -44,7 +44,7 @@ namespace BraleTra
                     {
                         // z-order
                         tmp_u = TotalRows - ARow;
-                        tmp_div = "<div style=\"position:relative;top:0px;z-index:" + tmp_u + ";\">";
+                        tmp_div = "<div style=\"z-index:" + tmp_u + ";\">";
 						tmp_div = tmp_div + GetDatePicker(tmp,ACol,ARow,id_text,col.Width,col.WidthType,false);
 						tmp_div = tmp_div + "</div>";
                         break;
@@ -144,7 +144,7 @@ namespace BraleTra
 							img_height = 18;
 							img_y = (img_height/2) + 1;
 						}
-						tmp_div = "<DIV style=\"z-index:" + line_count.ToString() + ";position:relative;top:-" + img_y + ";\">";
+						tmp_div = "<DIV style=\"z-index:" + line_count.ToString() + ";margin-top:-" + img_y + "px;\">";
 						tmp_div = tmp_div + "<DIV style=\"position:absolute;\" onmouseover=\"this.style.zIndex='10'\" onmouseout=\"this.style.zIndex='0'\">";
 						tmp_div = tmp_div + "<img src=\"" + System.Web.HttpUtility.HtmlAttributeEncode(tmp) + "\" name=\"fG\" border=\"0\" width=\"" + img_width + "\" height=\"" + img_height + "\" align=\"top\" onmouseover=\"ImgPopup(this," + col.PopupWidth.ToString() + "," + col.PopupHeight.ToString()+ ",true)\" onmouseout=\"ImgPopup(this," + img_width + "," + img_height + ",false)\" onClick=\"" + id + "ImageClick(this," + ARow + "," + ACol + ",'" + col.ClickConfirm + "')\">";
 						tmp_div = tmp_div + "</DIV></DIV>";
@@ -153,7 +153,7 @@ namespace BraleTra
 					case Column.ColumnType.DynDatePicker:
 					{
 						id_text = id + "R" + ARow + "C" + ACol;
-						tmp_div = "<div style=\"position:relative;top:0px;z-index:" + line_count + ";\">";
+						tmp_div = "<div style=\"z-index:" + line_count + ";\">";
 						tmp_div = tmp_div + GetDatePicker(tmp,ACol,ARow,id_text,col.Width,col.WidthType,false);
 						tmp_div = tmp_div + "</div>";
                         break;

@@ -295,7 +295,6 @@ namespace BraleTra
 				}
 			}
 			gridscript += "  " + uid + "Obj.prototype.DoCalc = function(obj) {\n";
-			gridscript += "UpdatePostData(" + uid + "Obj);\n";
 			// The formula and footer body of DoCalc is generated only when no row is being edited.
 			// Otherwise DoCalc only calls UpdatePostData.
 			if (EditRow == -1) {
@@ -376,6 +375,7 @@ namespace BraleTra
 				}
 
 			}
+			gridscript += "UpdatePostData(" + uid + "Obj);\n";
 			gridscript += "\n}\n";
 			gridscript += "  " + uid + "Obj.prototype.IsEditing = function() {\n";
 			if (EditRow != -1) {

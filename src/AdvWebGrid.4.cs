@@ -964,6 +964,7 @@ namespace BraleTra
 					 || _col.Type.Equals(Column.ColumnType.DynEdit) 
 					 || _col.Type.Equals(Column.ColumnType.DynText) 
 					 || _col.Type.Equals(Column.ColumnType.DynCombo) 
+					 || _col.Type.Equals(Column.ColumnType.DynDatePicker) 
 					 || _col.FooterType.Equals(Column.Footer.DynAvg) 
 					 || _col.FooterType.Equals(Column.Footer.DynMax) 
 					 || _col.FooterType.Equals(Column.Footer.DynMin) 
@@ -1270,7 +1271,9 @@ namespace BraleTra
 			string sep = datePickerEditor.DateSeparator == DateSeparatorEnum.Point ? "." : datePickerEditor.DateSeparator == DateSeparatorEnum.Minus ? "-" : "/";
 			string s = "<input type=\"text\" id=\"" + input + "\" value=\"" + HttpUtility.HtmlAttributeEncode(Value) + "\" style=\"width:" + (AWidthType == WType.Absolute ? (AWidth - 24) + "px" : "75%") + "\"";
 			if (AEditor)
-				s += " onBlur=\"UpdDirEdit(" + uid + "Obj,this," + ACol + "," + ARow + ");\"";
+				s += " onBlur=\"UpdDirEdit(" + uid + "Obj,this," + ACol + "," + ARow + ");\" onKeyDown=\"return DirKeyDown(" + uid + "Obj,event,this," + ACol + "," + ARow + ");\"";
+			else
+				s += " onChange=\"" + uid + "Obj.DoCalc(" + uid + "Obj);\"";
 			s += ">";
 			string open = "GDPOpen('" + input + "','dp" + AID + "','" + datePickerEditor.DateFormat + "','" + sep + "'," + datePickerEditor.StartDay + ")";
 			if (datePickerEditor.DropDownImage != string.Empty)
@@ -1295,6 +1298,7 @@ namespace BraleTra
 			string av = HttpUtility.HtmlAttributeEncode(v);
 			string s = "<div style=\"" + ALinkStyle + "\">";
 			string calc = HasDynFunc() ? " onChange=\"" + id + "Obj.DoCalc(" + id + "Obj);\"" : "";
+			string edit = calc != "" ? " onChange=\"" + id + "Obj.DynEditChange(this," + ARow + "," + ACol + ",this.value);" + id + "Obj.DoCalc(" + id + "Obj);\" onBlur=\"" + id + "Obj.DynEditDone(this," + ARow + "," + ACol + ",this.value);\"" : "";
 			if (ARow == EditRow)
 			{
 				CellEditorEventArgs e = new CellEditorEventArgs(ARow, ACol, col.Editor);
@@ -1377,11 +1381,11 @@ namespace BraleTra
 				case Column.ColumnType.DynDateEdit:
 				case Column.ColumnType.DynTimeEdit:
 				case Column.ColumnType.DynLookupEdit:
-					return s + "<input type=\"text\"" + cid + " value=\"" + av + "\" style=\"width:100%\"" + calc + ">";
+					return s + "<input type=\"text\"" + cid + " value=\"" + av + "\" style=\"width:100%\"" + edit + ">";
 				case Column.ColumnType.DynMemo:
-					return s + "<textarea" + cid + " style=\"width:100%\"" + calc + ">" + HttpUtility.HtmlEncode(v) + "</textarea>";
+					return s + "<textarea" + cid + " style=\"width:100%\"" + edit + ">" + HttpUtility.HtmlEncode(v) + "</textarea>";
 				case Column.ColumnType.DynCombo:
-					return s + "<select" + cid + calc + ">" + GetComboOptions(ARow, ACol, v) + "</select>";
+					return s + "<select" + cid + " onChange=\"ComboChange(this," + ARow + "," + ACol + ",''," + id + "Obj,false);\">" + GetComboOptions(ARow, ACol, v) + "</select>";
 				case Column.ColumnType.Scroll:
 					return s + "<div" + cid + " style=\"overflow:auto;height:" + (RowHeight > 0 ? RowHeight : 18) + "px;\">" + v + "</div>";
 			}

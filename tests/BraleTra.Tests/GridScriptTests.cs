@@ -24,5 +24,34 @@ namespace BraleTra.Tests
 			Assert.Contains("function gImageClick(img,r,c,s) { ImageClick(gObj,img,r,c,s); }", html);
 			Assert.Contains("function gopenallnodes(img) { openallnodes(img,gObj); }", html);
 		}
+
+		static string Render(params Column.ColumnType[] types)
+		{
+			return new PageHost((page, form) =>
+			{
+				AdvWebGrid g = new AdvWebGrid();
+				g.ID = "g";
+				form.Controls.Add(g);
+				foreach (Column.ColumnType t in types) { Column c = new Column(); c.Type = t; c.Formula = "C0*2"; g.Columns.Add(c); }
+				g.TotalRows = 1;
+				g[0, 0] = "01/02/2024";
+			}).Get();
+		}
+
+		[Fact]
+		public void DoCalcFillsThePostDataAfterTheFormulas()
+		{
+			string html = Render(Column.ColumnType.DynEdit, Column.ColumnType.DynText);
+			int calc = html.IndexOf("gObj.prototype.DoCalc");
+			Assert.True(html.IndexOf("UpdatePostData(gObj);", calc) > html.IndexOf(".innerHTML = result;", calc));
+		}
+
+		[Fact]
+		public void TypedDynDatePickerDateRunsDoCalc()
+		{
+			string html = Render(Column.ColumnType.DynDatePicker);
+			Assert.Contains("this.HasDynFunc = true;", html);
+			Assert.Contains("id=\"gR0C0\" value=\"01/02/2024\" style=\"width:76px\" onChange=\"gObj.DoCalc(gObj);\">", html);
+		}
 	}
 }
