@@ -144,8 +144,8 @@ namespace BraleTra
 				// Render writes, so the two must change together.
 				string newValue = values[this.UniqueID.Replace(":","") + "HT"];
 				// Assumes the hidden field was posted; if the key is absent the value is null and
-				// Length throws.
-				if (newValue.Length > 0)
+				// Length throws. A post of blank fields is only '~' separators and stores nothing.
+				if (newValue.Trim('~').Length > 0)
 				{
 					bool found = false;
 					// Entries are split on '#' and the first piece is skipped, because text before
@@ -447,7 +447,7 @@ namespace BraleTra
                             "        {\n" +
                             "          document.onmouseup = function()\n" +
                             "          {\n" +
-                            "            document.getElementById('" + cName + "').focus();\n" +
+                            "            if (document.activeElement == document.body) document.getElementById('" + cName + "').focus();\n" +
                             "            document.onmouseup = null;\n" +
                             "          };\n" +
                             "        }\n" +

@@ -186,6 +186,20 @@ namespace BraleTra
          set {this.ViewState["FShowToolBar"] = value;}
       }
 
+      /// <summary>
+      /// Show or hide the View HTML Source check box.
+      /// </summary>
+		[                     
+		Browsable(true),                
+		Category("Appearance"),                              
+		Description("Show a check box that switches the editor to its HTML source.")
+		]    
+      public bool ViewHTML
+      {
+         get {return (bool)this.ViewState["FViewHTML"];}
+         set {this.ViewState["FViewHTML"] = value;}
+      }
+
 		/// <summary>
 		/// The base state is restored first because the serialized combobox, glyph and font-list
 		/// strings are read back out of ViewState and pushed into the helper objects.

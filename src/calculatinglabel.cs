@@ -250,9 +250,8 @@ namespace BraleTra
               output.WriteLine("\tvar "+part.Control+" = document.getElementById(\""+part.Control+"\").options[document.getElementById(\""+part.Control+"\").selectedIndex].value;\n");
           }
         }
-        // Empty inputs count as 0; replace with a string pattern changes only the first occurrence
-        // of the id in the formula.
-        output.WriteLine("\tif ("+part.Control+" == \"\")\n\t\t"+part.Control+" = 0;\n\tformula = formula.replace(\""+part.Control+"\",Number("+part.Control+"));\n\n");
+        // Empty inputs count as 0; every occurrence of the id in the formula is replaced.
+        output.WriteLine("\tif ("+part.Control+" == \"\")\n\t\t"+part.Control+" = 0;\n\tformula = formula.split(\""+part.Control+"\").join(Number("+part.Control+"));\n\n");
       }
       // The substituted formula is run as JavaScript, so its result follows JavaScript arithmetic,
       // for example "a+b" with 2 and 3 gives 5.

@@ -7,7 +7,7 @@ function asi_Create(text, glyph, font, bg, bgto, bgdir, hot, hotto, hotdir, hotb
     if (to == '') return from;
     return 'linear-gradient(' + (dir == '1' ? 'to right' : 'to bottom') + ',' + from + ',' + to + ')';
   }
-  asi_ctl[ctlid] = { cid: cid,
+  asi_ctl[ctlid] = { cid: cid, dg: defglyph,
     bt: [grad(bg, bgto, bgdir), bw + ' ' + bs + ' ' + bc],
     bo: [grad(hot, hotto, hotdir), bw + ' solid ' + hotborder],
     bd: [grad(down, downto, downdir), bw + ' solid ' + downborder] };
@@ -76,6 +76,8 @@ function asi_popup(e, uid, action, allowdrag, ctlid, el, selcolor, text, color, 
       document.getElementById(ctlid + 'glyph').innerHTML = '<div class="' + ctlid + 'color" style="background:' + color + ';border:1px solid gray;"></div>';
     else if (showitem && type != 'Color' && image != '')
       document.getElementById(ctlid + 'glyph').innerHTML = '<img src="' + image + '" align="absmiddle">';
+    else
+      document.getElementById(ctlid + 'glyph').innerHTML = asi_ctl[ctlid].dg;
     if (asi_ctl[ctlid].cid != '')
       setTimeout(function () { __doPostBack(asi_ctl[ctlid].cid, 'btnclick'); }, 0);
     if (torn)

@@ -49,6 +49,15 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void AutoFormFillStoresNothingForABlankPost()
+		{
+			PageHost host = new PageHost((page, form) => AddAutoFormFill(form, "aff", "tb"));
+			host.Get();
+			host.Post(new NameValueCollection { { "affHT", "~" } });
+			Assert.Contains("affarValues[affarValues.length] = 'Carl~';", host.Post(new NameValueCollection { { "affHT", "Carl~" } }));
+		}
+
+		[Fact]
 		public void AutoFormFillInCookieModeGivesEachInstanceItsOwnLoadAndSave()
 		{
 			PageHost host = new PageHost((page, form) =>
