@@ -285,15 +285,14 @@ namespace BraleTra
 		{
 			if (this.SelectionChanged != String.Empty && this.Page!=null)
 			{
-				// The SelectionChanged text becomes the body of a function named ID +
+				// The SelectionChanged text becomes the body of a function named ClientID +
 				// "SelectionChanged". Inside it, idx is the zero-based selected index and val is
 				// the displayed text of the selected option, not its value.
-				string staticJS="<script>\nfunction "+this.ID+"SelectionChanged(){\n var idx = document.getElementById('"+this.ClientID+"').selectedIndex;\n var val = document.getElementById('"+this.ClientID+"')[document.getElementById('"+this.ClientID+"').selectedIndex].text;\n"+this.SelectionChanged+"\n}\n</script>\n";
-				// Registered under the control ID, so each ID gets one block; a second
-				// registration with the same key is ignored.
-				this.Page.RegisterClientScriptBlock(this.ID, staticJS);
+				string staticJS="<script>\nfunction "+this.ClientID+"SelectionChanged(){\n var idx = document.getElementById('"+this.ClientID+"').selectedIndex;\n var val = document.getElementById('"+this.ClientID+"')[document.getElementById('"+this.ClientID+"').selectedIndex].text;\n"+this.SelectionChanged+"\n}\n</script>\n";
+				// Registered under the ClientID, so each control on the page gets its own block.
+				this.Page.RegisterClientScriptBlock(this.ClientID, staticJS);
 
-				this.Attributes.Add("onchange",this.ID+"SelectionChanged()");
+				this.Attributes.Add("onchange",this.ClientID+"SelectionChanged()");
 			}
 			// If the items were cleared after OnInit, this adds the no-selection entry back so the
 			// list never renders empty.

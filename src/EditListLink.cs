@@ -56,9 +56,9 @@ namespace BraleTra{
             // "HT", matching the hidden input written in OnPreRender; the value is the list box
             // texts joined by '|'.
             string s = values[this.UniqueID.Replace(":", "") + "HT"];
-            // An absent key makes the indexer return null, so this line would throw rather than
-            // return false when the hidden field was not posted.
-            if (s.Length == 0)
+            // The hidden field is disabled, so not posted, until BuildLists fills it: an absent key
+            // means no change, while an empty value is an emptied list.
+            if (s == null)
                 return false;
             // Both links must be set; without them there is no list to rebuild, so no change is
             // reported.
@@ -240,7 +240,7 @@ namespace BraleTra{
                 // Every client-side name is prefixed with the UniqueID without ':', so several
                 // instances on one page keep separate functions and globals. The hidden input
                 // holds the '|'-joined list that LoadPostData reads back.
-                string s=@"<input type=""hidden"" value="""" name=""" + this.UniqueID.Replace(":", "") + @"HT"" + id=""" + this.UniqueID.Replace(":", "") + @"HiddenField"">
+                string s=@"<input type=""hidden"" value="""" disabled name=""" + this.UniqueID.Replace(":", "") + @"HT"" + id=""" + this.UniqueID.Replace(":", "") + @"HiddenField"">
 <script>
     var " + this.UniqueID.Replace(":", "") + @"selectedText = """";
     var " + this.UniqueID.Replace(":", "") + @"dropExecuted;
@@ -282,6 +282,7 @@ namespace BraleTra{
                 st = lbT.options[i].text;
         }
         document.getElementById(""" + this.UniqueID.Replace(":", "") + @"HiddenField"").value = st;
+        document.getElementById(""" + this.UniqueID.Replace(":", "") + @"HiddenField"").disabled = false;
     }
     function " + this.UniqueID.Replace(":", "") + @"deleteOption(object,index)
     {
@@ -338,7 +339,7 @@ namespace BraleTra{
                 }
             }
         }
-        if(flag)
+        if(flag && val != """")
         {
             var textAfter;
             var posSelection;
@@ -380,7 +381,7 @@ namespace BraleTra{
         lbT = document.getElementById(""" + this.RList + @""");
         trash = new Array();
         var flag = true;
-        for(i=0;i<lbT.options.length;i++)
+        for(i=lbT.options.length-1;i>=0;i--)
         {
             if (lbT.options[i].selected)
             {

@@ -35,8 +35,8 @@ namespace BraleTra.Tests
 			string html = host.Get();
 			Assert.Equal("- No Selection -", cc.Items[0].Text);
 			Assert.Equal("2", cc.Items.FindByText("ALGERIA").Value);
-			Assert.Contains("onchange=\"ccSelectionChanged()\"", html);
-			Assert.Contains("function ccSelectionChanged(){\n var idx = document.getElementById('uc_cc').selectedIndex;", html);
+			Assert.Contains("onchange=\"uc_ccSelectionChanged()\"", html);
+			Assert.Contains("function uc_ccSelectionChanged(){\n var idx = document.getElementById('uc_cc').selectedIndex;", html);
 			host.Post(new NameValueCollection { { "uc$cc", "3" } });
 			Assert.Equal("AMERICAN OCEANIAN TERRITORIES", cc.SelectedItem.Text);
 		}
@@ -109,6 +109,24 @@ namespace BraleTra.Tests
 			Assert.Contains("document.getElementById('add').onclick = ELfctMoveEditList;", html);
 			host.Post(new NameValueCollection { { "ELHT", "m|typed text" } });
 			Assert.Equal("m,typed text", Items(r.Items));
+		}
+
+		[Fact]
+		public void EditListLinkEmptiesTheListWhenAnEmptiedListIsPosted()
+		{
+			ListBox r = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				TextBox t = new TextBox(); t.ID = "E4"; form.Controls.Add(t);
+				form.Controls.Add(r = List("R4", "m", "n"));
+				EditListLink el = new EditListLink(); el.ID = "EL"; el.LEdit = "E4"; el.RList = "R4";
+				form.Controls.Add(el);
+			});
+			host.Get();
+			host.Post(new NameValueCollection());
+			Assert.Equal("m,n", Items(r.Items));
+			host.Post(new NameValueCollection { { "ELHT", "" } });
+			Assert.Equal("", Items(r.Items));
 		}
 
 		[Fact]
