@@ -741,7 +741,8 @@ namespace BraleTra
 
       protected override void TrackViewState()
       {
-        LoadFromViewState();
+        if (Page.IsPostBack)
+          LoadFromViewState();
         base.TrackViewState();       
 
       }

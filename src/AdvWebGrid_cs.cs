@@ -618,14 +618,11 @@ namespace BraleTra
         {
             System.Web.SessionState.HttpSessionState s = System.Web.HttpContext.Current.Session;
             string gridid = GenerateSessionID();
-            // Bands and Selected are keyed by GenerateSessionID; the three other entries below are
-            // keyed by UniqueID with every colon removed. Any reader of these entries must build
-            // the key the same way as the line that wrote it.
             s[gridid + "Bands"] = bands;
-            s[this.UniqueID.Replace(":","") + "Columns"] = columns;
+            s[gridid + "Columns"] = columns;
             s[gridid + "Selected"] = Selected;
-            s[this.UniqueID.Replace(":", "") + "Cells"] = allCells;
-            s[this.UniqueID.Replace(":", "") + "SortCol"] = SortSettings;
+            s[gridid + "Cells"] = allCells;
+            s[gridid + "SortCol"] = SortSettings;
             ViewState["DetailStates"] = detailStates.SaveToString();
             
             // Session writes happen before the base call, so they are made even though the
@@ -635,8 +632,8 @@ namespace BraleTra
 
 
         /// <summary>
-        /// TrackViewState runs during initialization, before LoadViewState, so session values are
-        /// already applied to the fields by the time posted view state is loaded.
+        /// TrackViewState runs during initialization, before LoadViewState, so on a postback session
+        /// values are already applied to the fields by the time posted view state is loaded.
         /// </summary>
         protected override void TrackViewState()
         {
@@ -644,22 +641,23 @@ namespace BraleTra
             // it again after tracking, so later changes are saved.
             if (detailStates != null) ViewState["DetailStates"] = detailStates.SaveToString();
             base.TrackViewState();
+            if (!Page.IsPostBack) return;
             System.Web.SessionState.HttpSessionState s = System.Web.HttpContext.Current.Session;
             object so; string gridid = GenerateSessionID();
             so = s[gridid + "Bands"];
             if (so != null) bands = (Bands)so;
             so = s[gridid + "Selected"];
             if (so != null) Selected = (BoolList)so;
-            so = s[this.UniqueID.Replace(":", "") + "Columns"];
+            so = s[gridid + "Columns"];
             // The as-stored session object is cast directly; a value of another type under this
             // key throws here instead of being ignored.
             WGArrayList wgal = (WGArrayList)so;
             if (wgal != null) columns = wgal;
-            so = s[this.UniqueID.Replace(":", "") + "Cells"];
+            so = s[gridid + "Cells"];
             // SortCol is looked up twice by the same key; only a non-null entry replaces the
             // current SortSettings.
-            if (s[this.UniqueID.Replace(":", "") + "SortCol"] != null)
-                SortSettings = (SortSettings) s[this.UniqueID.Replace(":", "") + "SortCol"];
+            if (s[gridid + "SortCol"] != null)
+                SortSettings = (SortSettings) s[gridid + "SortCol"];
             ArrayList als = (ArrayList)so;
             // allCells keeps its empty initial list when no Cells entry exists in session.
             if (als != null) allCells = als;

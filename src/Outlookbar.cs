@@ -287,8 +287,9 @@ namespace BraleTra
         }
 
         /// <summary>
-        /// Once tracking starts, a panel list found in session for this control replaces the
-        /// current fPanels. When there is no entry, the panels from markup or code stay.
+        /// On a postback, once tracking starts, a panel list found in session for this control
+        /// replaces the current fPanels. On a first request, or when there is no entry, the panels
+        /// from markup or code stay.
         /// </summary>
         protected override void TrackViewState()
         {
@@ -297,7 +298,7 @@ namespace BraleTra
             HttpSessionState session = HttpContext.Current.Session;
             // The cast expects the session entry to be an ArrayList, as written by SaveViewState.
             ArrayList list = (ArrayList)session[this.HtmlID() + "Panels"];
-            if (list != null)
+            if (list != null && Page.IsPostBack)
             {
                 this.fPanels = list;
             }

@@ -183,6 +183,20 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void SmartPanelShowsTheMessagesAddedInLoadOnceOnASecondVisit()
+		{
+			SmartPanel sp = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				sp = new SmartPanel(); sp.ID = "SP"; form.Controls.Add(sp);
+				page.Load += (s, e) => { if (!page.IsPostBack) sp.MessageList.Add("m"); };
+			});
+			host.Get();
+			host.Get();
+			Assert.Equal("m", Items(sp.MessageList));
+		}
+
+		[Fact]
 		public void TickerPanelWritesAWholeScriptThatStartsTheTicker()
 		{
 			PageHost host = new PageHost((page, form) =>
