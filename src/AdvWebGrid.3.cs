@@ -70,12 +70,14 @@ namespace BraleTra
 					}
 						break;
 					case Column.Footer.PageMax: {
+						bool seen = false;
 						for(int i = tsr; i <= ter; i++) {
 							et = (string)GetCellValue(i,icol);
-							if (et != "" && double.Parse(setseparator(et,0)) > totval) {
+							if (et != "") {
 								try {
-									et = setseparator(et,0);
-									totval = double.Parse(et);
+									double v = double.Parse(setseparator(et,0));
+									if (!seen || v > totval) totval = v;
+									seen = true;
 								}
 								catch{};
 							}
@@ -85,15 +87,16 @@ namespace BraleTra
 					}
 						break;
 					case Column.Footer.PageMin: {
+						bool seen = false;
 						for(int i = tsr; i <= ter; i++) {
 							et = (string)GetCellValue(i,icol);
-							// && binds tighter than ||, so any row enters while the running value
-							// is 0, even an empty one. The first parsable row seeds the minimum
-							// this way.
-							if (et != "" && double.Parse(setseparator(et,0)) < totval || totval==0) {
+							// The first parsable cell seeds the minimum; empty and unparsable
+							// cells are skipped.
+							if (et != "") {
 								try {
-									et = setseparator(et,0);
-									totval = double.Parse(et);
+									double v = double.Parse(setseparator(et,0));
+									if (!seen || v < totval) totval = v;
+									seen = true;
 								}
 								catch {};
 							}

@@ -198,6 +198,7 @@ namespace BraleTra
 			{
 				allCells.Insert(Row, null);
 			}
+			Selected.InsertRows(Row, Count); DetailStates.InsertRows(Row, Count);
 			if (AfterRowAdd != null) AfterRowAdd(this, new ModEventArgs(Row, -1, "Add"));
 		}
 
@@ -213,6 +214,7 @@ namespace BraleTra
 			{
 				allCells.RemoveAt(Row);
 			}
+			Selected.RemoveRows(Row, Count); DetailStates.RemoveRows(Row, Count);
 			if (AfterRowDelete != null) AfterRowDelete(this, new RowPostEventArgs(Row, ""));
 		}
 
@@ -315,6 +317,8 @@ namespace BraleTra
 			object temp = allCells[Row1];
 			allCells[Row1] = allCells[Row2];
 			allCells[Row2] = temp;
+			bool b = Selected[Row1]; Selected[Row1] = Selected[Row2]; Selected[Row2] = b;
+			b = DetailStates[Row1]; DetailStates[Row1] = DetailStates[Row2]; DetailStates[Row2] = b;
 		}
 
 		/// <summary>
@@ -524,11 +528,12 @@ namespace BraleTra
 			}
 			// Adds one extra row past the data to serve as the pivot scratch row used by
 			// QuickSortRows; the sort range stops at TotalRows-2, the last data row, and the count
-			// is restored afterwards. For TotalRows 10, rows 0 to 9 are sorted and row 10 holds
-			// the pivot.
+			// is restored and the scratch row emptied afterwards. For TotalRows 10, rows 0 to 9 are
+			// sorted and row 10 holds the pivot.
 			TotalRows = TotalRows + 1;
 			this.QuickSortRows(sortSettings.Column, 0, TotalRows - 2);
 			TotalRows = TotalRows - 1;
+			allCells[TotalRows] = null;
 
 
 		}
@@ -544,21 +549,18 @@ namespace BraleTra
 		public void RemoveSelectedRows()
 		{
 			int RowNr = 0;
-			int RowCounter = 0;
-			// RowNr indexes the shrinking row list while RowCounter indexes Selected, which keeps
-			// its original numbering; RowNr only advances when nothing was removed, because
-			// removal shifts the next row into the same position. Example: rows 0..3 with 1 and 2
-			// selected remove index 1 twice, at RowCounter 1 and 2.
+			// RemoveRows shifts Selected with the rows, so RowNr only advances when nothing was
+			// removed: removal moves the next row, and its flag, into the same position. Example:
+			// rows 0..3 with 1 and 2 selected remove index 1 twice.
 			while (RowNr < TotalRows)
 			{
-				if ( Selected[RowCounter] )
+				if ( Selected[RowNr] )
 				{
 					RemoveRows( RowNr , 1 );
 					TotalRows = TotalRows - 1;;
 				} else {
 					RowNr = RowNr + 1;
 				}
-				RowCounter = RowCounter + 1;
 			}
 		}
 
@@ -1252,7 +1254,9 @@ namespace BraleTra
 		/// </summary>
 		private string GetComboOptions(int Row, int Col, string Value)
 		{
-			CellComboItemsEventArgs e = new CellComboItemsEventArgs(Row, Col, ((Column)Columns[Col]).ComboItems);
+			ListItemCollection items = new ListItemCollection();
+			foreach (ListItem item in ((Column)Columns[Col]).ComboItems) items.Add(new ListItem(item.Text, item.Value, item.Enabled));
+			CellComboItemsEventArgs e = new CellComboItemsEventArgs(Row, Col, items);
 			if (CellComboItems != null) CellComboItems(this, e);
 			string s = "";
 			foreach (ListItem item in e.ComboItems)

@@ -9,8 +9,8 @@ namespace BraleTra
 	public class CellComboItemsEventArgs : EventArgs
 	{
     /// <summary>
-    /// Row and column of a combo cell with its list items; the handler gets the same collection
-    /// passed in and may fill or replace it.
+    /// Row and column of a combo cell with its list items; the handler gets a copy of the column's
+    /// items for this cell and may fill or replace it.
     /// </summary>
     private int _row;
     private int _col;

@@ -1660,6 +1660,12 @@ namespace BraleTra
 			}
 		}
 
+		/// <summary>
+		/// Inserts or removes the flags of rows, so flags follow rows moved by InsertRows and RemoveRows.
+		/// </summary>
+		public void InsertRows(int ARow, int ACount) { if (ARow < FList.Count) FList.InsertRange(ARow, new bool[ACount]); }
+		public void RemoveRows(int ARow, int ACount) { if (ARow < FList.Count) FList.RemoveRange(ARow, Math.Min(ACount, FList.Count - ARow)); }
+
 		private System.Collections.ArrayList FList = new ArrayList();
 	}
 }

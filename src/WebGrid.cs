@@ -701,6 +701,8 @@ namespace BraleTra
 					string dblclick="";
 					if (cols.Editor != Column.ColumnEditor.None && this.AutoEdit && Page != null)
 						dblclick="ondblClick=\""+ this.Page.GetPostBackEventReference(this, "edit"+j.ToString()+"")+"\"";
+					else if (GridDoubleClick != null)
+						dblclick="ondblClick=\"Post("+iname+"Obj,'dclk"+j+"')\"";
 					string V2 = "";
 					if (!cols.Visible)
 						V2 = "display:none";
@@ -770,7 +772,7 @@ namespace BraleTra
 						}
 						else 
 						{
-							vis="inline";
+							vis="";
 						}
 
 						if (DetailRowHeight > 0)

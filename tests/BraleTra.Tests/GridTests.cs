@@ -97,6 +97,24 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void FooterMaxAndMinSeedFromTheFirstNumberAndSkipText()
+		{
+			PageHost host = Host(g =>
+			{
+				Column max = Col(g, "Max", Column.ColumnType.Normal), min = Col(g, "Min", Column.ColumnType.Normal);
+				max.FooterType = Column.Footer.PageMax;
+				max.FooterFormat = "0'|max'";
+				min.FooterType = Column.Footer.PageMin;
+				min.FooterFormat = "0'|min'";
+				Fill(g, 0, "-3", "-1", "n/a", "-7", "");
+				Fill(g, 1, "4", "0", "7", "2", "9");
+			});
+			string html = host.Get();
+			Assert.Contains(">-1|max", html);
+			Assert.Contains(">0|min", html);
+		}
+
+		[Fact]
 		public void SortOrdersByFormatAndTogglesDirection()
 		{
 			PageHost host = Host(g =>
@@ -114,6 +132,24 @@ namespace BraleTra.Tests
 			Assert.Equal(new[] { "100", "10", "9" }, Rows(Grid(host), 0));
 			host.Post(Fields(), "g", "sort1");
 			Assert.Equal(new[] { "10", "100", "9" }, Rows(Grid(host), 1));
+		}
+
+		[Fact]
+		public void TickFollowsItsRowThroughASort()
+		{
+			PageHost host = Host(g =>
+			{
+				Col(g, "Fruit", Column.ColumnType.Normal);
+				Col(g, "Qty", Column.ColumnType.Normal).SortFormat = ESortFormat.Numeric;
+				Col(g, "Sel", Column.ColumnType.Checkbox);
+				Fill(g, 0, "Apple", "Pear", "Plum");
+				Fill(g, 1, "5", "1", "3");
+			});
+			host.Get();
+			host.Post(Fields("gCB", "010||"), "g", "sort1");
+			Assert.Equal("Pear", Grid(host)[0, 0]);
+			Assert.Contains("<input type=\"checkbox\" id=\"gR0C2\" checked>", host.Html);
+			Assert.DoesNotContain("<input type=\"checkbox\" id=\"gR1C2\" checked>", host.Html);
 		}
 
 		static string[] Rows(AdvWebGrid g, int col)
