@@ -302,7 +302,7 @@ namespace BraleTra
 					SelList list = new SelList();
 					list.LabelCaption = "Select control";
 
-					foreach (object c in context.Container.Components)
+					foreach (object c in ((FormulaPart)context.Instance).Owner.Site.Container.Components)
 						if (c is System.Web.UI.Control && !(c is CalculatingLabel))
 							list.ListItems.Add(((System.Web.UI.Control)c).ID);
 

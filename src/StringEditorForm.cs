@@ -29,8 +29,9 @@ namespace BraleTra
   private StringCollection   FStringCollection;
 
   /// <summary>
-  /// Set by any text change. Once it is set, the collection getters rebuild their result from the
-  /// text instead of returning the collection passed in.
+  /// Set by any text change; the AsListItemCollection setter clears it after filling the text. Once
+  /// it is set, the collection getters rebuild their result from the text instead of returning the
+  /// collection passed in.
   /// </summary>
   private bool FEditTakePlace = false;
 
@@ -187,6 +188,7 @@ namespace BraleTra
       }
 
     textBoxStrings.Text = sb.ToString();
+    FEditTakePlace = false;
     }
   }
 

@@ -95,6 +95,16 @@ namespace BraleTra
       {
         return typeof(FormulaPart);
       }
+
+      /// <summary>
+      /// A new part gets the edited label as its owner, so its control can be picked.
+      /// </summary>
+      protected override object CreateInstance(Type itemType)
+      {
+        FormulaPart part = (FormulaPart)base.CreateInstance(itemType);
+        part.Owner = Context.Instance as CalculatingLabel;
+        return part;
+      }
     }
 
     internal class FormulaPartConverter : ExpandableObjectConverter

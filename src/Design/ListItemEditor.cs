@@ -45,8 +45,8 @@ namespace BraleTra.Design
             // record the old state for undo and serialization.
             context.OnComponentChanging();
 
-            //Updates the list 
-            System.Web.UI.WebControls.ListItemCollection tempListItems = editor.AsListItemCollection;
+            //Updates the list from a copy, since the unedited form hands back this same collection
+            System.Collections.ArrayList tempListItems = new System.Collections.ArrayList(editor.AsListItemCollection);
            
             // The original collection is refilled in place rather than replaced, so the returned
             // value is the same object the control already holds.

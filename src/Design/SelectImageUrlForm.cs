@@ -347,7 +347,7 @@ namespace BraleTra.Design
          }
 
          string fileName = listBoxFiles.Items[listBoxFiles.SelectedIndex].ToString();
-         fileName = string.Format("{0}{1}{2}", textBoxDirectory.Text, fileName.EndsWith(@"\") ? string.Empty : @"\", fileName);
+         fileName = Path.Combine(textBoxDirectory.Text, fileName);
 
          try {
             previewImage.Image = new Bitmap(fileName);
@@ -396,11 +396,8 @@ namespace BraleTra.Design
          UpdateImagePreview();
          if(listBoxFiles.SelectedIndex >= 0)
          {
-            // A backslash is inserted unless the directory already ends with one. For example,
-            // "C:\img" plus "a.png" gives "C:\img\a.png".
-            string s = textBoxDirectory.Text +
-               (textBoxDirectory.Text.EndsWith(@"\") ? string.Empty : @"\") +
-               listBoxFiles.Items[listBoxFiles.SelectedIndex];
+            string s = Path.Combine(textBoxDirectory.Text,
+               listBoxFiles.Items[listBoxFiles.SelectedIndex].ToString());
             textBoxURL.Text = s;
          }
          else

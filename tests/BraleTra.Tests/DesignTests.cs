@@ -1,4 +1,9 @@
+using System;
 using System.ComponentModel;
+using System.Drawing.Design;
+using System.Web.UI.WebControls;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using Xunit;
 
 namespace BraleTra.Tests
@@ -81,6 +86,40 @@ namespace BraleTra.Tests
 			Assert.Equal(2, m.Right);
 			Assert.Equal(3, m.Top);
 			Assert.Equal(4, m.Bottom);
+		}
+
+		[DisplayFact]
+		public void RowCountValuesKeepTheirValuesThroughTheirEditorLeftUnedited()
+		{
+			Controller c = new Controller();
+			c.RowCountValues.Add(new ListItem("10 rows", "10"));
+			c.RowCountValues.Add(new ListItem("20 rows", "20"));
+			UITypeEditor ed = (UITypeEditor)TypeDescriptor.GetProperties(c)["RowCountValues"].GetEditor(typeof(UITypeEditor));
+			OkDesigner d = new OkDesigner();
+			ed.EditValue(d, d, c.RowCountValues);
+			Assert.Equal(2, c.RowCountValues.Count);
+			Assert.Equal("20 rows", c.RowCountValues[1].Text);
+			Assert.Equal("20", c.RowCountValues[1].Value);
+		}
+
+		// A designer whose dialogs are closed with OK and nothing changed.
+		class OkDesigner : ITypeDescriptorContext, IWindowsFormsEditorService
+		{
+			public IContainer Container { get { return null; } }
+			public object Instance { get { return null; } }
+			public PropertyDescriptor PropertyDescriptor { get { return null; } }
+			public bool OnComponentChanging() { return true; }
+			public void OnComponentChanged() { }
+			public object GetService(Type t) { return this; }
+			public void CloseDropDown() { }
+			public void DropDownControl(System.Windows.Forms.Control c) { }
+			public DialogResult ShowDialog(Form f) { return DialogResult.OK; }
+		}
+
+		// Mono's WinForms builds no control without an X server.
+		class DisplayFactAttribute : FactAttribute
+		{
+			public DisplayFactAttribute() { if (Environment.GetEnvironmentVariable("DISPLAY") == null) Skip = "needs an X display"; }
 		}
 
 		[Fact]
