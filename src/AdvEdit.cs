@@ -378,6 +378,18 @@ if (edittype == 4){
             }
         }
 
+        /// <summary>
+        /// A box left untouched posts the hint shown in it, which reads as empty.
+        /// </summary>
+        protected override bool LoadPostData(string postDataKey, System.Collections.Specialized.NameValueCollection postCollection)
+        {
+            string old = Text;
+            base.LoadPostData(postDataKey, postCollection);
+            if ((HintText != string.Empty) && (Text == HintText))
+                Text = string.Empty;
+            return Text != old;
+        }
+
         protected override void Render(HtmlTextWriter output)
         {
             string hint = string.Empty;

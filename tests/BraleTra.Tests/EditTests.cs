@@ -32,6 +32,17 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void AdvEditReadsAPostedHintAsEmptyAndShowsTheHintAgain()
+		{
+			AdvEdit edit = null;
+			PageHost host = new PageHost((page, form) => { edit = new AdvEdit(); edit.ID = "ed"; edit.HintText = "Your name"; form.Controls.Add(edit); });
+			host.Get();
+			string html = host.Post(new NameValueCollection { { "ed", "Your name" } });
+			Assert.Equal("", edit.Text);
+			Assert.Contains("OnFocus=\"AEHT(this,false,&#39;Your name&#39;", html);
+		}
+
+		[Fact]
 		public void EmailEditInAContainerChecksOnBlurAndTakesItsPostedText()
 		{
 			EmailEdit edit = null;
