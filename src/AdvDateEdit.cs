@@ -314,8 +314,10 @@ namespace BraleTra {
                 Month = -1; if (dateItems[1].Length > 0) Month = int.Parse(dateItems[1]);
                 Year = -1; if (dateItems[2].Length > 0) Year = int.Parse(dateItems[2]);
 
-                // HasDate is true only when all three parts parsed and passed their range checks.
-                if ((Day == -1) || (Month == -1) || (Year == -1))
+                // HasDate is true only when all three parts parsed and passed their range checks and
+                // the month has the day (2000 + Year % 400 has Year's leap years, and DaysInMonth
+                // takes it even for year 0).
+                if ((Day == -1) || (Month == -1) || (Year == -1) || (Day > DateTime.DaysInMonth(2000 + Year % 400, Month)))
                   HasDate = false;
                 else
                   HasDate = true;

@@ -136,6 +136,7 @@ namespace BraleTra.Tests
 		[InlineData("|3|2024", -1, 3, 2024, false)]
 		[InlineData("40|3|2024", -1, 3, 2024, false)]
 		[InlineData("31|13|0", 31, -1, 0, false)]
+		[InlineData("31|02|2024", 31, 2, 2024, false)]
 		[InlineData("", 1, 2, 2000, true)]
 		public void AdvDateEditReadsDayMonthYearFromItsDEField(string posted, int day, int month, int year, bool hasDate)
 		{
