@@ -440,8 +440,9 @@ namespace BraleTra
 		{
 			// Function names are prefixed with UniqueID minus its colons, so several instances on
 			// a page each get their own handlers. removeBlanks is shared and emitted once per
-			// instance.
-			output.AddAttribute("OnBlur", this.UniqueID.Replace(":","") + "ValidateCardNumber(this)");
+			// instance. The alert takes the focus from the page and so blurs the field again once
+			// it has the focus back; that blur, with the page unfocused, does not check again.
+			output.AddAttribute("OnBlur", "if (document.hasFocus()) " + this.UniqueID.Replace(":","") + "ValidateCardNumber(this)");
 			output.AddAttribute("OnKeyPress", "return " + this.UniqueID.Replace(":","") +"KeyPress(this,event);");
 			// validation javascript
 			output.WriteLine("<script language=\"JavaScript1.2\">");

@@ -83,9 +83,11 @@ function " + this.UniqueID.Replace(":", "") + @"CheckEmail(field, msg) {
                 output.Write(@"if (field.value.length == 0) return;");
             }
 
+            // The alert takes the focus from the page and so blurs the field again once it has the
+            // focus back; that blur, with the page unfocused, must not alert again.
             output.Write(@"var goodEmail = field.value.match(/\b(^(\S+@).+((\.com)|(\.net)|(\.edu)|(\.mil)|(\.gov)|(\.org)|(\..{2,2}))$)\b/gi);
 if (goodEmail){
-} else { 
+} else if (document.hasFocus()) { 
  alert(msg)
  field.focus()
  field.select()
