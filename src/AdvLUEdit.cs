@@ -194,6 +194,7 @@ namespace BraleTra
 			output.WriteLine("   if (newValue != field.value)							");
 			output.WriteLine("   {														");
 			output.WriteLine("    field.value = newValue;								");
+			output.WriteLine("    field.setSelectionRange(s.length, newValue.length);	");
 			output.WriteLine("   }														");
 			output.WriteLine("  }														");
 			output.WriteLine("}															");
