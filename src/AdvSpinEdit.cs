@@ -230,10 +230,10 @@ namespace BraleTra
         {
             string clientId = UniqueID.Replace(":", "_");
             output.WriteLine("<Script Language=\"JavaScript\">");
-            // Rounds num to precision places, then adds 0.1^(precision+1) so that a decimal point
-            // always appears, and truncates after it. For example, FormatNum(2.5,1) gives 2.5 +
-            // 0.01 = "2.51", then "2.5"; with precision 0, 3 gives "3.1", then "3".
-            string formatScript = " \r\n            function FormatNum(num, precision) {\r\n              m = Math.pow(10,precision);\r\n              n = Math.round (num * m) / m;\r\n              m = Math.pow(0.1,precision + 1);\r\n              n = (n + m) + \"\";\r\n              if (precision == 0)\r\n                return n.substring(0, n.indexOf(\".\"));\r\n              else\r\n                return n.substring(0, n.indexOf(\".\") + precision+1);\r\n            }\r\n          ";
+            // Rounds num to precision places, then moves it 0.1^(precision+1) away from zero so that
+            // a decimal point always appears, and truncates after it. For example, FormatNum(2.5,1)
+            // gives 2.5 + 0.01 = "2.51", then "2.5"; with precision 0, -1 gives "-1.1", then "-1".
+            string formatScript = " \r\n            function FormatNum(num, precision) {\r\n              m = Math.pow(10,precision);\r\n              n = Math.round (num * m) / m;\r\n              m = Math.pow(0.1,precision + 1);\r\n              n = (n < 0 ? n - m : n + m) + \"\";\r\n              if (precision == 0)\r\n                return n.substring(0, n.indexOf(\".\"));\r\n              else\r\n                return n.substring(0, n.indexOf(\".\") + precision+1);\r\n            }\r\n          ";
             output.WriteLine(formatScript);
             output.WriteLine("function " + clientId + "ClickProc(editctrl,ctrl)");
             output.WriteLine("{\t\t\t\t\t\t\t\t\t\t\t\t\t\t");
@@ -253,7 +253,9 @@ namespace BraleTra
                 // parses the increment as a number.
                 output.WriteLine(" increm = FormatNum(" + Increment.ToString().Replace(",", ".") + "," + Precision + "); ");
                 // The step is applied only while the value is below Max (up) or above Min (down);
-                // the result itself is not clamped, so one step can go past a limit.
+                // the result itself is not clamped, so one step can go past a limit. At a limit the
+                // value stays as it is.
+                output.WriteLine("  var endres = el.value;");
                 output.WriteLine("  if ( (ctrl == 1) && (el.value < " + Max + ") )\t\t");
                 // Multiplying by 1 forces numeric addition instead of string concatenation.
                 output.WriteLine("    endres = 1*el.value + 1*increm;\t\t\t");
@@ -273,16 +275,16 @@ namespace BraleTra
             // ones hidden, and the script after the table switches them by browser.
             string upButtonIE = "<BUTTON type=\"button\" id=\"" + clientId + "upbtnIE\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
                 + "',1);return false;\" style=\"display:inline;width:" + buttonWidth
-                + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:4;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:0px;padding:0px;border:0px;margin-top:-0.4em;margin-right:-0.1em;\"><font face=\"Webdings\">5</font></DIV></BUTTON>";
+                + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:0;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:0px;padding:0px;border:0px;margin-top:-0.4em;margin-right:-0.1em;\"><font face=\"Webdings\">5</font></DIV></BUTTON>";
             string upButtonNS = "<BUTTON type=\"button\" id=\"" + clientId + "upbtnNS\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
                 + "',1);return false;\" style=\"display:none;width:" + buttonWidth
-                + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:4;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:-2px;padding:-5px;position:relative;top:-5;border:0px;margin-top:-2em;margin-right:2em;\"><font face=\"Webdings\">5</font></DIV></BUTTON>";
+                + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:0;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:-2px;padding:-5px;position:relative;top:0;border:0px;margin-top:-0.4em;margin-right:2em;\"><font face=\"Webdings\">5</font></DIV></BUTTON>";
             string downButtonIE = "<BUTTON type=\"button\" id=\"" + clientId + "dnbtnIE\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
                 + "',2);return false;\" style=\"display:inline;width:" + buttonWidth
-                + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:-3;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:0px;padding:0px;border:0px;margin-top:-0.4em;margin-right:-0.1em;\"><font face=\"Webdings\">6</font></DIV></BUTTON>";
+                + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:0;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:0px;padding:0px;border:0px;margin-top:-0.4em;margin-right:-0.1em;\"><font face=\"Webdings\">6</font></DIV></BUTTON>";
             string downButtonNS = "<BUTTON type=\"button\" id=\"" + clientId + "dnbtnNS\" tabindex=\"-1\" onClick=\"" + clientId + "ClickProc('" + clientId
                 + "',2);return false;\" style=\"display:none;width:" + buttonWidth
-                + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:-3;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:-2px;padding:-5px;position:relative;top:-6;border:0px;margin-top:-0.4em;margin-right:2em;\"><font face=\"Webdings\">6</font></DIV></BUTTON>";
+                + "px;height:14px;vertical-align:middle;text-align:center;padding:0px;top:0;position:relative;\"><DIV style=\" font-family:Webdings;font-size:9pt;margin:-2px;padding:-5px;position:relative;top:0;border:0px;margin-top:-0.4em;margin-right:2em;\"><font face=\"Webdings\">6</font></DIV></BUTTON>";
 
             Table table = new Table();
             if (Site == null || !Site.DesignMode)
