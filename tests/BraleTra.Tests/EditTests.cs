@@ -32,6 +32,17 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void AdvEditReadsAPostedHintAsEmptyAndShowsTheHintAgain()
+		{
+			AdvEdit edit = null;
+			PageHost host = new PageHost((page, form) => { edit = new AdvEdit(); edit.ID = "ed"; edit.HintText = "Your name"; form.Controls.Add(edit); });
+			host.Get();
+			string html = host.Post(new NameValueCollection { { "ed", "Your name" } });
+			Assert.Equal("", edit.Text);
+			Assert.Contains("OnFocus=\"AEHT(this,false,&#39;Your name&#39;", html);
+		}
+
+		[Fact]
 		public void EmailEditInAContainerChecksOnBlurAndTakesItsPostedText()
 		{
 			EmailEdit edit = null;
@@ -125,6 +136,7 @@ namespace BraleTra.Tests
 		[InlineData("|3|2024", -1, 3, 2024, false)]
 		[InlineData("40|3|2024", -1, 3, 2024, false)]
 		[InlineData("31|13|0", 31, -1, 0, false)]
+		[InlineData("31|02|2024", 31, 2, 2024, false)]
 		[InlineData("", 1, 2, 2000, true)]
 		public void AdvDateEditReadsDayMonthYearFromItsDEField(string posted, int day, int month, int year, bool hasDate)
 		{
