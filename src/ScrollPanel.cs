@@ -632,11 +632,11 @@ namespace BraleTra
 			//Write TABLE1
 			output.WriteLine("<TABLE border=0 cellspacing=0 cellpadding=0 style=\"height:" + Height.ToString() + ";width:" + Width.ToString() + ";color:" + RGBtoHex(ForeColor) + ";font-size:" + Font.Size.ToString() + ";filter: progid:DXImageTransform.Microsoft.Alpha(opacity=" + ViewState["FOpacity"].ToString() + ")\">");
 			//ScrollButtonUp
-			output.WriteLine("<TR><TD id=\"" + this.ID + "upcell\" valign=\"top\" "+ ScrollStyle +"=\"" + this.UniqueID.Replace(":","") + "moveup()\" onMouseOver=\"this.style.color = '" + RGBtoHex ((System.Drawing.Color) ViewState["FScrollTextHotColor"]) + "'\" onMouseOut=\"this.style.color = '" + RGBtoHex(ForeColor) + "'\" style=\"" + BackColorUpGradient + "height:"+ ViewState["FScrollButtonHeight"] +";width:" + Width.ToString() + ";\"><div style=\"cursor:pointer;cursor:hand;overflow:hidden;height:" + ViewState["FScrollButtonHeight"] + "\">" + ImgUp + " " + HttpUtility.HtmlEncode((string) ViewState["FScrollButtonTextUp"]) + "</div></TD></TR>");
+			output.WriteLine("<TR><TD id=\"" + this.ClientID + "upcell\" valign=\"top\" "+ ScrollStyle +"=\"" + this.UniqueID.Replace(":","") + "moveup()\" onMouseOver=\"this.style.color = '" + RGBtoHex ((System.Drawing.Color) ViewState["FScrollTextHotColor"]) + "'\" onMouseOut=\"this.style.color = '" + RGBtoHex(ForeColor) + "'\" style=\"" + BackColorUpGradient + "height:"+ ViewState["FScrollButtonHeight"] +";width:" + Width.ToString() + ";\"><div style=\"cursor:pointer;cursor:hand;overflow:hidden;height:" + ViewState["FScrollButtonHeight"] + "\">" + ImgUp + " " + HttpUtility.HtmlEncode((string) ViewState["FScrollButtonTextUp"]) + "</div></TD></TR>");
 
 			//Content Text
 			int HeightContent = int.Parse (Height.ToString().TrimEnd(charsToTrim)) - (int) ViewState["FScrollButtonHeight"] - (int) ViewState["FScrollButtonHeight"];
-			output.WriteLine("<TR><TD " + BGImage +"><div id=\"container"+this.ID+"\" style=\"" + BackColorContentGradient + ";position:relative;height:" + HeightContent +";width:" + (Width.ToString()) + ";top:0;overflow:hidden;\">");
+			output.WriteLine("<TR><TD " + BGImage +"><div id=\"container"+this.ClientID+"\" style=\"" + BackColorContentGradient + ";position:relative;height:" + HeightContent +";width:" + (Width.ToString()) + ";top:0;overflow:hidden;\">");
 			output.WriteLine("<div id=\"content" + this.UniqueID.Replace(":","") + "\" style=\"text-indent:3;position:relative;left:0;top:0;\">");
 			foreach (ListItem Item in (ListItemCollection) ViewState["FMessageList"])
 			{
@@ -647,7 +647,7 @@ namespace BraleTra
 			output.WriteLine("</div></div></td></tr>"); 
 
 			//ScrollButtonDown
-			output.WriteLine("<tr><td id=\"" + this.ID + "downcell\" "+ ScrollStyle +"=\"" + this.UniqueID.Replace(":","") + "movedown()\" valign=\"bottom\" onMouseOver=\"this.style.color = '" + RGBtoHex ((System.Drawing.Color) ViewState["FScrollTextHotColor"]) + "'\" onMouseOut=\"this.style.color = '" + RGBtoHex(ForeColor) + "'\" style=\"" + BackColorDownGradient + "height:"+ ViewState["FScrollButtonHeight"] +";width:" + Width.ToString() + ";\"><div style=\"cursor:pointer;cursor:hand;overflow:hidden;height:" + ViewState["FScrollButtonHeight"] + "\">" + ImgDown + " " + HttpUtility.HtmlEncode((string) ViewState["FScrollButtonTextDown"]) + "</div></td></tr>"); 
+			output.WriteLine("<tr><td id=\"" + this.ClientID + "downcell\" "+ ScrollStyle +"=\"" + this.UniqueID.Replace(":","") + "movedown()\" valign=\"bottom\" onMouseOver=\"this.style.color = '" + RGBtoHex ((System.Drawing.Color) ViewState["FScrollTextHotColor"]) + "'\" onMouseOut=\"this.style.color = '" + RGBtoHex(ForeColor) + "'\" style=\"" + BackColorDownGradient + "height:"+ ViewState["FScrollButtonHeight"] +";width:" + Width.ToString() + ";\"><div style=\"cursor:pointer;cursor:hand;overflow:hidden;height:" + ViewState["FScrollButtonHeight"] + "\">" + ImgDown + " " + HttpUtility.HtmlEncode((string) ViewState["FScrollButtonTextDown"]) + "</div></td></tr>"); 
 
 			output.WriteLine("</table>");
 
@@ -656,9 +656,9 @@ namespace BraleTra
 			output.WriteLine("<script>\n //set bgcolor if browser != msie");
 			output.WriteLine(" if ( (navigator.userAgent.toLowerCase().indexOf('msie') < 0) || (navigator.userAgent.toLowerCase().indexOf('opera') > 0) )");
 			output.WriteLine("{");
-			output.WriteLine("   document.getElementById('" + this.ID + "upcell').style.background='" + RGBtoHex (ScrollButtonColorUp) + "';");
-			output.WriteLine("   document.getElementById('container" + this.ID + "').style.background='" + RGBtoHex (ContentColor) + "';");
-			output.WriteLine("   document.getElementById('" + this.ID + "downcell').style.background='" + RGBtoHex (ScrollButtonColorDown) + "';");
+			output.WriteLine("   document.getElementById('" + this.ClientID + "upcell').style.background='" + RGBtoHex (ScrollButtonColorUp) + "';");
+			output.WriteLine("   document.getElementById('container" + this.ClientID + "').style.background='" + RGBtoHex (ContentColor) + "';");
+			output.WriteLine("   document.getElementById('" + this.ClientID + "downcell').style.background='" + RGBtoHex (ScrollButtonColorDown) + "';");
 			output.WriteLine("}");
 			output.WriteLine("</script>");
 
@@ -666,5 +666,23 @@ namespace BraleTra
 			RenderEndTag(output);	
 		}
 		#endregion
+
+		// The list in ViewState cannot be serialized itself, so it saves and loads its own state.
+		protected override void TrackViewState()
+		{
+			base.TrackViewState();
+			((IStateManager)MessageList).TrackViewState();
+		}
+
+		protected override object SaveViewState()
+		{
+			return new Pair(base.SaveViewState(), ((IStateManager)MessageList).SaveViewState());
+		}
+
+		protected override void LoadViewState(object savedState)
+		{
+			base.LoadViewState(((Pair)savedState).First);
+			((IStateManager)MessageList).LoadViewState(((Pair)savedState).Second);
+		}
 	}
 }

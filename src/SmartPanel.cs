@@ -401,7 +401,7 @@ namespace BraleTra
 			writer.WriteLine("<SELECT style=\"visibility:hidden;display:none;\" id=\""+id+"_ID\">");	
 			foreach (ListItem item in MessageList)
 			{				
-				writer.WriteLine(" <OPTION VALUE=\""+ item.Text +"\">" + item.Text);
+				writer.WriteLine(" <OPTION VALUE=\""+ HttpUtility.HtmlAttributeEncode(item.Text) +"\">" + item.Text);
 			}
 			writer.WriteLine("</SELECT>");
 		}

@@ -279,7 +279,7 @@ namespace BraleTra
 		{		
 			output.WriteLine("<SELECT style=\"visibility:hidden;display:none;\" id=\"" + strIdentifier + "_ID\">");
 			foreach(ListItem item in (System.Web.UI.WebControls.ListItemCollection)this.ViewState["FMessageList"])
-			output.WriteLine(" <OPTION VALUE=\"" + item.Text + "\">" + item.Text);
+			output.WriteLine(" <OPTION VALUE=\"" + HttpUtility.HtmlAttributeEncode(item.Text) + "\">" + item.Text);
 			output.WriteLine("</SELECT>");	
 		}
 
@@ -512,5 +512,23 @@ namespace BraleTra
 			this.RenderEndTag(output);
 		}
 		#endregion
+
+		// The list in ViewState cannot be serialized itself, so it saves and loads its own state.
+		protected override void TrackViewState()
+		{
+			base.TrackViewState();
+			((IStateManager)MessageList).TrackViewState();
+		}
+
+		protected override object SaveViewState()
+		{
+			return new Pair(base.SaveViewState(), ((IStateManager)MessageList).SaveViewState());
+		}
+
+		protected override void LoadViewState(object savedState)
+		{
+			base.LoadViewState(((Pair)savedState).First);
+			((IStateManager)MessageList).LoadViewState(((Pair)savedState).Second);
+		}
 	}
 }

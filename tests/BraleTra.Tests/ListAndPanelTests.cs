@@ -212,6 +212,23 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void ScrollAndTickerPanelKeepMessagesAddedOnTheFirstRequestOverAPostback()
+		{
+			PageHost host = new PageHost((page, form) =>
+			{
+				UserControl uc = new UserControl(); uc.ID = "U"; form.Controls.Add(uc);
+				ScrollPanel sp = new ScrollPanel(); sp.ID = "SC"; sp.Height = Unit.Pixel(120); uc.Controls.Add(sp);
+				TickerPanel tp = new TickerPanel(); tp.ID = "TP"; form.Controls.Add(tp);
+				page.Load += (s, e) => { if (!page.IsPostBack) { sp.MessageList.Add("scrolled"); tp.MessageList.Add("say \"hi\""); } };
+			});
+			host.Get();
+			string html = host.Post(new NameValueCollection());
+			Assert.Contains("scrolled<br>", html);
+			Assert.Contains("<OPTION VALUE=\"say &quot;hi&quot;\">", html);
+			Assert.Contains("document.getElementById('U_SCupcell')", html);
+		}
+
+		[Fact]
 		public void StaticMenuPostsTheClickedTopicAndRaisesTopicClick()
 		{
 			StaticMenu sm = null; LinkEventArgs got = null;
