@@ -532,11 +532,10 @@ namespace BraleTra
       output.WriteLine(this.UniqueID.Replace(":","") + "showWindowedObjects(true);");
       output.WriteLine(" }");
 	  // Called once at startup from OnPreRender. It adds the control's page position to the DIV's
-	  // inline left and top, so the absolutely placed picker sits next to the control. Its id uses
-	  // "_" in place of ":" because that is how the rendered wrapper element's id differs from the
-	  // other ids.
+	  // inline left and top, so the absolutely placed picker sits next to the control. The
+	  // rendered wrapper element's id is the ClientID, unlike the other ids.
 	  output.WriteLine("function " + 	UniqueID.Replace(":",string.Empty) +  "getLeftTop() {" );
-      output.WriteLine("  var obj = document.getElementById(\"" + UniqueID.Replace(":","_") + "\");") ;
+      output.WriteLine("  var obj = document.getElementById(\"" + ClientID + "\");") ;
       output.WriteLine("  if (obj.style.position != \"absolute\") {");
       output.WriteLine("    var cell = obj;");
       output.WriteLine("    var leftBegin = 0;");
@@ -583,8 +582,9 @@ namespace BraleTra
       output.WriteLine("</TABLE>");
 
 
-      // Opens Color Picker
-      output.WriteLine("<DIV id=\"DIV" + this.UniqueID.Replace(":","") + "\" style=\"position:absolute;left:" + this.Width.ToString() + ";top:0\">");      
+      // Opens Color Picker; the box stays hidden, so it takes no clicks, and only the picker in it
+      // shows when visible.
+      output.WriteLine("<DIV id=\"DIV" + this.UniqueID.Replace(":","") + "\" style=\"position:absolute;visibility:hidden;left:" + this.Width.ToString() + ";top:0\">");      
       string visi = "<DIV id=\"Picker" + this.UniqueID.Replace(":","") + "\" style=\"background-color:#ffffff;";
       if(this.PickerVisible == true)
       {

@@ -180,7 +180,7 @@ namespace BraleTra
             DropDownList cb = new DropDownList();
             foreach (Control cp in Parent.Controls)
                 if (cp.GetType().ToString() == "System.Web.UI.WebControls.DropDownList")
-                    if (cp.UniqueID == LCombo)
+                    if (cp.ID == LCombo)
                     {
                         cb = (DropDownList)cp;
                         break;
@@ -201,7 +201,7 @@ namespace BraleTra
             ListBox lb = new ListBox();
             foreach (Control cp in Parent.Controls)
                 if (cp.GetType().ToString() == "System.Web.UI.WebControls.ListBox")
-                    if (cp.UniqueID == RList)
+                    if (cp.ID == RList)
                     {
                         lb = (ListBox)cp;
                         break;
@@ -222,6 +222,8 @@ namespace BraleTra
         }
         #endregion
         #region methods
+        // A button id names a control of this naming container, or else an element of the page.
+        string ButtonId(string id) { Control c = NamingContainer.FindControl(id); return c == null ? id : c.ClientID; }
         protected override void RenderContents(HtmlTextWriter output)
         {
             if (Site != null && Site.DesignMode)
@@ -256,27 +258,27 @@ namespace BraleTra
             String IDList = "";
 
             if (ButtonCopyLR != "")
-                CopyLR = ButtonCopyLR;
+                CopyLR = ButtonId(ButtonCopyLR);
             if (ButtonCopyRL != "")
-                CopyRL = ButtonCopyRL;
+                CopyRL = ButtonId(ButtonCopyRL);
             if (ButtonMoveAllLR != "")
-                MoveAllLR = ButtonMoveAllLR;
+                MoveAllLR = ButtonId(ButtonMoveAllLR);
             if (ButtonMoveAllRL != "")
-                MoveAllRL = ButtonMoveAllRL;
+                MoveAllRL = ButtonId(ButtonMoveAllRL);
             if (ButtonMoveLR != "")
-                MoveLR = ButtonMoveLR;
+                MoveLR = ButtonId(ButtonMoveLR);
             if (ButtonMoveRL != "")
-                MoveRL = ButtonMoveRL;
+                MoveRL = ButtonId(ButtonMoveRL);
             foreach (Control cp in Parent.Controls)
             {
                 if (cp.GetType().ToString() == "System.Web.UI.WebControls.DropDownList")
                 {
-                    if (cp.UniqueID == LCombo)
-                        IDCombo = cp.UniqueID;
+                    if (cp.ID == LCombo)
+                        IDCombo = cp.ClientID;
                 }
                 else if (cp.GetType().ToString() == "System.Web.UI.WebControls.ListBox")
-                    if (cp.UniqueID == RList)
-                        IDList = cp.UniqueID;
+                    if (cp.ID == RList)
+                        IDList = cp.ClientID;
                 if ((IDCombo != "") && (IDList != ""))
                     break;
             }

@@ -99,12 +99,12 @@ namespace BraleTra{
 			string vl = v.Substring(0,v.IndexOf('^'));
 			ListBox l2 = new ListBox();
 			// Lists are looked up among the sibling controls only, matched by exact type name and
-			// UniqueID, so a subclass of ListBox or a list in another container is not found.
+			// ID, so a subclass of ListBox or a list in another container is not found.
 			foreach (Control c in 	Parent.Controls)
 			{
 				if (c.GetType().ToString() == "System.Web.UI.WebControls.ListBox")
 				{
-					if (c.UniqueID == LList)
+					if (c.ID == LList)
 					{
 						l2 = (ListBox) c;
 						break;
@@ -136,7 +136,7 @@ namespace BraleTra{
 			l2 = new ListBox();
 			foreach (Control c in 	Parent.Controls)
 			{
-				if ((c.GetType().ToString() == "System.Web.UI.WebControls.ListBox") && (c.UniqueID==RList))
+				if ((c.GetType().ToString() == "System.Web.UI.WebControls.ListBox") && (c.ID==RList))
 				{
 					l2 = (ListBox) c;
 					break;
@@ -176,8 +176,10 @@ namespace BraleTra{
 			RenderEndTag(  output ) ; // Render the end tag.
 		}
 		#endregion
+		// A button id names a control of this naming container, or else an element of the page.
+		string ButtonId(string id) { Control c = NamingContainer.FindControl(id); return c == null ? id : c.ClientID; }
 		/// <summary>
-		/// All script is built here because it needs the UniqueIDs of the lists and the button ids
+		/// All script is built here because it needs the ClientIDs of the lists and the button ids
 		/// as they stand just before rendering.
 		/// </summary>
 		protected override void OnPreRender(EventArgs e){
@@ -190,22 +192,22 @@ namespace BraleTra{
 			string wbwr = "";
 			string wlf = "";
 			string wrt = "";
-			if (ButtonCopyLR !=""){wbcl = ButtonCopyLR;}
-			if (ButtonCopyRL !=""){wbcr = ButtonCopyRL;}
-			if (ButtonMoveAllLR !=""){wbml = ButtonMoveAllLR;}
-			if (ButtonMoveAllRL !=""){wbmr = ButtonMoveAllRL;}
-			if (ButtonMoveLR !=""){wbwl = ButtonMoveLR;}
-			if (ButtonMoveRL !=""){wbwr = ButtonMoveRL;}
+			if (ButtonCopyLR !=""){wbcl = ButtonId(ButtonCopyLR);}
+			if (ButtonCopyRL !=""){wbcr = ButtonId(ButtonCopyRL);}
+			if (ButtonMoveAllLR !=""){wbml = ButtonId(ButtonMoveAllLR);}
+			if (ButtonMoveAllRL !=""){wbmr = ButtonId(ButtonMoveAllRL);}
+			if (ButtonMoveLR !=""){wbwl = ButtonId(ButtonMoveLR);}
+			if (ButtonMoveRL !=""){wbwr = ButtonId(ButtonMoveRL);}
 			// wlf and wrt stay empty unless both lists are found among the siblings; the startup
 			// script that wires the buttons is then skipped.
 			foreach (Control c in Parent.Controls)
 			{
 				if (c.GetType().ToString() == "System.Web.UI.WebControls.ListBox")
 				{
-					if (c.UniqueID == LList)
-					{wlf = c.UniqueID;}
-					else if(c.UniqueID == RList)
-					{wrt = c.UniqueID;}
+					if (c.ID == LList)
+					{wlf = c.ClientID;}
+					else if(c.ID == RList)
+					{wrt = c.ClientID;}
 					if (wlf != "" && wrt != ""){break;}
 				}
 			}

@@ -59,8 +59,8 @@ namespace BraleTra
 		]
 		public string List
 		{
-			// Must equal the target ListBox's UniqueID, which is also used as the client element
-			// id in the script.
+			// Must equal the target ListBox's ID; its ClientID is the client element id in the
+			// script.
 			get{return (string)ViewState["FList"];}
 			set{ViewState["FList"] = value;}
 		}
@@ -100,7 +100,7 @@ namespace BraleTra
 				// found; the search covers only the siblings in Parent.Controls.
 				if (c.GetType().ToString() == "System.Web.UI.WebControls.ListBox")
 				{
-					if (c.UniqueID == List)
+					if (c.ID == List)
 					{
 						ctr = (ListBox) c;
 						break;
@@ -136,6 +136,8 @@ namespace BraleTra
 		}
 		#endregion
 
+		// A button id names a control of this naming container, or else an element of the page.
+		string ButtonId(string id) { Control c = NamingContainer.FindControl(id); return c == null ? id : c.ClientID; }
 		protected override void OnPreRender(EventArgs e)
 		{
 			base.OnPreRender(e);
@@ -146,11 +148,11 @@ namespace BraleTra
 
 			if (ButtonUp != "")
 			{
-				mbuttonUp   = ButtonUp;
+				mbuttonUp   = ButtonId(ButtonUp);
 			}
 			if (ButtonDown != "")
 			{
-				mbuttonDown = ButtonDown;
+				mbuttonDown = ButtonId(ButtonDown);
 			}
 			// Same sibling search as in LoadPostData; mlist stays empty when List names no sibling
 			// ListBox, and then no button wiring is emitted.
@@ -158,9 +160,9 @@ namespace BraleTra
 			{
 				if (c.GetType().ToString() == "System.Web.UI.WebControls.ListBox")
 				{
-					if (c.UniqueID == List)
+					if (c.ID == List)
 					{
-						mlist = c.UniqueID;
+						mlist = c.ClientID;
 					}
 					if (mlist != "")
 						break;

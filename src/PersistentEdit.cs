@@ -96,14 +96,14 @@ function LoadPersistent(CompName)
   s = getCookieValue(s,CompName);
   s = insertBlanks(s);
   if (s != """")
-  document.getElementById(CompName).value = s
+  document.getElementById(CompName).value = decodeURIComponent(s)
  }
 function SavePersistent(CompName,AValue)
  {
   var d = new Date();
   d.setFullYear(d.getFullYear()+1);
   expirationDate = d.toUTCString();
-  s = CompName+""=""+AValue+"";expires=""+expirationDate;
+  s = CompName+""=""+encodeURIComponent(AValue)+"";expires=""+expirationDate;
   document.cookie = s;
  }
 </script>";

@@ -97,7 +97,7 @@ namespace BraleTra.Tests
 			Assert.Matches("OnBlur=\"SavePersistent\\('box_pe',this.value\\);[^\"]*AEHT\\(this,true", html);
 			Assert.Contains("s=persistRemoveBlanks(s)", html);
 			// no saved cookie leaves the server's text (or hint) in place
-			Assert.Contains("s = insertBlanks(s);\n  if (s != \"\")\n  document.getElementById(CompName).value = s", html.Replace("\r\n", "\n"));
+			Assert.Contains("s = insertBlanks(s);\n  if (s != \"\")\n  document.getElementById(CompName).value = decodeURIComponent(s)", html.Replace("\r\n", "\n"));
 			host.Post(new NameValueCollection { { "box$pe", "kept" } });
 			Assert.Equal("kept", edit.Text);
 		}

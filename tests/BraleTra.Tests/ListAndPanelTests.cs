@@ -77,6 +77,25 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void ListLinkInAUserControlFindsItsListsAndButtonByID()
+		{
+			ListBox r = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				UserControl uc = new UserControl(); uc.ID = "uc"; form.Controls.Add(uc);
+				uc.Controls.Add(List("L1", "a")); uc.Controls.Add(r = List("R1"));
+				Button b = new Button(); b.ID = "b"; uc.Controls.Add(b);
+				ListLink ll = new ListLink(); ll.ID = "LL"; ll.LList = "L1"; ll.RList = "R1"; ll.ButtonMoveLR = "b";
+				uc.Controls.Add(ll);
+			});
+			string html = host.Get();
+			Assert.Contains("var lbF = document.getElementById(\"uc_L1\");", html);
+			Assert.Contains("document.getElementById('uc_b').onclick = uc$LLfctMoveLR;", html);
+			host.Post(new NameValueCollection { { "uc$LLHT", "^a" } });
+			Assert.Equal("a", Items(r.Items));
+		}
+
+		[Fact]
 		public void ComboListLinkRebuildsTheDropDownAndTheList()
 		{
 			DropDownList c = null; ListBox r = null;
