@@ -103,7 +103,7 @@ namespace BraleTra
 			{
 				String[] Cell = strCellValues.Split(Convert.ToChar('|'));
 				// The HT entries are consumed in order, one for each column that has an editor,
-				// and all of them apply to ActiveRow.
+				// and all of them apply to EditRow.
 				int isFirst = 0;
 				
 				for(int i=0; i < Columns.Count; i++)
@@ -135,7 +135,7 @@ namespace BraleTra
 								_TimeText = _TimeValues[0] + _seperator + _TimeValues[1];
 
 							
-							PostCellValue(ActiveRow, i, _TimeText);
+							PostCellValue(EditRow, i, _TimeText);
 						}
 						else if(col.Editor == Column.ColumnEditor.DateEdit)
 						{
@@ -155,11 +155,11 @@ namespace BraleTra
 								_DateText = _DateValues[0] + _seperator + _DateValues[1];
 
 							
-							PostCellValue(ActiveRow, i, _DateText);
+							PostCellValue(EditRow, i, _DateText);
 
 						}
 						else
-							PostCellValue(ActiveRow, i, Cell[isFirst++]);
+							PostCellValue(EditRow, i, Cell[isFirst++]);
 						
 					}
 				}

@@ -169,7 +169,7 @@ namespace BraleTra.Tests
 				Col(g, "B", Column.ColumnType.Normal).Editor = Column.ColumnEditor.Edit;
 				Col(g, "C", Column.ColumnType.Normal).Editor = Column.ColumnEditor.Edit;
 				Fill(g, 0, "a0", "a1");
-				g.ActiveRow = 1;
+				g.EditRow = 1;
 				g.BeforeCellChange += (s, e) => log += "before" + e.Row + e.Column + ";";
 				g.AfterCellChange += (s, e) => log += "after" + e.Row + e.Column + ";";
 			});
@@ -268,6 +268,22 @@ namespace BraleTra.Tests
 			host.Post(Fields("gHT", "typed|"), "g", "post");
 			Assert.Equal("typed", Grid(host)[0, 1]);
 			Assert.Equal(-1, Grid(host).EditRow);
+		}
+
+		[Fact]
+		public void EditedRowPostsToItselfAfterAnotherRowIsClicked()
+		{
+			PageHost host = Host(g =>
+			{
+				Col(g, "A", Column.ColumnType.Normal).Editor = Column.ColumnEditor.Edit;
+				Fill(g, 0, "r0", "r1");
+			});
+			host.Get();
+			host.Post(Fields(), "g", "edit1");
+			host.Post(Fields("gSR", "0"), "g", "rclk0");
+			host.Post(Fields("gHT", "typed|", "gSR", "0"), "g", "post");
+			Assert.Equal("r0", Grid(host)[0, 0]);
+			Assert.Equal("typed", Grid(host)[0, 1]);
 		}
 
 		[Fact]
