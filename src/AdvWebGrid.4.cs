@@ -319,6 +319,8 @@ namespace BraleTra
 			allCells[Row2] = temp;
 			bool b = Selected[Row1]; Selected[Row1] = Selected[Row2]; Selected[Row2] = b;
 			b = DetailStates[Row1]; DetailStates[Row1] = DetailStates[Row2]; DetailStates[Row2] = b;
+			while (cells.Count <= Math.Max(Row1, Row2)) cells.Add(null);
+			temp = cells[Row1]; cells[Row1] = cells[Row2]; cells[Row2] = temp;
 		}
 
 		/// <summary>

@@ -611,7 +611,7 @@ namespace BraleTra
         }
 
         /// <summary>
-        /// Column, band, selection, cell and sort objects are kept in session rather than view
+        /// Column, band, selection, cell, detail and sort objects are kept in session rather than view
         /// state, so they are held on the server between requests and are not sent to the page.
         /// </summary>
         protected override object SaveViewState()
@@ -622,6 +622,7 @@ namespace BraleTra
             s[gridid + "Columns"] = columns;
             s[gridid + "Selected"] = Selected;
             s[gridid + "Cells"] = allCells;
+            s[gridid + "Details"] = cells;
             s[gridid + "SortCol"] = SortSettings;
             ViewState["DetailStates"] = detailStates.SaveToString();
             
@@ -661,6 +662,8 @@ namespace BraleTra
             ArrayList als = (ArrayList)so;
             // allCells keeps its empty initial list when no Cells entry exists in session.
             if (als != null) allCells = als;
+            so = s[gridid + "Details"];
+            if (so != null) cells = (ArrayList)so;
 
         }
 

@@ -353,6 +353,32 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void BoundDetailsStayWithTheirRowsAcrossASortPostback()
+		{
+			DataTable t = new DataTable();
+			t.Columns.Add("Name");
+			t.Columns.Add("Info");
+			t.Rows.Add("pear", "pear details");
+			t.Rows.Add("apple", "apple details");
+			PageHost host = new PageHost((page, form) =>
+			{
+				AdvWebGrid g = new AdvWebGrid();
+				g.ID = "g";
+				Column c = Col(g, "Name", Column.ColumnType.Normal);
+				c.DataField = "Name";
+				c.DetailField = "Info";
+				c.DetailSpan = 1;
+				form.Controls.Add(g);
+				page.Load += (s, e) => { if (!page.IsPostBack) { g.DataSource = t; g.DataBind(); } };
+			});
+			host.Get();
+			host.Post(Fields(), "g", "sort0");
+			Assert.Equal("apple", Grid(host)[0, 0]);
+			Assert.Contains(">apple details<", host.Html);
+			Assert.True(host.Html.IndexOf(">apple details<") < host.Html.IndexOf(">pear details<"));
+		}
+
+		[Fact]
 		public void StreamToCSVWritesTheGivenGridsRows()
 		{
 			PageHost host = new PageHost((page, form) =>
