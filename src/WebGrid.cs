@@ -723,7 +723,7 @@ namespace BraleTra
 					if (caea.Font.Italic)
 						fBold +="font-style:italic;";
 					if (caea.ForeColor != System.Drawing.Color.Empty)
-						fBold +="color:'"+RGBtoHex(caea.ForeColor)+"';";
+						fBold +="color:"+RGBtoHex(caea.ForeColor)+";";
 					
 					string linkstyle = string.Empty;
 					tableFontSize="";
@@ -792,10 +792,10 @@ namespace BraleTra
 								string V3 = string.Empty;
 								DetailEventArgs det = GetDetailData(j, c2,col.DetailColor,col.DetailForeColor);
 								if (det.Background != System.Drawing.Color.Empty)
-									V3 = "background:'"+RGBtoHex(det.Background)+"';";
+									V3 = "background:"+RGBtoHex(det.Background)+";";
 								int lspan = col.DetailSpan;
 								if (det.TextColor != System.Drawing.Color.Empty)
-									V3 = V3+"color:'"+RGBtoHex(det.TextColor)+"';";
+									V3 = V3+"color:"+RGBtoHex(det.TextColor)+";";
 								if (!col.DetailFont.Size.IsEmpty)
 									V3 = V3+"font-size:"+col.DetailFont.Size.ToString()+";";
 								if (col.DetailFont.Name != "")

@@ -61,7 +61,7 @@ namespace BraleTra.Tests
 			PageHost host = Host(g =>
 			{
 				Col(g, "Fruit", Column.ColumnType.Normal);
-				Col(g, "Done", Column.ColumnType.Checkbox);
+				Col(g, "Done", Column.ColumnType.Checkbox).ForeColor = System.Drawing.Color.Red;
 				Col(g, "Mail", Column.ColumnType.Email).FooterText = "the foot";
 				g.RowCount = 2;
 				Fill(g, 0, "apple", "pear", "plum");
@@ -72,6 +72,7 @@ namespace BraleTra.Tests
 			Assert.Contains(">Fruit<", html);
 			Assert.Contains("<div id=\"gR0C0\" style=\"width:100px;overflow:hidden;\">apple</div>", html);
 			Assert.Contains("<input type=\"checkbox\" id=\"gR0C1\" checked>", html);
+			Assert.Contains("style=\"width:100px;color:#FF0000;\"", html);
 			Assert.Contains("<a id=\"gR1C2\" href=\"mailto:a@b.org\">a@b.org</a>", html);
 			Assert.DoesNotContain("plum", html);
 			Assert.Contains("__doPostBack('g','next')", html);
