@@ -454,7 +454,7 @@ namespace BraleTra
 					foreach (ListItem LI in controller.RowCountValues)
 					{
 						string rowselected ="";
-						if ((this.RowCount.ToString() == LI.Text.ToString().Remove(LI.Text.Length-1,1)) || (this.RowCount.ToString() == LI.Text))
+						if (this.RowCount.ToString() == LI.Value)
 						{
 							rowselected = "selected";
 						}

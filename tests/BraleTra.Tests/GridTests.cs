@@ -242,9 +242,13 @@ namespace BraleTra.Tests
 				Col(g, "A", Column.ColumnType.Normal);
 				g.RowCount = 2;
 				Fill(g, 0, "r0", "r1", "r2", "r3");
+				g.Controller.RowCountSelect = true;
+				foreach (string v in new[] { "2", "20" }) g.Controller.RowCountValues.Add(v);
 			});
 			host.Get();
 			Assert.DoesNotContain(">r2<", host.Html);
+			Assert.Contains("VALUE=\"2\" selected", host.Html);
+			Assert.DoesNotContain("VALUE=\"20\" selected", host.Html);
 			host.Post(Fields(), "g", "slct3");
 			Assert.Equal(3, Grid(host).RowCount);
 			Assert.Contains(">r2<", host.Html);
