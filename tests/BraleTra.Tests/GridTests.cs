@@ -61,7 +61,7 @@ namespace BraleTra.Tests
 			PageHost host = Host(g =>
 			{
 				Col(g, "Fruit", Column.ColumnType.Normal);
-				Col(g, "Done", Column.ColumnType.Checkbox);
+				Col(g, "Done", Column.ColumnType.Checkbox).ForeColor = System.Drawing.Color.Red;
 				Col(g, "Mail", Column.ColumnType.Email).FooterText = "the foot";
 				g.RowCount = 2;
 				Fill(g, 0, "apple", "pear", "plum");
@@ -72,6 +72,7 @@ namespace BraleTra.Tests
 			Assert.Contains(">Fruit<", html);
 			Assert.Contains("<div id=\"gR0C0\" style=\"width:100px;overflow:hidden;\">apple</div>", html);
 			Assert.Contains("<input type=\"checkbox\" id=\"gR0C1\" checked>", html);
+			Assert.Contains("style=\"width:100px;color:#FF0000;\"", html);
 			Assert.Contains("<a id=\"gR1C2\" href=\"mailto:a@b.org\">a@b.org</a>", html);
 			Assert.DoesNotContain("plum", html);
 			Assert.Contains("__doPostBack('g','next')", html);
@@ -169,7 +170,7 @@ namespace BraleTra.Tests
 				Col(g, "B", Column.ColumnType.Normal).Editor = Column.ColumnEditor.Edit;
 				Col(g, "C", Column.ColumnType.Normal).Editor = Column.ColumnEditor.Edit;
 				Fill(g, 0, "a0", "a1");
-				g.ActiveRow = 1;
+				g.EditRow = 1;
 				g.BeforeCellChange += (s, e) => log += "before" + e.Row + e.Column + ";";
 				g.AfterCellChange += (s, e) => log += "after" + e.Row + e.Column + ";";
 			});
@@ -241,9 +242,13 @@ namespace BraleTra.Tests
 				Col(g, "A", Column.ColumnType.Normal);
 				g.RowCount = 2;
 				Fill(g, 0, "r0", "r1", "r2", "r3");
+				g.Controller.RowCountSelect = true;
+				foreach (string v in new[] { "2", "20" }) g.Controller.RowCountValues.Add(v);
 			});
 			host.Get();
 			Assert.DoesNotContain(">r2<", host.Html);
+			Assert.Contains("VALUE=\"2\" selected", host.Html);
+			Assert.DoesNotContain("VALUE=\"20\" selected", host.Html);
 			host.Post(Fields(), "g", "slct3");
 			Assert.Equal(3, Grid(host).RowCount);
 			Assert.Contains(">r2<", host.Html);
@@ -268,6 +273,22 @@ namespace BraleTra.Tests
 			host.Post(Fields("gHT", "typed|"), "g", "post");
 			Assert.Equal("typed", Grid(host)[0, 1]);
 			Assert.Equal(-1, Grid(host).EditRow);
+		}
+
+		[Fact]
+		public void EditedRowPostsToItselfAfterAnotherRowIsClicked()
+		{
+			PageHost host = Host(g =>
+			{
+				Col(g, "A", Column.ColumnType.Normal).Editor = Column.ColumnEditor.Edit;
+				Fill(g, 0, "r0", "r1");
+			});
+			host.Get();
+			host.Post(Fields(), "g", "edit1");
+			host.Post(Fields("gSR", "0"), "g", "rclk0");
+			host.Post(Fields("gHT", "typed|", "gSR", "0"), "g", "post");
+			Assert.Equal("r0", Grid(host)[0, 0]);
+			Assert.Equal("typed", Grid(host)[0, 1]);
 		}
 
 		[Fact]
@@ -334,6 +355,32 @@ namespace BraleTra.Tests
 			Assert.Equal("pear", grid[0, 1]);
 			Assert.Equal("4", grid[1, 1]);
 			Assert.Equal("Name|Qty", grid.GetFieldNames());
+		}
+
+		[Fact]
+		public void BoundDetailsStayWithTheirRowsAcrossASortPostback()
+		{
+			DataTable t = new DataTable();
+			t.Columns.Add("Name");
+			t.Columns.Add("Info");
+			t.Rows.Add("pear", "pear details");
+			t.Rows.Add("apple", "apple details");
+			PageHost host = new PageHost((page, form) =>
+			{
+				AdvWebGrid g = new AdvWebGrid();
+				g.ID = "g";
+				Column c = Col(g, "Name", Column.ColumnType.Normal);
+				c.DataField = "Name";
+				c.DetailField = "Info";
+				c.DetailSpan = 1;
+				form.Controls.Add(g);
+				page.Load += (s, e) => { if (!page.IsPostBack) { g.DataSource = t; g.DataBind(); } };
+			});
+			host.Get();
+			host.Post(Fields(), "g", "sort0");
+			Assert.Equal("apple", Grid(host)[0, 0]);
+			Assert.Contains(">apple details<", host.Html);
+			Assert.True(host.Html.IndexOf(">apple details<") < host.Html.IndexOf(">pear details<"));
 		}
 
 		[Fact]
