@@ -110,12 +110,14 @@ namespace BraleTra
         protected override void Render(HtmlTextWriter output)
         {
             // Mouse out brings back the default image, and mouse up brings back the hot image
-            // because the pointer is still over the control.
+            // because the pointer is still over the control. An unset hot or click image keeps the
+            // image shown.
+            string hot = HotImageUrl == "" ? ImageUrl : HotImageUrl;
             output.AddAttribute("src",this.ViewState["_imageUrl"].ToString());
-            output.AddAttribute("OnMouseOver","this.src='" + this.ViewState["_hotImageUrl"].ToString() + "'");
+            output.AddAttribute("OnMouseOver","this.src='" + hot + "'");
             output.AddAttribute("OnMouseOut","this.src='" + this.ViewState["_imageUrl"].ToString() + "'");
-            output.AddAttribute("OnMouseDown","this.src='" + this.ViewState["_clickImageUrl"].ToString() + "'");
-            output.AddAttribute("OnMouseUp","this.src='" + this.ViewState["_hotImageUrl"].ToString() + "'");
+            output.AddAttribute("OnMouseDown","this.src='" + (ClickImageUrl == "" ? hot : ClickImageUrl) + "'");
+            output.AddAttribute("OnMouseUp","this.src='" + hot + "'");
             // The click posts back to this control, which the page routes to RaisePostBackEvent.
             // The argument is ignored there, and any click raises ImageClick with EventArgs.Empty.
             output.AddAttribute("OnClick", Page.GetPostBackEventReference(this, "myclick"));

@@ -40,6 +40,7 @@ namespace BraleTra
 	  #region Inherited	
 		protected override void OnInit(EventArgs e)
 		{			
+			base.OnInit(e);
 			// The returned reference is discarded. The call is kept so the page emits its
 			// __doPostBack script, which co_click calls.
 			this.Page.GetPostBackEventReference(this, "init");
@@ -76,8 +77,7 @@ namespace BraleTra
 			this.RenderBeginTag(output);
 			this.RenderContents(output);
 			
-			// Text and UniqueID are concatenated into the markup without HTML encoding.
-			output.Write("<INPUT type=\"submit\" style=\"" + s + "\" onclick=\"co_click(this,'" + this.UniqueID + "')\" value=\"" + this.Text + "\">");
+			output.Write("<INPUT type=\"submit\" style=\"" + s + "\" onclick=\"co_click(this,'" + this.UniqueID + "')\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(this.Text) + "\">");
 			
 			this.RenderEndTag(output);
 		}	  

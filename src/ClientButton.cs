@@ -12,12 +12,8 @@ namespace BraleTra
 	public class ClientButton : WebControl
 	{			
 	#region Published properties
-	/// <summary>
-	/// Stored in a plain field, not ViewState, so Text is not kept across postbacks unless it is
-	/// set again.
-	/// </summary>
 	[System.ComponentModel.Category("Appearance")]	  
-	public string Text {get {return(_text);} set {_text=value;}}
+	public string Text {get {return((string)ViewState["FText"]);} set {ViewState["FText"]=value;}}
 	#endregion 
 	
 	/// <summary>
@@ -42,8 +38,6 @@ namespace BraleTra
 		RenderEndTag(output);
 	}	
 		
-	private string _text;
-	
 	public ClientButton()
 	{
 	}

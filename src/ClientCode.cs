@@ -16,7 +16,7 @@ namespace BraleTra
 	
 	/// <summary>
 	/// The collection lives in ViewState. The getter never creates it, so it depends on the
-	/// constructor having stored it.
+	/// constructor having stored it. Its items are kept across postbacks by the overrides below.
 	/// </summary>
 	[System.ComponentModel.NotifyParentProperty(true)]	
 	[System.ComponentModel.Description("Set clientside code or CSS data for the webpage")]	
@@ -29,10 +29,8 @@ namespace BraleTra
 	}
 	
 	[System.ComponentModel.Description("Selects the type of code output to the page")]
-	public TCodeType CodeType {	get {return(_codetype);} set {_codetype=value;} }
+	public TCodeType CodeType {	get {return((TCodeType)ViewState["FCodeType"]);} set {ViewState["FCodeType"]=value;} }
 	#endregion
-	
-	private TCodeType _codetype;
 	
 	protected override HtmlTextWriterTag TagKey 
 	{ 
@@ -88,9 +86,14 @@ namespace BraleTra
 		  }
 	}
 	
+	protected override void TrackViewState() { base.TrackViewState(); ((IStateManager)Code).TrackViewState(); }
+	protected override object SaveViewState() { return new Pair(base.SaveViewState(), ((IStateManager)Code).SaveViewState()); }
+	protected override void LoadViewState(object s) { base.LoadViewState(((Pair)s).First); ((IStateManager)Code).LoadViewState(((Pair)s).Second); }
+
 	public ClientCode()
 	{	 
 	 ViewState["FCode"]=new ListItemCollection();
+	 ViewState["FCodeType"]=TCodeType.ctScript;
 	}
 	}
 }

@@ -11,6 +11,7 @@ namespace BraleTra
 	{
 	 protected override void OnInit(EventArgs e)
 	 {	  
+	  base.OnInit(e);
 	  // DebugShowResults reuses an open popup. It rewrites the popup only while its title does not
 	  // start with "Javascript", so a reload keeps the existing log.
 	  string csname="<script language='JavaScript'> "+

@@ -15,16 +15,18 @@ namespace BraleTra
 	public class DateLabel : System.Web.UI.WebControls.WebControl
 	{
 		/// <summary>
-		/// The field starts at its zero value, so EuFormat is the default.
+		/// The constructor seeds EuFormat as the default.
 		/// </summary>
 		public enum LabelDateFormat {EuFormat,USFormat};
-		private LabelDateFormat fLabelDateFormat;
+		private LabelDateFormat fLabelDateFormat {get {return (LabelDateFormat)ViewState["FDateFormat"];} set {ViewState["FDateFormat"] = value;}}
 		/// <summary>
 		/// The separator is written unescaped into the page and into a single-quoted script string.
 		/// </summary>
-		private string fDateSeparator = "/";
+		private string fDateSeparator {get {return (string)ViewState["FDateSeparator"];} set {ViewState["FDateSeparator"] = value;}}
 		public DateLabel()
 		{
+			fLabelDateFormat = LabelDateFormat.EuFormat;
+			fDateSeparator = "/";
 		}
 
 		[Category("Appearance")]

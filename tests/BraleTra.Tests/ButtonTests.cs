@@ -29,6 +29,15 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void AdvImageButtonWithOnlyImageUrlKeepsItOnHoverAndClick()
+		{
+			PageHost host = new PageHost((page, form) => { AdvImageButton b = new AdvImageButton(); b.ImageUrl = "a.png"; form.Controls.Add(b); });
+			string html = host.Get();
+			Assert.Contains("OnMouseOver=\"this.src=&#39;a.png&#39;\"", html);
+			Assert.Contains("OnMouseDown=\"this.src=&#39;a.png&#39;\"", html);
+		}
+
+		[Fact]
 		public void AdvToolButtonPostsBackByItsOwnIdAndRaisesClick()
 		{
 			bool clicked = false;
@@ -65,6 +74,40 @@ namespace BraleTra.Tests
 			Assert.Contains("style=\"font-weight:bold;width:65px;height:;\" onclick=\"co_click(this,'co')\" value=\"Send\"", html);
 			host.Post(new NameValueCollection(), "co", "btnclick");
 			Assert.True(clicked);
+		}
+
+		[Fact]
+		public void ClickOnceButtonRaisesInitAndEncodesItsText()
+		{
+			PageHost host = new PageHost((page, form) =>
+			{
+				ClickOnceButton b = new ClickOnceButton(); b.ID = "co";
+				b.Init += delegate { b.Text = "Say \"Hi\""; };
+				form.Controls.Add(b);
+			});
+			Assert.Contains("value=\"Say &quot;Hi&quot;\"", host.Get());
+		}
+
+		[Fact]
+		public void ClientButtonDateLabelAndClientCodeKeepValuesSetInCodeAcrossPostbacks()
+		{
+			PageHost host = new PageHost((page, form) =>
+			{
+				ClientButton b = new ClientButton(); b.ID = "cb"; form.Controls.Add(b);
+				DateLabel d = new DateLabel(); d.ID = "dl"; form.Controls.Add(d);
+				ClientCode c = new ClientCode(); c.ID = "cc"; form.Controls.Add(c);
+				page.Load += delegate
+				{
+					if (page.IsPostBack) return;
+					b.Text = "Hi"; d.DateFormat = DateLabel.LabelDateFormat.USFormat; d.DateSeparator = "-";
+					c.CodeType = TCodeType.ctCSS; c.Code.Add(".x{}");
+				};
+			});
+			host.Get();
+			host.Post(new NameValueCollection());
+			Assert.Contains("value=\"Hi\"", host.Html);
+			Assert.Contains("lbl.innerHTML = mo + '-' + da + '-' + ye;", host.Html);
+			Assert.Matches("<style id=\"cc\">\\s*\\.x\\{\\}\\s*</style>", host.Html);
 		}
 
 		[Fact]
