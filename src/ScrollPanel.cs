@@ -668,21 +668,8 @@ namespace BraleTra
 		#endregion
 
 		// The list in ViewState cannot be serialized itself, so it saves and loads its own state.
-		protected override void TrackViewState()
-		{
-			base.TrackViewState();
-			((IStateManager)MessageList).TrackViewState();
-		}
-
-		protected override object SaveViewState()
-		{
-			return new Pair(base.SaveViewState(), ((IStateManager)MessageList).SaveViewState());
-		}
-
-		protected override void LoadViewState(object savedState)
-		{
-			base.LoadViewState(((Pair)savedState).First);
-			((IStateManager)MessageList).LoadViewState(((Pair)savedState).Second);
-		}
+		protected override void TrackViewState() { base.TrackViewState(); ((IStateManager)MessageList).TrackViewState(); }
+		protected override object SaveViewState() { return new Pair(base.SaveViewState(), ((IStateManager)MessageList).SaveViewState()); }
+		protected override void LoadViewState(object s) { base.LoadViewState(((Pair)s).First); ((IStateManager)MessageList).LoadViewState(((Pair)s).Second); }
 	}
 }

@@ -270,25 +270,12 @@ namespace BraleTra.Tests
 			Assert.Equal("r1", Grid(host)[0, 1]);
 			Assert.Equal(-1, Grid(host).EditRow);
 			host.Post(Fields(), "g", "edit1");
-			host.Post(Fields("gHT", "typed|"), "g", "post");
-			Assert.Equal("typed", Grid(host)[0, 1]);
-			Assert.Equal(-1, Grid(host).EditRow);
-		}
-
-		[Fact]
-		public void EditedRowPostsToItselfAfterAnotherRowIsClicked()
-		{
-			PageHost host = Host(g =>
-			{
-				Col(g, "A", Column.ColumnType.Normal).Editor = Column.ColumnEditor.Edit;
-				Fill(g, 0, "r0", "r1");
-			});
-			host.Get();
-			host.Post(Fields(), "g", "edit1");
+			// A click on another row while editing does not move the edit to it.
 			host.Post(Fields("gSR", "0"), "g", "rclk0");
 			host.Post(Fields("gHT", "typed|", "gSR", "0"), "g", "post");
 			Assert.Equal("r0", Grid(host)[0, 0]);
 			Assert.Equal("typed", Grid(host)[0, 1]);
+			Assert.Equal(-1, Grid(host).EditRow);
 		}
 
 		[Fact]
