@@ -686,7 +686,7 @@ namespace BraleTra
       {      
         
         string ctlid = this.UniqueID.Replace(":",String.Empty);
-        ctlid = ctlid.Replace("_", string.Empty);
+        ctlid = ctlid.Replace("_", string.Empty).Replace("$", string.Empty);
 
         string s = values[ctlid + "SI"];
         if ((s != null) && (s.Length > 0))
@@ -907,7 +907,7 @@ namespace BraleTra
       protected override void Render(HtmlTextWriter output)
       {
         string ctlid = this.UniqueID.Replace(":",String.Empty);
-        ctlid = ctlid.Replace("_", string.Empty);
+        ctlid = ctlid.Replace("_", string.Empty).Replace("$", string.Empty);
 
         Style.Add("border","0");
         Style.Add("height",Height.ToString());

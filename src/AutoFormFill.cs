@@ -549,7 +549,7 @@ namespace BraleTra
                 scriptPersist = sabCtrl + "LoadPersistent('" + this.ClientID + "dd');\n";
                 // The load call is a startup script, so it runs after the shared cookie functions
                 // registered as a client script block.
-                Page.RegisterStartupScript(this.ID + "PersistAFF", "<script>\n" + scriptPersist + "\n</script>");
+                Page.RegisterStartupScript(sabCtrl + "PersistAFF", "<script>\n" + scriptPersist + "\n</script>");
                 scriptPersist = string.Empty;
                 // Spaces in the cookie string are changed to '|' before splitting, and changed
                 // back after reading.

@@ -328,11 +328,11 @@ namespace BraleTra
 
       bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection values)
       {
-			// The posted field name is UniqueID with every ':' and '_' removed, plus "HT"; Render,
+			// The posted field name is UniqueID with every ':', '_' and '$' removed, plus "HT"; Render,
 			// RenderContents and OnPreRender build the same prefix, so all four must strip the
 			// same characters or the hidden field, script names and element ids stop matching.
 			string uiqname = UniqueID.Replace(":","");
-			      uiqname = uiqname.Replace("_","");
+			      uiqname = uiqname.Replace("_","").Replace("$","");
 				
 			string  contents = values[uiqname + "HT"];
 			// An empty posted value clears Lines; otherwise the whole posted text becomes a single
@@ -368,7 +368,7 @@ namespace BraleTra
 		protected override void RenderContents(HtmlTextWriter output)
       {
 			string uiqname = UniqueID.Replace(":","");
-			uiqname = uiqname.Replace("_","");
+			uiqname = uiqname.Replace("_","").Replace("$","");
 
 			string FEDsign      = "";
 		   string FEText       = "";
@@ -776,7 +776,7 @@ namespace BraleTra
 		protected override void OnPreRender(EventArgs e)
 		{
 			string uiqname = UniqueID.Replace(":","");
-			uiqname = uiqname.Replace("_","");
+			uiqname = uiqname.Replace("_","").Replace("$","");
 
 			base.OnPreRender(e);
 

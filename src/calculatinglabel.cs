@@ -216,6 +216,18 @@ namespace BraleTra
 
     CLArrayList _fp = new CLArrayList();
 
+    protected override void LoadViewState(object savedState)
+    {
+      base.LoadViewState(savedState);
+      _fp.LoadFromString((string)ViewState["FPart1"]);
+    }
+
+    protected override object SaveViewState()
+    {
+      ViewState["FPart1"] = _fp.SaveToString();
+      return base.SaveViewState();
+    }
+
     protected override void OnPreRender(EventArgs e)
     {
       base.OnPreRender(e);

@@ -196,7 +196,7 @@ namespace BraleTra.Tests
 				UserControl uc = new UserControl(); uc.ID = "uc"; form.Controls.Add(uc);
 				TextBox t = new TextBox(); t.ID = "n"; uc.Controls.Add(t);
 				CalculatingLabel l = new CalculatingLabel(); l.ID = "cl"; l.Formula = "N*2"; l.ForeColor = Color.Blue;
-				FormulaPart p = new FormulaPart(); p.Token = "N"; p.Control = "uc_n"; l.FormulaParts.Add(p);
+				if (!page.IsPostBack) { FormulaPart p = new FormulaPart(); p.Token = "N"; p.Control = "uc_n"; l.FormulaParts.Add(p); }
 				uc.Controls.Add(l);
 			});
 			string html = host.Get();
@@ -206,6 +206,7 @@ namespace BraleTra.Tests
 			Assert.Contains("document.getElementById(\"uc_cl\").innerHTML = result;", html);
 			Assert.Contains("<span id=\"uc_cl\"", html);
 			Assert.Contains("document.getElementById('uc_n').onchange = ", html);
+			Assert.Contains("value='uc_n*2'", host.Post(new NameValueCollection()));
 		}
 
 		[Fact]

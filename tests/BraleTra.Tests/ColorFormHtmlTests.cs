@@ -27,7 +27,7 @@ namespace BraleTra.Tests
 			Assert.Contains("cpColorChange('#0A141E',3)", html);
 		}
 
-		static AutoFormFill AddAutoFormFill(System.Web.UI.HtmlControls.HtmlForm form, string id, string box)
+		static AutoFormFill AddAutoFormFill(System.Web.UI.Control form, string id, string box)
 		{
 			TextBox tb = new TextBox(); tb.ID = box;
 			form.Controls.Add(tb);
@@ -64,12 +64,20 @@ namespace BraleTra.Tests
 			{
 				AddAutoFormFill(form, "aff1", "tb1").PersistMode = AutoFormFill.PersistModes.Cookies;
 				AddAutoFormFill(form, "aff2", "tb2").PersistMode = AutoFormFill.PersistModes.Cookies;
+				// the same id in two naming containers, as in a user control placed twice
+				foreach (string uc in new[] { "u1", "u2" })
+				{
+					System.Web.UI.UserControl c = new System.Web.UI.UserControl(); c.ID = uc; form.Controls.Add(c);
+					AddAutoFormFill(c, "aff", "tb").PersistMode = AutoFormFill.PersistModes.Cookies;
+				}
 			});
 			string html = host.Get();
 			Assert.Contains("function aff1LoadPersistent(", html);
 			Assert.Contains("function aff1SavePersistent(", html);
 			Assert.Contains("function aff2LoadPersistent(", html);
 			Assert.Contains("function aff2SavePersistent(", html);
+			Assert.Contains("u1_affLoadPersistent('u1_affdd');", html);
+			Assert.Contains("u2_affLoadPersistent('u2_affdd');", html);
 		}
 
 		[Fact]

@@ -90,6 +90,20 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void AdvSelectorInAUserControlHasIdsThatItsStylesAndPostMatch()
+		{
+			AdvSelector sel = null;
+			PageHost host = new PageHost((page, form) =>
+			{
+				System.Web.UI.UserControl uc = new System.Web.UI.UserControl(); uc.ID = "uc"; form.Controls.Add(uc);
+				sel = new AdvSelector(); sel.ID = "sel"; AddColors(sel); uc.Controls.Add(sel);
+			});
+			Assert.Contains(".ucselcolor{", host.Get());
+			host.Post(new NameValueCollection { { "ucselSI", "1" } });
+			Assert.Equal(1, sel.SelectedIndex);
+		}
+
+		[Fact]
 		public void AdvSelectorKeepsItemsDropDownAndPopupPositionOverPostbacks()
 		{
 			AdvSelector sel = null;
