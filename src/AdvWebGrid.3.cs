@@ -252,6 +252,8 @@ namespace BraleTra
 				gridscript += "  this.ActiveRowFontColor = '" + RGBtoHex(ActiveRowFontColor) + "';\n";
 			else
 				gridscript += "  this.ActiveRowFontColor = '';\n";
+			gridscript += "  this.EditRowColor = '" + (EditRowColor != Color.Empty ? RGBtoHex(EditRowColor) : "") + "';\n";
+			gridscript += "  this.EditRowFontColor = '" + (EditRowFontColor != Color.Empty ? RGBtoHex(EditRowFontColor) : "") + "';\n";
 			int ci = 0;
 			// Each per-column array is appended in column order, so its client index equals the
 			// server column index.

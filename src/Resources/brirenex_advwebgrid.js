@@ -83,12 +83,13 @@ function Post(obj, arg, c) {
   __doPostBack(obj.uniqueid, arg);
 }
 
-// Colours row r: bands, then active, selected and hovered row colours on top.
+// Colours row r: bands, then active, edit, selected and hovered row colours on top.
 function RowPaint(obj, r) {
   var tr = document.getElementById(obj.id + 'Row' + r), bg = '', fg = '', c, td;
   if (!tr) return;
   if (obj.BandsActive) bg = obj.RowColor[r - obj.StartRow];
   if (r == obj.ActiveRow) { bg = obj.ActiveRowColor || bg; fg = obj.ActiveRowFontColor; }
+  if (r == obj.EditRow) { bg = obj.EditRowColor || bg; fg = obj.EditRowFontColor || fg; }
   if (RowSelected(obj, r)) { bg = obj.SelectColor || bg; fg = obj.SelectFontColor || fg; }
   if (r == obj.hoverrow) { bg = obj.HoverColor || bg; fg = obj.HoverFontColor || fg; }
   tr.removeAttribute('bgcolor');
@@ -284,7 +285,7 @@ function CancelDirEdit(obj, el, c, r) {
 
 // kind: 0 any, 1 integer, 2 float, 3 upper case, 5 lower case, 6 hex, 7 unsigned float, 8 unsigned integer.
 function KeyPress(el, kind, e, minus, dp, prec) {
-  var k = e.which || e.keyCode, ch = String.fromCharCode(k), v = el.value, p = v.indexOf(dp), at = el.selectionStart;
+  var at = el.selectionStart, v = el.value.substring(0, at) + el.value.substring(el.selectionEnd), k = e.which || e.keyCode, ch = String.fromCharCode(k), p = v.indexOf(dp);
   if (k < 32) return true;
   switch (kind * 1) {
     case 1: return /[0-9]/.test(ch) || ch == minus && at == 0 && v.indexOf(minus) < 0;
@@ -296,7 +297,7 @@ function KeyPress(el, kind, e, minus, dp, prec) {
       return /[0-9]/.test(ch) && !(prec > 0 && p >= 0 && at > p && v.length - p > prec);
     case 3: case 5:
       ch = kind == 3 ? ch.toUpperCase() : ch.toLowerCase();
-      el.value = v.substring(0, at) + ch + v.substring(el.selectionEnd);
+      el.value = v.substring(0, at) + ch + v.substring(at);
       el.selectionStart = el.selectionEnd = at + 1;
       return false;
   }
