@@ -150,7 +150,7 @@ function HideEditor(obj, c) {
 // Click on the data table: check boxes, nodes, buttons and images of the cells, row selection,
 // the editor when MouseSelect is Edit, and the row click postback.
 function CellClick(e, obj) {
-  var t = e.target, m, r, c, ty, s, re = new RegExp('^' + obj.id + 'Cellr(\\d+)c(\\d+)$');
+  var t = e.target, m, r, c, ty, s, re = new RegExp('^' + obj.id.replace(/\$/g, '\\$') + 'Cellr(\\d+)c(\\d+)$');
   for (m = null; t && !m; t = t.parentNode) m = re.exec(t.id || '');
   if (!m) return;
   r = m[1] * 1; c = m[2] * 1; ty = obj.ColType[c]; t = e.target;
@@ -201,7 +201,7 @@ function ImageClick(obj, img, r, c, s) {
 }
 
 function movein(e, obj) {
-  var t = e.target, re = new RegExp('^' + obj.id + 'Row(\\d+)$'), m = null, old = obj.hoverrow;
+  var t = e.target, re = new RegExp('^' + obj.id.replace(/\$/g, '\\$') + 'Row(\\d+)$'), m = null, old = obj.hoverrow;
   for (; t && !m; t = t.parentNode) m = re.exec(t.id || '');
   obj.hoverrow = m ? m[1] * 1 : -1;
   if (old != obj.hoverrow) { RowPaint(obj, old); RowPaint(obj, obj.hoverrow); }
