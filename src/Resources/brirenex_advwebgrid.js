@@ -350,9 +350,9 @@ function SEUpdateVal(obj, el, c, r) {
 // Shows the spin buttons meant for this browser: the IE pair where document.all is true; elsewhere
 // the pair that steps on click, whose click returns false so the button does not submit the form.
 function showBtnSingleLine(obj) {
-  var n = ['upbtnIEr', 'dnbtnIEr', 'upbtnNSr', 'dnbtnNSr'], i, el;
+  var n = ['upbtnIEr', 'dnbtnIEr', 'upbtnNSr', 'dnbtnNSr'], i, j, el;
   for (i = 0; i < 4; i++)
-    if (el = document.getElementById(obj.id + n[i])) el.style.display = (i < 2) == !!document.all ? 'inline' : 'none';
+    for (el = document.querySelectorAll('[id="' + obj.id + n[i] + '"]'), j = 0; j < el.length; j++) el[j].style.display = (i < 2) == !!document.all ? 'inline' : 'none';
 }
 
 function FormatNum(v, prec) {
