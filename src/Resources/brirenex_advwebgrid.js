@@ -83,12 +83,13 @@ function Post(obj, arg, c) {
   __doPostBack(obj.uniqueid, arg);
 }
 
-// Colours row r: bands, then active, selected and hovered row colours on top.
+// Colours row r: bands, then active, edit, selected and hovered row colours on top.
 function RowPaint(obj, r) {
   var tr = document.getElementById(obj.id + 'Row' + r), bg = '', fg = '', c, td;
   if (!tr) return;
   if (obj.BandsActive) bg = obj.RowColor[r - obj.StartRow];
   if (r == obj.ActiveRow) { bg = obj.ActiveRowColor || bg; fg = obj.ActiveRowFontColor; }
+  if (r == obj.EditRow) { bg = obj.EditRowColor || bg; fg = obj.EditRowFontColor || fg; }
   if (RowSelected(obj, r)) { bg = obj.SelectColor || bg; fg = obj.SelectFontColor || fg; }
   if (r == obj.hoverrow) { bg = obj.HoverColor || bg; fg = obj.HoverFontColor || fg; }
   tr.removeAttribute('bgcolor');
@@ -149,7 +150,7 @@ function HideEditor(obj, c) {
 // Click on the data table: check boxes, nodes, buttons and images of the cells, row selection,
 // the editor when MouseSelect is Edit, and the row click postback.
 function CellClick(e, obj) {
-  var t = e.target, m, r, c, ty, s, re = new RegExp('^' + obj.id + 'Cellr(\\d+)c(\\d+)$');
+  var t = e.target, m, r, c, ty, s, re = new RegExp('^' + obj.id.replace(/\$/g, '\\$') + 'Cellr(\\d+)c(\\d+)$');
   for (m = null; t && !m; t = t.parentNode) m = re.exec(t.id || '');
   if (!m) return;
   r = m[1] * 1; c = m[2] * 1; ty = obj.ColType[c]; t = e.target;
@@ -200,7 +201,7 @@ function ImageClick(obj, img, r, c, s) {
 }
 
 function movein(e, obj) {
-  var t = e.target, re = new RegExp('^' + obj.id + 'Row(\\d+)$'), m = null, old = obj.hoverrow;
+  var t = e.target, re = new RegExp('^' + obj.id.replace(/\$/g, '\\$') + 'Row(\\d+)$'), m = null, old = obj.hoverrow;
   for (; t && !m; t = t.parentNode) m = re.exec(t.id || '');
   obj.hoverrow = m ? m[1] * 1 : -1;
   if (old != obj.hoverrow) { RowPaint(obj, old); RowPaint(obj, obj.hoverrow); }
@@ -284,7 +285,7 @@ function CancelDirEdit(obj, el, c, r) {
 
 // kind: 0 any, 1 integer, 2 float, 3 upper case, 5 lower case, 6 hex, 7 unsigned float, 8 unsigned integer.
 function KeyPress(el, kind, e, minus, dp, prec) {
-  var k = e.which || e.keyCode, ch = String.fromCharCode(k), v = el.value, p = v.indexOf(dp), at = el.selectionStart;
+  var at = el.selectionStart, v = el.value.substring(0, at) + el.value.substring(el.selectionEnd), k = e.which || e.keyCode, ch = String.fromCharCode(k), p = v.indexOf(dp);
   if (k < 32) return true;
   switch (kind * 1) {
     case 1: return /[0-9]/.test(ch) || ch == minus && at == 0 && v.indexOf(minus) < 0;
@@ -296,7 +297,7 @@ function KeyPress(el, kind, e, minus, dp, prec) {
       return /[0-9]/.test(ch) && !(prec > 0 && p >= 0 && at > p && v.length - p > prec);
     case 3: case 5:
       ch = kind == 3 ? ch.toUpperCase() : ch.toLowerCase();
-      el.value = v.substring(0, at) + ch + v.substring(el.selectionEnd);
+      el.value = v.substring(0, at) + ch + v.substring(at);
       el.selectionStart = el.selectionEnd = at + 1;
       return false;
   }
@@ -349,9 +350,9 @@ function SEUpdateVal(obj, el, c, r) {
 // Shows the spin buttons meant for this browser: the IE pair where document.all is true; elsewhere
 // the pair that steps on click, whose click returns false so the button does not submit the form.
 function showBtnSingleLine(obj) {
-  var n = ['upbtnIEr', 'dnbtnIEr', 'upbtnNSr', 'dnbtnNSr'], i, el;
+  var n = ['upbtnIEr', 'dnbtnIEr', 'upbtnNSr', 'dnbtnNSr'], i, j, el;
   for (i = 0; i < 4; i++)
-    if (el = document.getElementById(obj.id + n[i])) el.style.display = (i < 2) == !!document.all ? 'inline' : 'none';
+    for (el = document.querySelectorAll('[id="' + obj.id + n[i] + '"]'), j = 0; j < el.length; j++) el[j].style.display = (i < 2) == !!document.all ? 'inline' : 'none';
 }
 
 function FormatNum(v, prec) {
