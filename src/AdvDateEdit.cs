@@ -309,15 +309,16 @@ namespace BraleTra {
 
                 // Each part is reset to -1 first, because the setters ignore out-of-range input. A
                 // posted day of 40 therefore leaves -1, not the old day. Leading zeros such as
-                // "05" parse to 5.
+                // "05" parse to 5. Without a year field the script posts 0 as the year, so the
+                // year stays as the server has it.
                 Day = -1; if (dateItems[0].Length > 0) Day = int.Parse(dateItems[0]);
                 Month = -1; if (dateItems[1].Length > 0) Month = int.Parse(dateItems[1]);
-                Year = -1; if (dateItems[2].Length > 0) Year = int.Parse(dateItems[2]);
+                if (ShowYear) { Year = -1; if (dateItems[2].Length > 0) Year = int.Parse(dateItems[2]); }
 
-                // HasDate is true only when all three parts parsed and passed their range checks and
-                // the month has the day (2000 + Year % 400 has Year's leap years, and DaysInMonth
-                // takes it even for year 0).
-                if ((Day == -1) || (Month == -1) || (Year == -1) || (Day > DateTime.DaysInMonth(2000 + Year % 400, Month)))
+                // HasDate is true only when all three parts parsed and passed their range checks, the
+                // year is one DateTime takes (not 0) and the month has the day (2000 + Year % 400 has
+                // Year's leap years).
+                if ((Day == -1) || (Month == -1) || (Year < 1) || (Day > DateTime.DaysInMonth(2000 + Year % 400, Month)))
                   HasDate = false;
                 else
                   HasDate = true;
@@ -475,7 +476,7 @@ namespace BraleTra {
                     order2 = "ED";
                     break;
                 case EDateFormat.YearDayMonth:
-                    order2 = "EDSEC";
+                    order2 = "ED";
                     break;
                 case EDateFormat.YearMonthDay:
                     order1 = "ED";

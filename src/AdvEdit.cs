@@ -338,7 +338,7 @@ if (key > 96 && key < 123) {
         event.keyCode = key - 32; //event.returnValue = false;
   }
 	else{
-		ctrl.value += String.fromCharCode(event.which - 32);
+		document.execCommand('insertText', false, String.fromCharCode(event.which - 32));
 		return false;}
 	} 
 } 
@@ -351,7 +351,7 @@ if (edittype == 5)
 	    event.keyCode = key + 32; 
 	  else
 	  {
-	    ctrl.value += String.fromCharCode(event.which + 32);
+	    document.execCommand('insertText', false, String.fromCharCode(event.which + 32));
 	    return false;
 	  }
   }
@@ -426,8 +426,8 @@ if (edittype == 4){
                 // On focus AEHT clears the hint and restores ForeColor and the saved length; on
                 // blur it shows the hint in grey again, but only when the field is empty or still
                 // holds the hint.
-                stmp = "AEHT(this,false,'" + hint + "','" + ColorTranslator.ToHtml(this.ForeColor) + "','" + target + "')";
-                sf = "AEHT(this,true,'" + hint + "','" + ColorTranslator.ToHtml(Color.Gray) + "','" + target + "')";
+                stmp = "AEHT(this,false,'" + HttpUtility.JavaScriptStringEncode(hint) + "','" + ColorTranslator.ToHtml(this.ForeColor) + "','" + target + "')";
+                sf = "AEHT(this,true,'" + HttpUtility.JavaScriptStringEncode(hint) + "','" + ColorTranslator.ToHtml(Color.Gray) + "','" + target + "')";
             }
             else
             {

@@ -442,7 +442,7 @@ namespace BraleTra
 			// a page each get their own handlers. removeBlanks is shared and emitted once per
 			// instance. The alert takes the focus from the page and so blurs the field again once
 			// it has the focus back; that blur, with the page unfocused, does not check again.
-			output.AddAttribute("OnBlur", "if (document.hasFocus()) " + this.UniqueID.Replace(":","") + "ValidateCardNumber(this)");
+			output.AddAttribute("OnBlur", "if (Document.prototype.hasFocus.call(document)) " + this.UniqueID.Replace(":","") + "ValidateCardNumber(this)");
 			output.AddAttribute("OnKeyPress", "return " + this.UniqueID.Replace(":","") +"KeyPress(this,event);");
 			// validation javascript
 			output.WriteLine("<script language=\"JavaScript1.2\">");

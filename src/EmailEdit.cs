@@ -87,7 +87,7 @@ function " + this.UniqueID.Replace(":", "") + @"CheckEmail(field, msg) {
             // focus back; that blur, with the page unfocused, must not alert again.
             output.Write(@"var goodEmail = field.value.match(/\b(^(\S+@).+((\.com)|(\.net)|(\.edu)|(\.mil)|(\.gov)|(\.org)|(\..{2,2}))$)\b/gi);
 if (goodEmail){
-} else if (document.hasFocus()) { 
+} else if (Document.prototype.hasFocus.call(document)) { 
  alert(msg)
  field.focus()
  field.select()
@@ -139,9 +139,8 @@ if (goodEmail){
 
             output.AddAttribute("OnFocus", events1);
             // The colour reset runs before the check, so the field shows its normal colour while
-            // the alert is up. The message goes inside single quotes unescaped, so a quote in
-            // ErrorMessage ends the JavaScript string.
-            output.AddAttribute("OnBlur", events2 +";"+ this.UniqueID.Replace(":", "") + "CheckEmail(this,'" + ViewState["EMsg"] + "');");
+            // the alert is up.
+            output.AddAttribute("OnBlur", events2 +";"+ this.UniqueID.Replace(":", "") + "CheckEmail(this,'" + HttpUtility.JavaScriptStringEncode(ErrorMessage) + "');");
             // The name lacks ':' to match the prefix used in the script function names.
             output.AddAttribute("name", this.UniqueID.Replace(":", ""));
 

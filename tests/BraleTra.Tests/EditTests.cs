@@ -138,12 +138,14 @@ namespace BraleTra.Tests
 		[InlineData("31|13|0", 31, -1, 0, false)]
 		[InlineData("31|02|2024", 31, 2, 2024, false)]
 		[InlineData("", 1, 2, 2000, true)]
-		public void AdvDateEditReadsDayMonthYearFromItsDEField(string posted, int day, int month, int year, bool hasDate)
+		[InlineData("5|3|0", 5, 3, 0, false)]
+		[InlineData("10|07|0", 10, 7, 2000, true, false)]
+		public void AdvDateEditReadsDayMonthYearFromItsDEField(string posted, int day, int month, int year, bool hasDate, bool showYear = true)
 		{
 			AdvDateEdit edit = null;
 			PageHost host = new PageHost((page, form) =>
 			{
-				edit = new AdvDateEdit(); edit.ID = "de"; form.Controls.Add(edit);
+				edit = new AdvDateEdit(); edit.ID = "de"; edit.ShowYear = showYear; form.Controls.Add(edit);
 				page.Load += (s, e) => { if (!page.IsPostBack) edit.Date = new System.DateTime(2000, 2, 1); };
 			});
 			host.Get();
