@@ -572,8 +572,7 @@ namespace BraleTra
 			// A Luhn failure alerts but still returns true, unlike the type failure in the catch,
 			// which returns false.
 			output.WriteLine("if (((OriginalSum+CheckSum)%10)!=00) {");
-			// The message is inserted unescaped inside a double-quoted JavaScript string.
-			output.WriteLine(" alert(\""+ (string) ViewState["FErrorMessage"] + "\");");
+			output.WriteLine(" alert(\""+ System.Web.HttpUtility.JavaScriptStringEncode(ErrorMessage) + "\");");
 			if (ForceEntry) 
 			{
 				output.WriteLine(" field.focus(); field.select()");
@@ -583,7 +582,7 @@ namespace BraleTra
 			output.WriteLine("return true;");
 			output.WriteLine("}");
 			output.WriteLine("catch(exception) {");
-			output.WriteLine(" alert(\"" + (string) ViewState["FErrorMessage"] + "\");");
+			output.WriteLine(" alert(\"" + System.Web.HttpUtility.JavaScriptStringEncode(ErrorMessage) + "\");");
 			if (ForceEntry) 
 			{
 				output.WriteLine(" field.focus(); field.select()");
