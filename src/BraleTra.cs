@@ -442,7 +442,7 @@ namespace BraleTra
 			// a page each get their own handlers. removeBlanks is shared and emitted once per
 			// instance. The alert takes the focus from the page and so blurs the field again once
 			// it has the focus back; that blur, with the page unfocused, does not check again.
-			output.AddAttribute("OnBlur", "if (document.hasFocus()) " + this.UniqueID.Replace(":","") + "ValidateCardNumber(this)");
+			output.AddAttribute("OnBlur", "if (Document.prototype.hasFocus.call(document)) " + this.UniqueID.Replace(":","") + "ValidateCardNumber(this)");
 			output.AddAttribute("OnKeyPress", "return " + this.UniqueID.Replace(":","") +"KeyPress(this,event);");
 			// validation javascript
 			output.WriteLine("<script language=\"JavaScript1.2\">");
@@ -572,8 +572,7 @@ namespace BraleTra
 			// A Luhn failure alerts but still returns true, unlike the type failure in the catch,
 			// which returns false.
 			output.WriteLine("if (((OriginalSum+CheckSum)%10)!=00) {");
-			// The message is inserted unescaped inside a double-quoted JavaScript string.
-			output.WriteLine(" alert(\""+ (string) ViewState["FErrorMessage"] + "\");");
+			output.WriteLine(" alert(\""+ System.Web.HttpUtility.JavaScriptStringEncode(ErrorMessage) + "\");");
 			if (ForceEntry) 
 			{
 				output.WriteLine(" field.focus(); field.select()");
@@ -583,7 +582,7 @@ namespace BraleTra
 			output.WriteLine("return true;");
 			output.WriteLine("}");
 			output.WriteLine("catch(exception) {");
-			output.WriteLine(" alert(\"" + (string) ViewState["FErrorMessage"] + "\");");
+			output.WriteLine(" alert(\"" + System.Web.HttpUtility.JavaScriptStringEncode(ErrorMessage) + "\");");
 			if (ForceEntry) 
 			{
 				output.WriteLine(" field.focus(); field.select()");
