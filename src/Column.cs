@@ -1529,6 +1529,16 @@ namespace BraleTra
 			// constructor.
 			return typeof(Column); 
 		}
+
+		/// <summary>
+		/// A new column gets the edited grid as its owner, so its data field list can be shown.
+		/// </summary>
+		protected override object CreateInstance(Type itemType)
+		{
+			Column column = (Column)base.CreateInstance(itemType);
+			column.Owner = Context.Instance as AdvWebGrid;
+			return column;
+		}
 	}
 
 	internal class ColumnConverter : ExpandableObjectConverter

@@ -32,6 +32,7 @@ namespace BraleTra
             set { fScript = value; }
         }
 
+        [System.ComponentModel.Editor(typeof(OutlookItemCollectionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public ArrayList Items
         {
             get { return fItems; }

@@ -15,4 +15,17 @@ namespace BraleTra
             return typeof(OutlookPanel);
         }
     }
+
+    /// <summary>
+    /// Collection editor whose New button creates OutlookItem instances.
+    /// </summary>
+    public class OutlookItemCollectionEditor : CollectionEditor
+    {
+        public OutlookItemCollectionEditor(Type type) : base(type) {}
+
+        protected override Type CreateCollectionItemType()
+        {
+            return typeof(OutlookItem);
+        }
+    }
 }

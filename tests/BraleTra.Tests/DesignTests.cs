@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Reflection;
 using System.Drawing.Design;
 using System.Web.UI.WebControls;
 using System.Windows.Forms;
@@ -102,18 +103,39 @@ namespace BraleTra.Tests
 			Assert.Equal("20", c.RowCountValues[1].Value);
 		}
 
-		// A designer whose dialogs are closed with OK and nothing changed.
+		[DisplayFact]
+		public void CollectionEditorsAddItemsThatFitTheirPlace()
+		{
+			AdvWebGrid grid = new AdvWebGrid();
+			OkDesigner d = new OkDesigner();
+			d.Instance = grid;
+			((UITypeEditor)TypeDescriptor.GetProperties(grid)["Columns"].GetEditor(typeof(UITypeEditor))).EditValue(d, d, grid.Columns);
+			Assert.Same(grid, ((Column)d.Added).Owner);
+			OutlookPanel panel = new OutlookPanel();
+			((UITypeEditor)TypeDescriptor.GetProperties(panel)["Items"].GetEditor(typeof(UITypeEditor))).EditValue(d, d, panel.Items);
+			Assert.IsType<OutlookItem>(d.Added);
+		}
+
+		// A designer whose dialogs are closed with OK and nothing changed; a collection dialog has
+		// its Add pressed once first.
 		class OkDesigner : ITypeDescriptorContext, IWindowsFormsEditorService
 		{
+			public object Added;
 			public IContainer Container { get { return null; } }
-			public object Instance { get { return null; } }
+			public object Instance { get; set; }
 			public PropertyDescriptor PropertyDescriptor { get { return null; } }
 			public bool OnComponentChanging() { return true; }
 			public void OnComponentChanged() { }
 			public object GetService(Type t) { return this; }
 			public void CloseDropDown() { }
 			public void DropDownControl(System.Windows.Forms.Control c) { }
-			public DialogResult ShowDialog(Form f) { return DialogResult.OK; }
+			public DialogResult ShowDialog(Form f)
+			{
+				PropertyInfo itemType = f.GetType().GetProperty("CollectionItemType", BindingFlags.Instance | BindingFlags.NonPublic);
+				if (itemType != null)
+					Added = f.GetType().GetMethod("CreateInstance", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { itemType.GetValue(f, null) });
+				return DialogResult.OK;
+			}
 		}
 
 		// Mono's WinForms builds no control without an X server.
