@@ -64,7 +64,7 @@ namespace BraleTra
 							// 8 give 12 / 3 = 4.
 							n ++;
 						}
-						totval = totval / n;
+						if (n > 0) totval = totval / n;
 						totval = Math.Round(totval,col.DynPrecision);
 						fval += setseparator(totval.ToString(),1);
 					}

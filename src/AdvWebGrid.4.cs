@@ -196,7 +196,8 @@ namespace BraleTra
 			if (BeforeRowAdd != null) BeforeRowAdd(this, new RowEventArgs(Row));
 			for (int i = 0; i < Count; i++) 
 			{
-				allCells.Insert(Row, null);
+				if (Row <= allCells.Count) allCells.Insert(Row, null);
+				if (Row < cells.Count) cells.Insert(Row, null);
 			}
 			Selected.InsertRows(Row, Count); DetailStates.InsertRows(Row, Count);
 			if (AfterRowAdd != null) AfterRowAdd(this, new ModEventArgs(Row, -1, "Add"));
@@ -212,7 +213,8 @@ namespace BraleTra
 			if (BeforeRowDelete != null) BeforeRowDelete(this, new ModEventArgs(Row, -1, "Delete"));
 			for (int i = 0; i < Count; i++) 
 			{
-				allCells.RemoveAt(Row);
+				if (Row < allCells.Count) allCells.RemoveAt(Row);
+				if (Row < cells.Count) cells.RemoveAt(Row);
 			}
 			Selected.RemoveRows(Row, Count); DetailStates.RemoveRows(Row, Count);
 			if (AfterRowDelete != null) AfterRowDelete(this, new RowPostEventArgs(Row, ""));
@@ -234,7 +236,7 @@ namespace BraleTra
 					StringCollection strlist = (StringCollection)allCells[i];
 					for (j = 0; j < Count; j++) 
 					{
-						strlist.Insert(Col, "");
+						if (Col <= strlist.Count) strlist.Insert(Col, "");
 					}
 				}
 			}
@@ -260,7 +262,7 @@ namespace BraleTra
 					StringCollection strlist = (StringCollection)allCells[i];
 					for (j = 0; j < Count; j++) 
 					{
-						strlist.RemoveAt(Col);
+						if (Col < strlist.Count) strlist.RemoveAt(Col);
 					}
 				}
 			}
@@ -302,7 +304,7 @@ namespace BraleTra
 					StringCollection strlist = (StringCollection)allCells[i];
 					for (j = 0; j < Count; j++) 
 					{
-						strlist[Col + j] = "";
+						if (Col + j < strlist.Count) strlist[Col + j] = "";
 					}
 				}
 			}
@@ -314,6 +316,7 @@ namespace BraleTra
 		/// <param name="Row2"></param>
 		public void SwapRows(int Row1, int Row2)
 		{
+			while (allCells.Count <= Math.Max(Row1, Row2)) allCells.Add(null);
 			object temp = allCells[Row1];
 			allCells[Row1] = allCells[Row2];
 			allCells[Row2] = temp;

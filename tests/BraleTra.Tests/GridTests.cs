@@ -116,6 +116,39 @@ namespace BraleTra.Tests
 		}
 
 		[Fact]
+		public void FooterAverageOfAnEmptyGridIsZero()
+		{
+			PageHost host = Host(g =>
+			{
+				Column c = Col(g, "Qty", Column.ColumnType.Normal);
+				c.FooterType = Column.Footer.PageAvg;
+				c.FooterFormat = "'avg='0";
+				g.TotalRows = 0;
+			});
+			Assert.Contains("avg=0", host.Get());
+		}
+
+		[Fact]
+		public void RowAndColumnCallsTakeCellsNeverSet()
+		{
+			PageHost host = Host(g =>
+			{
+				Col(g, "A", Column.ColumnType.Normal);
+				Col(g, "B", Column.ColumnType.Button);
+				Fill(g, 0, "a0", "a1");
+				g.TotalRows = 4;
+				g.InsertRows(3, 1);
+				g.RemoveRows(3, 1);
+				g.SwapRows(0, 3);
+				g.ClearColumns(1, 1);
+				g.InsertColumns(2, 1);
+				g.RemoveColumns(1, 1);
+			});
+			host.Get();
+			Assert.Equal(new[] { "", "a1", "", "a0" }, Rows(Grid(host), 0));
+		}
+
+		[Fact]
 		public void SortOrdersByFormatAndTogglesDirection()
 		{
 			PageHost host = Host(g =>
@@ -361,13 +394,16 @@ namespace BraleTra.Tests
 				c.DetailField = "Info";
 				c.DetailSpan = 1;
 				form.Controls.Add(g);
-				page.Load += (s, e) => { if (!page.IsPostBack) { g.DataSource = t; g.DataBind(); } };
+				page.Load += (s, e) => { if (!page.IsPostBack) { g.DataSource = t; g.DataBind(); } else if (page.Request["rm"] != null) g.RemoveRows(0, 1); };
 			});
 			host.Get();
 			host.Post(Fields(), "g", "sort0");
 			Assert.Equal("apple", Grid(host)[0, 0]);
 			Assert.Contains(">apple details<", host.Html);
 			Assert.True(host.Html.IndexOf(">apple details<") < host.Html.IndexOf(">pear details<"));
+			host.Post(Fields("rm", "1"));
+			Assert.Contains(">pear details<", host.Html);
+			Assert.DoesNotContain(">apple details<", host.Html);
 		}
 
 		[Fact]
