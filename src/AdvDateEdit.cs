@@ -200,6 +200,7 @@ namespace BraleTra {
                     Year = sysD.Year;
                 }
                 ViewState["FShowDate"] = value;
+                HasDate = value;
             }
         }
 
@@ -282,6 +283,7 @@ namespace BraleTra {
                 Day = value.Day;
                 Month = value.Month;
                 Year = value.Year;
+                HasDate = true;
             }
         }
 

@@ -999,7 +999,7 @@ namespace BraleTra
         {
           Glyph = "<img src=\"" + Image.Replace("\\", "/") + "\" align=\"absmiddle\">";
         }
-        advscript = "asi_Create('" + Texts + "','" + Glyph + "','" + ut.FontToString(this.ControlStyle.Font, this.ForeColor) +
+        advscript = "asi_Create(" + ToScriptString(Texts) + ",'" + Glyph + "','" + ut.FontToString(this.ControlStyle.Font, this.ForeColor) +
              "','" + bgcolor + "','" + bgcolorto + "','" + BackColorGradientDirection.GetHashCode() +
              "','" + RGBtoHex(HotColor) + "','" + RGBtoHex(HotColorTo) + "','" + HotColorGradientDirection.GetHashCode() +
              "','" + RGBtoHex(HotBorderColor) + "','" + RGBtoHex(DownColor) + "','" + RGBtoHex(DownColorTo) + 
@@ -1252,9 +1252,9 @@ namespace BraleTra
              "  onmouseout=\"asi_me(event,'" + this.UniqueID.Replace(":","_") +
              "','ot',this,'" + noselectionstyle + "','" + ctlid + "')\"" +
              "  onmousedown=\"asi_popup(event,'" + this.UniqueID.Replace(":","_") + 
-             "','itemclick'," + DropDown.AllowDrag.ToString().ToLower() + ",'" + ctlid + "',this,'" + noselectionstyle + "','" + tgl.Text +
-             "','" + RGBtoHex(tgl.Color) + "'," + this.ShowSelectedColor.ToString().ToLower() + "," +
-              this.ShowSelectedItem.ToString().ToLower() + "," + this.ShowSelectedText.ToString().ToLower() + ",'" + grad + "','" + tgl.Type + "','" + tgl.ImageUrl.Replace("\\", "/") + "'," + Items.IndexOf(tgl) + ",'" + tgl.Text + "','" + value + "');" + ctlid + 
+             "','itemclick'," + DropDown.AllowDrag.ToString().ToLower() + ",'" + ctlid + "',this,'" + noselectionstyle + "'," + ToScriptString(tgl.Text) +
+             ",'" + RGBtoHex(tgl.Color) + "'," + this.ShowSelectedColor.ToString().ToLower() + "," +
+              this.ShowSelectedItem.ToString().ToLower() + "," + this.ShowSelectedText.ToString().ToLower() + "," + ToScriptString(grad) + ",'" + tgl.Type + "','" + tgl.ImageUrl.Replace("\\", "/") + "'," + Items.IndexOf(tgl) + "," + ToScriptString(tgl.Text) + "," + ToScriptString(value) + ");" + ctlid + 
               "cef('" + ctlid + "');\" >\n" +              
               "<table border=0 cellpadding=0 cellspacing=0 style=\"" + glyphalign + "" +
               ut.FontToString(this.ControlStyle.Font, this.ForeColor) + "position:relative;top:0;left:0;width:" + 

@@ -122,8 +122,9 @@ namespace BraleTra.Tests
 		public void AdvDateEditAdvancesOnReturnAndTakesItsPostedDate()
 		{
 			AdvDateEdit edit = null;
-			PageHost host = new PageHost((page, form) => { edit = new AdvDateEdit(); edit.ID = "de"; edit.AdvanceOnReturn = true; form.Controls.Add(edit); });
+			PageHost host = new PageHost((page, form) => { edit = new AdvDateEdit(); edit.ID = "de"; edit.AdvanceOnReturn = true; edit.ShowDate = false; form.Controls.Add(edit); });
 			string html = host.Get();
+			Assert.False(edit.HasDate);
 			Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(html, "onKeyDown=\"return DEKeyReturn\\(deObj,this\\);\"").Count);
 			Assert.Contains("this.advanceonreturn = true;", html);
 			host.Post(new NameValueCollection { { "deDE", "05|03|2024" } });

@@ -62,7 +62,7 @@ namespace BraleTra.Tests
 		{
 			sel.AddItem(AdvSelectorItem.ItemType.Color, "Automatic", "", "", System.Drawing.Color.Black, "", AdvSelectorItem.ItemSize.Full);
 			sel.AddItem(AdvSelectorItem.ItemType.Color, "", "", "Red", System.Drawing.Color.Red, "", AdvSelectorItem.ItemSize.Normal);
-			sel.AddItem(AdvSelectorItem.ItemType.Custom, "Blue", "b", "", System.Drawing.Color.Blue, "", AdvSelectorItem.ItemSize.Normal);
+			sel.AddItem(AdvSelectorItem.ItemType.Custom, "Blue's", "b", "", System.Drawing.Color.Blue, "", AdvSelectorItem.ItemSize.Normal);
 		}
 
 		[Fact]
@@ -86,7 +86,7 @@ namespace BraleTra.Tests
 			Assert.True(clicked);
 			Assert.Equal(2, sel.SelectedIndex);
 			Assert.Equal("b", host.Field("selCV"));
-			Assert.Contains("asi_Create('Blue',", html);
+			Assert.Contains("asi_Create('Blue\\'s',", html);
 		}
 
 		[Fact]
