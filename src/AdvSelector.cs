@@ -1204,7 +1204,7 @@ namespace BraleTra
 
           if (tgl.Type == AdvSelectorItem.ItemType.Font)
           {
-            value = tgl.Text;
+            value = tgl.Value;
           }
           if (tgl.Type == AdvSelectorItem.ItemType.Custom)
           {

@@ -923,7 +923,7 @@ namespace BraleTra
                 sScript += "p = " + i + ";\n" +
                      p.Script +
                      "}\n" +
-                     "outlooktab_start('" + ImageURL + "','" + p.Caption + "','JSCRIPT:activepanel_" + HtmlID() + "_" + i + "()');\n";
+                     "outlooktab_start('" + ImageURL + "','" + p.Caption.Replace("\\", "\\\\").Replace("'", "\\'") + "','JSCRIPT:activepanel_" + HtmlID() + "_" + i + "()');\n";
                 // r is reused as the item counter for each panel.
                 r = 0;
                 foreach (BraleTra.OutlookItem it in p.Items)
@@ -958,7 +958,7 @@ namespace BraleTra
                             picPresent = "0";
                         }
 
-                        sScript += "outlooktab_additem('" + picPresent + "','" + it.Caption + "','" + it.Link + "','" + picURL + "','" + it.Hint + "','JScript:itemclick_" + HtmlID() + "_" + i + "_" + r + "()');\n";
+                        sScript += "outlooktab_additem('" + picPresent + "','" + it.Caption.Replace("\\", "\\\\").Replace("'", "\\'") + "','" + it.Link + "','" + picURL + "','" + it.Hint.Replace("\\", "\\\\").Replace("'", "\\'") + "','JScript:itemclick_" + HtmlID() + "_" + i + "_" + r + "()');\n";
                     }
                     r++;
                 }

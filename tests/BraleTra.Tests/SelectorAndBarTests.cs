@@ -40,7 +40,7 @@ namespace BraleTra.Tests
 				bar.OnItemClick += (s, e) => clicked = e;
 				if (page.IsPostBack) return;
 				OutlookPanel panel = new OutlookPanel(); panel.Caption = "Mail"; bar.Panels.Add(panel);
-				panel = new OutlookPanel(); panel.Caption = "Notes"; bar.Panels.Add(panel);
+				panel = new OutlookPanel(); panel.Caption = "Jim's notes"; bar.Panels.Add(panel);
 				foreach (string c in new[] { "A", "", "C" })
 				{
 					OutlookItem item = new OutlookItem(); item.Caption = c; item.Script = "run" + c + "();"; panel.Items.Add(item);
@@ -52,7 +52,7 @@ namespace BraleTra.Tests
 			html = host.Post(new NameValueCollection { { "barAP", "0" } }, "bar", "ITEMCLICK1#2");
 			Assert.Equal(2, clicked.PanelIndex);
 			Assert.Equal(3, clicked.ItemIndex);
-			Assert.Contains("outlooktab_start('','Notes'", html);
+			Assert.Contains("outlooktab_start('','Jim\\'s notes'", html);
 			Assert.Contains("bar_activateTab(1,true)", html);
 			html = host.Post(new NameValueCollection { { "barAP", "0" } });
 			Assert.Contains("bar_activateTab(0,true)", html);
@@ -73,6 +73,7 @@ namespace BraleTra.Tests
 			PageHost host = new PageHost((page, form) =>
 			{
 				sel = new AdvSelector(); sel.ID = "sel"; sel.ShowSelectedText = true; AddColors(sel);
+				sel.AddItem(AdvSelectorItem.ItemType.Font, "Mono", "Courier New", "", System.Drawing.Color.Empty, "", AdvSelectorItem.ItemSize.Normal);
 				sel.Click += (s, e) => clicked = true;
 				form.Controls.Add(sel);
 			});
@@ -80,6 +81,7 @@ namespace BraleTra.Tests
 			Assert.Contains("function asi_Create(", html);
 			Assert.Contains("'Automatic','#000000');selcef('sel');", html);
 			Assert.Contains("asi_Create('AdvSelector',", html);
+			Assert.Contains(",3,'Mono','Courier New');selcef('sel');", html);
 			Assert.Equal("-1", host.Field("selSI"));
 
 			html = host.Post(new NameValueCollection { { "selSI", "2" } }, "sel", "btnclick");
