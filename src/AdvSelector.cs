@@ -1010,7 +1010,7 @@ namespace BraleTra
              "','" + BorderC + "','" + ImagePosition.ToString() +
              "','" + VerticalAlignment.ToString().ToLower() + "','" + this.UniqueID.Replace(":","_") + 
              "','" + ctlid + "'," + this.ShowDropDownButton.ToString().ToLower() + "," + DropDown.AllowDrag.ToString().ToLower() +
-             ",'" + this.Hint.Replace("\"","&quot;") + "','" + (Image != string.Empty ? "<img src=\"" + Image.Replace("\\", "/") + "\" align=\"absmiddle\">" : "") + "');";
+             "," + ToScriptString(this.Hint.Replace("\"","&quot;")) + ",'" + (Image != string.Empty ? "<img src=\"" + Image.Replace("\\", "/") + "\" align=\"absmiddle\">" : "") + "');";
        
         if ((this.Site != null) && (this.Site.DesignMode))
         {

@@ -72,7 +72,7 @@ namespace BraleTra.Tests
 			bool clicked = false;
 			PageHost host = new PageHost((page, form) =>
 			{
-				sel = new AdvSelector(); sel.ID = "sel"; sel.ShowSelectedText = true; AddColors(sel);
+				sel = new AdvSelector(); sel.ID = "sel"; sel.ShowSelectedText = true; sel.Hint = "it's"; AddColors(sel);
 				sel.AddItem(AdvSelectorItem.ItemType.Font, "Mono", "Courier New", "", System.Drawing.Color.Empty, "", AdvSelectorItem.ItemSize.Normal);
 				sel.Click += (s, e) => clicked = true;
 				form.Controls.Add(sel);
@@ -82,6 +82,7 @@ namespace BraleTra.Tests
 			Assert.Contains("'Automatic','#000000');selcef('sel');", html);
 			Assert.Contains("asi_Create('AdvSelector',", html);
 			Assert.Contains(",3,'Mono','Courier New');selcef('sel');", html);
+			Assert.Contains(",true,true,'it\\'s','');", html);
 			Assert.Equal("-1", host.Field("selSI"));
 
 			html = host.Post(new NameValueCollection { { "selSI", "2" } }, "sel", "btnclick");
