@@ -43,7 +43,7 @@ namespace BraleTra
 							totval = totval + 0;
 						}
 						// Round to the column's DynPrecision so the footer matches the client-side
-						// FormatNum precision.
+						// GridFormatNum precision.
 						totval = Math.Round(totval,col.DynPrecision);
 						fval += setseparator(totval.ToString(),1);
 					}
@@ -338,7 +338,7 @@ namespace BraleTra
 					// Formulas are pasted verbatim as JavaScript over the Cn variables. Only
 					// DynText columns show the result.
 					if (col.Formula != "" && col.Type == Column.ColumnType.DynText) {
-						gridscript += "  var result = FormatNum(" + col.Formula + "," + col.DynPrecision + "); \n";
+						gridscript += "  var result = GridFormatNum(" + col.Formula + "," + col.DynPrecision + "); \n";
 						gridscript += "  document.getElementById(obj.id + 'R' + r + 'C" + ic + "').innerHTML = result; \n";
 					}
 					ic++;
@@ -374,7 +374,7 @@ namespace BraleTra
 						// The footer element id uses k - 1, one less than the column index. For
 						// column 3 it targets FooterC2.
 						icol = k - 1;
-						gridscript += " document.getElementById(obj.id + 'FooterC' + " + icol + ").innerHTML = FormatNum(tot," + col.DynPrecision.ToString() + ");";
+						gridscript += " document.getElementById(obj.id + 'FooterC' + " + icol + ").innerHTML = GridFormatNum(tot," + col.DynPrecision.ToString() + ");";
 					}
 					k++;
 				}

@@ -468,7 +468,7 @@ namespace BraleTra
                             "            var index = document.getElementById('" + this.ClientID + "myIndex' + " + this.ClientID + "si).value;\n" +
                             "            " + this.ClientID + "affc(index);\n"+
                             "          document.getElementById('" + cName + "').focus();\n" +
-                            "            return false;\n" +
+                            "            if (isIE) event.returnValue = false; else e.preventDefault();\n" +
                             "          }\n" +
                             "        }\n" +
                             "     }\n" +

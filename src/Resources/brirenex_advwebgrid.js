@@ -355,7 +355,7 @@ function showBtnSingleLine(obj) {
     for (el = document.querySelectorAll('[id="' + obj.id + n[i] + '"]'), j = 0; j < el.length; j++) el[j].style.display = (i < 2) == !!document.all ? 'inline' : 'none';
 }
 
-function FormatNum(v, prec) {
+function GridFormatNum(v, prec) {
   v = 1 * v;
   if (isNaN(v)) v = 0;
   return v.toFixed(prec * 1);
