@@ -146,7 +146,7 @@ namespace BraleTra
 						}
 						tmp_div = "<DIV style=\"z-index:" + line_count.ToString() + ";margin-top:-" + img_y + "px;\">";
 						tmp_div = tmp_div + "<DIV style=\"position:absolute;\" onmouseover=\"this.style.zIndex='10'\" onmouseout=\"this.style.zIndex='0'\">";
-						tmp_div = tmp_div + "<img src=\"" + System.Web.HttpUtility.HtmlAttributeEncode(tmp) + "\" name=\"fG\" border=\"0\" width=\"" + img_width + "\" height=\"" + img_height + "\" align=\"top\" onmouseover=\"ImgPopup(this," + col.PopupWidth.ToString() + "," + col.PopupHeight.ToString()+ ",true)\" onmouseout=\"ImgPopup(this," + img_width + "," + img_height + ",false)\" onClick=\"" + id + "ImageClick(this," + ARow + "," + ACol + ",'" + col.ClickConfirm + "')\">";
+						tmp_div = tmp_div + "<img src=\"" + System.Web.HttpUtility.HtmlAttributeEncode(tmp) + "\" name=\"fG\" border=\"0\" width=\"" + img_width + "\" height=\"" + img_height + "\" align=\"top\" onmouseover=\"ImgPopup(this," + col.PopupWidth.ToString() + "," + col.PopupHeight.ToString()+ ",true)\" onmouseout=\"ImgPopup(this," + img_width + "," + img_height + ",false)\" onClick=\"" + id + "ImageClick(this," + ARow + "," + ACol + ",'" + System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.JavaScriptStringEncode(col.ClickConfirm)) + "')\">";
 						tmp_div = tmp_div + "</DIV></DIV>";
 						break;
 					}

@@ -267,7 +267,7 @@ namespace BraleTra
 				gridscript += "  this.ColEditor[this.ColEditor.length] = '" + ((Enum)cea.ColumnEditor).ToString() + "';\n";
 				gridscript += "  this.ColCheckTrue[this.ColCheckTrue.length] = '" + col.CheckTrue.ToString() + "';\n";
 				gridscript += "  this.ColCheckFalse[this.ColCheckFalse.length] = '" + col.CheckFalse.ToString() + "';\n";
-				gridscript += "  this.ColClickConfirm[this.ColClickConfirm.length] = '" + col.ClickConfirm + "';\n";
+				gridscript += "  this.ColClickConfirm[this.ColClickConfirm.length] = '" + HttpUtility.JavaScriptStringEncode(col.ClickConfirm) + "';\n";
 				if (col.Color != Color.Empty)
 					gridscript += "  this.ColColor[this.ColColor.length] = '" + RGBtoHex(col.Color) + "';\n";
 				else

@@ -367,7 +367,7 @@ namespace BraleTra
       // Hidden field to store the Color Index
       output.Write("<input type=\"hidden\" value=\"\" name=\"" +this.UniqueID.Replace(":","") + "HT\" + id=\"" + this.UniqueID.Replace(":","") + "myid\">");
 
-      output.WriteLine("<INPUT type=\"button\" id=\"Button"+ this.UniqueID.Replace(":","") + "\" value=\"" + Button.Caption + "\" onclick=\"" + this.UniqueID.Replace(":","") + "ShowPicker()\"");
+      output.WriteLine("<INPUT type=\"button\" id=\"Button"+ this.UniqueID.Replace(":","") + "\" value=\"" + HttpUtility.HtmlAttributeEncode(Button.Caption) + "\" onclick=\"" + this.UniqueID.Replace(":","") + "ShowPicker()\"");
       output.WriteLine("style=\"" + MakeFontTags(this.Font.Bold,this.Font.Italic) + " color:" + RGBtoHex(this.ForeColor) + "; font-size:" + this.Font.Size + "; font-family:"+ this.Font.Name.ToString() + "; height: " + Button.Height.ToString() + "; width:" + this.Width.ToString() +
                       "; background-color:" + RGBtoHex(Button.Color) + "; cursor:pointer;cursor:hand; \">");
       

@@ -563,7 +563,7 @@ namespace BraleTra
          output.WriteLine("if ("+ UniqueID.Replace(":","") + "ie4 || " + UniqueID.Replace(":","") + "ns6 )");
          output.Write("document.write('<table width=\"" + this.Width + "\" id=\"" + UniqueID.Replace(":","") + "caption\" border=\"0\" cellspacing=\"0\" cellpadding=\"0\" style=\"" + captionBackground + "" + captionStyle +"\">");
          output.Write(" <tr><td style=\"text-indent:3;height:"+ Height.ToString() + ";color:" + RGBtoHex(this.ForeColor) + ";font-family:"+ this.Font.ToString() +";font-size:"+ this.Font.Size.ToString() + "; \" width=\"90%\" id=\"" + UniqueID.Replace(":","")  + "tckrlst\" >");
-         output.Write(" "+ ViewState["FTitle"] + "</td><td width=\"10%\" id=\"" + UniqueID.Replace(":","") + "lstbtnbg\" align=\"right\" ");
+         output.Write(" "+ HttpUtility.JavaScriptStringEncode((string) ViewState["FTitle"]) + "</td><td width=\"10%\" id=\"" + UniqueID.Replace(":","") + "lstbtnbg\" align=\"right\" ");
          output.Write("><div id=\"" + UniqueID.Replace(":","") +"lstbtn\" onClick=\"" + UniqueID.Replace(":","") + "expandlist()\">" + buttonHtml + "</div></td></tr></table>");
          output.Write("<table id=\"" + UniqueID.Replace(":","") + "DDTable\" style=\"border-bottom: 0 outset;border-right: 2 outset;width:" + this.Width + "\" cellspacing=\"0\" cellpadding=\"0\" >");
          output.Write(" <tr style=\"display:none;height:0;width:" + this.Width + "\"><td colspan=\"3\" id=\"" + UniqueID.Replace(":","") + "tckrexp\" style=\"width:" + this.Width +";height:0;'+" + this.UniqueID.Replace(":","") + "bgDropDown+'" + dropDownStyle + "\">");
