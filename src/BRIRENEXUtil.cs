@@ -1,11 +1,13 @@
 using System.Drawing;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 
 namespace BraleTra
 {
 	/// <summary>
 	/// Turns a control's font and style into CSS text, each declaration closed by ';', for the
-	/// inline styles and script arguments the controls write.
+	/// inline styles and script arguments the controls write, and finds the client ids of the
+	/// buttons the list links name.
 	/// </summary>
 	public class BRIRENEXUtil
 	{
@@ -30,6 +32,15 @@ namespace BraleTra
 			if (style.BorderStyle != BorderStyle.NotSet) s += "border-style:" + style.BorderStyle.ToString().ToLower() + ";";
 			if (!style.BorderWidth.IsEmpty) s += "border-width:" + style.BorderWidth.ToString() + ";";
 			return s;
+		}
+
+		/// <summary>
+		/// A button id names a control of the owner's naming container, or else an element of the page.
+		/// </summary>
+		public static string ButtonId(Control owner, string id)
+		{
+			Control c = owner.NamingContainer.FindControl(id);
+			return c == null ? id : c.ClientID;
 		}
 	}
 }

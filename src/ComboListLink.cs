@@ -222,8 +222,6 @@ namespace BraleTra
         }
         #endregion
         #region methods
-        // A button id names a control of this naming container, or else an element of the page.
-        string ButtonId(string id) { Control c = NamingContainer.FindControl(id); return c == null ? id : c.ClientID; }
         protected override void RenderContents(HtmlTextWriter output)
         {
             if (Site != null && Site.DesignMode)
@@ -258,17 +256,17 @@ namespace BraleTra
             String IDList = "";
 
             if (ButtonCopyLR != "")
-                CopyLR = ButtonId(ButtonCopyLR);
+                CopyLR = BRIRENEXUtil.ButtonId(this, ButtonCopyLR);
             if (ButtonCopyRL != "")
-                CopyRL = ButtonId(ButtonCopyRL);
+                CopyRL = BRIRENEXUtil.ButtonId(this, ButtonCopyRL);
             if (ButtonMoveAllLR != "")
-                MoveAllLR = ButtonId(ButtonMoveAllLR);
+                MoveAllLR = BRIRENEXUtil.ButtonId(this, ButtonMoveAllLR);
             if (ButtonMoveAllRL != "")
-                MoveAllRL = ButtonId(ButtonMoveAllRL);
+                MoveAllRL = BRIRENEXUtil.ButtonId(this, ButtonMoveAllRL);
             if (ButtonMoveLR != "")
-                MoveLR = ButtonId(ButtonMoveLR);
+                MoveLR = BRIRENEXUtil.ButtonId(this, ButtonMoveLR);
             if (ButtonMoveRL != "")
-                MoveRL = ButtonId(ButtonMoveRL);
+                MoveRL = BRIRENEXUtil.ButtonId(this, ButtonMoveRL);
             foreach (Control cp in Parent.Controls)
             {
                 if (cp.GetType().ToString() == "System.Web.UI.WebControls.DropDownList")

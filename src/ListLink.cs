@@ -176,8 +176,6 @@ namespace BraleTra{
 			RenderEndTag(  output ) ; // Render the end tag.
 		}
 		#endregion
-		// A button id names a control of this naming container, or else an element of the page.
-		string ButtonId(string id) { Control c = NamingContainer.FindControl(id); return c == null ? id : c.ClientID; }
 		/// <summary>
 		/// All script is built here because it needs the ClientIDs of the lists and the button ids
 		/// as they stand just before rendering.
@@ -192,12 +190,12 @@ namespace BraleTra{
 			string wbwr = "";
 			string wlf = "";
 			string wrt = "";
-			if (ButtonCopyLR !=""){wbcl = ButtonId(ButtonCopyLR);}
-			if (ButtonCopyRL !=""){wbcr = ButtonId(ButtonCopyRL);}
-			if (ButtonMoveAllLR !=""){wbml = ButtonId(ButtonMoveAllLR);}
-			if (ButtonMoveAllRL !=""){wbmr = ButtonId(ButtonMoveAllRL);}
-			if (ButtonMoveLR !=""){wbwl = ButtonId(ButtonMoveLR);}
-			if (ButtonMoveRL !=""){wbwr = ButtonId(ButtonMoveRL);}
+			if (ButtonCopyLR !=""){wbcl = BRIRENEXUtil.ButtonId(this, ButtonCopyLR);}
+			if (ButtonCopyRL !=""){wbcr = BRIRENEXUtil.ButtonId(this, ButtonCopyRL);}
+			if (ButtonMoveAllLR !=""){wbml = BRIRENEXUtil.ButtonId(this, ButtonMoveAllLR);}
+			if (ButtonMoveAllRL !=""){wbmr = BRIRENEXUtil.ButtonId(this, ButtonMoveAllRL);}
+			if (ButtonMoveLR !=""){wbwl = BRIRENEXUtil.ButtonId(this, ButtonMoveLR);}
+			if (ButtonMoveRL !=""){wbwr = BRIRENEXUtil.ButtonId(this, ButtonMoveRL);}
 			// wlf and wrt stay empty unless both lists are found among the siblings; the startup
 			// script that wires the buttons is then skipped.
 			foreach (Control c in Parent.Controls)

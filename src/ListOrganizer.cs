@@ -136,8 +136,6 @@ namespace BraleTra
 		}
 		#endregion
 
-		// A button id names a control of this naming container, or else an element of the page.
-		string ButtonId(string id) { Control c = NamingContainer.FindControl(id); return c == null ? id : c.ClientID; }
 		protected override void OnPreRender(EventArgs e)
 		{
 			base.OnPreRender(e);
@@ -148,11 +146,11 @@ namespace BraleTra
 
 			if (ButtonUp != "")
 			{
-				mbuttonUp   = ButtonId(ButtonUp);
+				mbuttonUp   = BRIRENEXUtil.ButtonId(this, ButtonUp);
 			}
 			if (ButtonDown != "")
 			{
-				mbuttonDown = ButtonId(ButtonDown);
+				mbuttonDown = BRIRENEXUtil.ButtonId(this, ButtonDown);
 			}
 			// Same sibling search as in LoadPostData; mlist stays empty when List names no sibling
 			// ListBox, and then no button wiring is emitted.
