@@ -521,9 +521,8 @@ namespace BraleTra
 			output.WriteLine("function " + this.UniqueID.Replace(":","") +"ValidateCardNumber(field)");
 			output.WriteLine("{");
 			output.WriteLine("try {");
-			// The Luhn loops below use the raw value, so embedded spaces are included in the digit
-			// positions even though the type check stripped them.
-			output.WriteLine("strField = field.value;");
+			// The Luhn loops below use the value with blanks removed, matching the type check.
+			output.WriteLine("strField = removeBlanks(field.value);");
 			output.WriteLine("bool = " + this.UniqueID.Replace(":","") +"IsValidCardType(field);");
 			output.WriteLine("if(bool!=true){");
 			// Throwing an undefined identifier raises a ReferenceError, which the catch below
