@@ -226,6 +226,17 @@ namespace BraleTra
 			if (value.Length > 0)
 			{
 				ClientEvent cs = (ClientEvent)TypeDescriptor.GetConverter(typeof(ClientEvent)).ConvertFromInvariantString(value);
+				nodeclickscript = cs.nodeclickscript;
+				imageclickscript = cs.imageclickscript;
+				editdonescript = cs.editdonescript;
+				dyneditdonescript = cs.dyneditdonescript;
+				dynchangescript = cs.dynchangescript;
+				dyncombochangescript = cs.dyncombochangescript;
+				dyncheckclickscript = cs.dyncheckclickscript;
+				combochangescript = cs.combochangescript;
+				btnclickscript = cs.btnclickscript;
+				cellclickscript = cs.cellclickscript;
+				gridkeydownscript = cs.gridkeydownscript;
 			}
 		}
 
