@@ -79,9 +79,9 @@ namespace BraleTra
 			// Only the item texts are copied. Add(string) creates a fresh ListItem whose value
 			// equals its text, so a separate value or selected state on the source items is not
 			// carried over.
-			foreach (string S in this.ComboItems)
+			foreach (ListItem S in this.ComboItems)
 			{
-				result.ComboItems.Add(S);				
+				result.ComboItems.Add(S.Text);				
 			}
 
 			result.DataButtonType = this.DataButtonType;
@@ -210,6 +210,7 @@ namespace BraleTra
 			FontSerializer.Serialize(info, FFont, "Font");
 			info.AddValue("HeaderForeColor", FHeaderForeColor.Name);
 			info.AddValue("FooterForeColor", FFooterForeColor.Name);
+			info.AddValue("Width", FWidth);
 			info.AddValue("WidthType", FWidthType, typeof(WType));
 			info.AddValue("Type", FType, typeof(ColumnType));
 			info.AddValue("TitleSpan", FTitleSpan);
