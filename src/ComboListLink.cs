@@ -192,10 +192,10 @@ namespace BraleTra
                 {
                     t = l.Substring(0, l.IndexOf('|'));
                     l = l.Substring(l.IndexOf('|') + 1);
-                    cb.Items.Add(t);
+                    cb.Items.Add(ParseItem(t));
                 }
                 if (l.Length != 0)
-                    cb.Items.Add(l);
+                    cb.Items.Add(ParseItem(l));
             }
             l = p.Substring(p.IndexOf('^') + 1);
             ListBox lb = new ListBox();
@@ -213,15 +213,22 @@ namespace BraleTra
                 {
                     t = l.Substring(0, l.IndexOf('|'));
                     l = l.Substring(l.IndexOf('|') + 1);
-                    lb.Items.Add(t);
+                    lb.Items.Add(ParseItem(t));
                 }
                 if (l.Length != 0)
-                    lb.Items.Add(l);
+                    lb.Items.Add(ParseItem(l));
             }
             return true;
         }
         #endregion
         #region methods
+        private static ListItem ParseItem(string s)
+        {
+            int i = s.IndexOf(',');
+            if (i < 0)
+                return new ListItem(Uri.UnescapeDataString(s));
+            return new ListItem(Uri.UnescapeDataString(s.Substring(0, i)), Uri.UnescapeDataString(s.Substring(i + 1)));
+        }
         protected override void RenderContents(HtmlTextWriter output)
         {
             if (Site != null && Site.DesignMode)
@@ -294,16 +301,16 @@ namespace BraleTra
         for(i=0;i<cbF.options.length;i++)
         {
              if (i>0) 
-                 sf = sf + ""|"" + cbF.options[i].text;
+                 sf = sf + ""|"" + encodeURIComponent(cbF.options[i].text) + "","" + encodeURIComponent(cbF.options[i].value);
              else 
-                 sf = cbF.options[i].text;
+                 sf = encodeURIComponent(cbF.options[i].text) + "","" + encodeURIComponent(cbF.options[i].value);
         }
         for(i=0;i<lbT.options.length;i++)
         {
             if (i>0) 
-                st = st + ""|"" + lbT.options[i].text;
+                st = st + ""|"" + encodeURIComponent(lbT.options[i].text) + "","" + encodeURIComponent(lbT.options[i].value);
             else 
-                st = lbT.options[i].text;
+                st = encodeURIComponent(lbT.options[i].text) + "","" + encodeURIComponent(lbT.options[i].value);
         }
         document.getElementById(""" + UniqueID.Replace(":", "") + @"HiddenField"").value = sf + ""^"" + st;
     }
