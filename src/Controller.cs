@@ -55,7 +55,23 @@ namespace BraleTra
 			_MaxPages = info.GetInt32("MaxPages");
 			_rowCountSelect = info.GetBoolean("RowCountSelect");
 			_keyboardEnabled = info.GetBoolean("KeyboardEnabled");
+			if (HasEntry(info, "HintFirst"))
+			{
+				_HintFirst = info.GetString("HintFirst");
+				_HintLast = info.GetString("HintLast");
+				_HintNext = info.GetString("HintNext");
+				_HintPrev = info.GetString("HintPrev");
+			}
+			if (HasEntry(info, "Borders"))
+				_borders = (Borders)info.GetValue("Borders", typeof(Borders));
 		}		
+
+		private static bool HasEntry(SerializationInfo info, string name)
+		{
+			foreach (SerializationEntry entry in info)
+				if (entry.Name == name) return true;
+			return false;
+		}
 
 
 		/// <summary>
@@ -91,6 +107,11 @@ namespace BraleTra
 			info.AddValue("MaxPages", this._MaxPages);
 			info.AddValue("RowCountSelect", this._rowCountSelect);
 			info.AddValue("KeyboardEnabled", this._keyboardEnabled);
+			info.AddValue("HintFirst", _HintFirst);
+			info.AddValue("HintLast", _HintLast);
+			info.AddValue("HintNext", _HintNext);
+			info.AddValue("HintPrev", _HintPrev);
+			info.AddValue("Borders", _borders, typeof(Borders));
 		}		
 
 		
@@ -519,7 +540,19 @@ namespace BraleTra
 			_Collapse = (FBCollapse)info.GetInt32("Collapse");
 			_Inner = (FRules)info.GetInt32("Inner");
 			_Outer = (FFrame)info.GetInt32("Outer");
+			if (HasEntry(info, "Padding"))
+			{
+				_Padding = info.GetInt32("Padding");
+				_Spacing = info.GetInt32("Spacing");
+			}
 		}		
+
+		private static bool HasEntry(SerializationInfo info, string name)
+		{
+			foreach (SerializationEntry entry in info)
+				if (entry.Name == name) return true;
+			return false;
+		}
 
 
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context) 
@@ -532,6 +565,8 @@ namespace BraleTra
 			info.AddValue("Collapse", _Collapse, typeof(FBCollapse));
 			info.AddValue("Inner", _Inner, typeof(FRules));
 			info.AddValue("Outer", _Outer, typeof(FFrame));
+			info.AddValue("Padding", _Padding);
+			info.AddValue("Spacing", _Spacing);
 		}		
 
 		
