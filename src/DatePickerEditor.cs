@@ -70,13 +70,18 @@ namespace BraleTra
 			info.AddValue("Month", this.intMonth);
 			info.AddValue("Year", this.intYear);
 			info.AddValue("Zindex", this.intZIndex());
+			info.AddValue("Enabled", this.blnEnabled);
+			info.AddValue("ToYear", this.intToYear);
+			info.AddValue("BorderCollapse", this.blnBorderCollapse);
+			info.AddValue("BorderStyle", this.BorderStyle, typeof(System.Web.UI.WebControls.BorderStyle));
+			info.AddValue("BorderColor", this.BorderColor.Name);
 		}
 		/// <summary>
-		/// This constructor is used by the runtime formatter instead of the public one. None of the
-		/// defaults set there run, so the styles, hints, name lists and font style fields are left
-		/// unset by this path.
+		/// This constructor is used by the runtime formatter. It first runs the public one, so the
+		/// styles, hints, name lists and font style fields get their defaults before the stored
+		/// values are read.
 		/// </summary>
-		protected DatePickerEditor(SerializationInfo info, StreamingContext context)
+		protected DatePickerEditor(SerializationInfo info, StreamingContext context) : this()
 		{
 			this.intWidth = info.GetInt32("Width");
 			this.intHeight = info.GetInt32("Height");
@@ -110,6 +115,19 @@ namespace BraleTra
 			// The z-index is restored into the field directly, matching the "Zindex" key written
 			// through intZIndex.
 			this.vZIndex = info.GetInt32("Zindex");
+			if (HasKey(info, "Enabled")) this.blnEnabled = info.GetBoolean("Enabled");
+			if (HasKey(info, "ToYear")) this.intToYear = info.GetInt32("ToYear");
+			if (HasKey(info, "BorderCollapse")) this.blnBorderCollapse = info.GetBoolean("BorderCollapse");
+			if (HasKey(info, "BorderStyle")) this.eBorderStyle = (System.Web.UI.WebControls.BorderStyle)info.GetInt32("BorderStyle");
+			if (HasKey(info, "BorderColor")) this.colorBorderColor = ColorSerializer.Deserialize(info,"BorderColor");
+			preComputeString();
+		}
+
+		private static bool HasKey(SerializationInfo info, string name)
+		{
+			foreach (SerializationEntry entry in info)
+				if (entry.Name == name) return true;
+			return false;
 		}
 
 		private int intZIndex()
@@ -888,6 +906,7 @@ namespace BraleTra
 				this.Day=cnv.Day;
 				this.DropDownImage= cnv.DropDownImage;
 				this.DateFormat=cnv.DateFormat;		
+				this.DateSeparator = cnv.DateSeparator;
 				this.Flat= cnv.Flat;
 				this.BackColor= cnv.BackColor;
 				this.FocusColor=cnv.FocusColor;
