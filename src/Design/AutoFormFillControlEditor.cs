@@ -73,7 +73,7 @@ namespace BraleTra.Design
 						}
 
 						// See if there's already anything in the list - if so make sure it gets selected.
-						int count = TempSelList.ControlListBox.Items.IndexOf((string)value);
+						int count = value != null ? TempSelList.ControlListBox.Items.IndexOf((string)value) : -1;
 
 						// A current value that is not in the list leaves the first match selected.
 						if (count >= 0)
