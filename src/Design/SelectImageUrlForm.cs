@@ -366,6 +366,9 @@ namespace BraleTra.Design
          if(textBoxDirectory.Text.Trim().Length == 0)
             return;
 
+         if(!Directory.Exists(textBoxDirectory.Text))
+            return;
+
          // An unselected combo would give index -1, and the cast below would fail on it.
          if(comboBoxFileTypes.SelectedIndex == -1)
             comboBoxFileTypes.SelectedIndex = 0;
