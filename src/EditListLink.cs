@@ -221,11 +221,11 @@ namespace BraleTra{
                 if (c.GetType().ToString() == "System.Web.UI.WebControls.TextBox")
                 {
                     if (c.UniqueID == this.LEdit)
-                        strEditName = c.UniqueID;
+                        strEditName = c.ClientID;
                 }
                 else
                     if (c.GetType().ToString() == "System.Web.UI.WebControls.ListBox" && c.UniqueID == this.RList)
-                    strLisName = c.UniqueID;
+                    strLisName = c.ClientID;
 
                 // Stop early once both links are found; the later script wiring needs both names.
                 if (strEditName != "" && strLisName != "")
@@ -272,7 +272,7 @@ namespace BraleTra{
     }
     function " + this.UniqueID.Replace(":", "") + @"BuildLists() 
     {
-        lbT = document.getElementById(""" + this.RList + @""");
+        lbT = document.getElementById(""" + strLisName + @""");
         st = """";
         for(i=0;i<lbT.options.length;i++) 
         {
@@ -309,8 +309,8 @@ namespace BraleTra{
     }
     function " + this.UniqueID.Replace(":", "") + @"MoveEditList()
     {
-        editF = document.getElementById(""" + this.LEdit + @""");
-        lbT = document.getElementById(""" + this.RList + @""");
+        editF = document.getElementById(""" + strEditName + @""");
+        lbT = document.getElementById(""" + strLisName + @""");
         trash = new Array();
         var flag = true;
         if(editF.value.length == 0)
@@ -377,8 +377,8 @@ namespace BraleTra{
     }
     function " + this.UniqueID.Replace(":", "") + @"DeleteSelectedItem()
     {
-        editF = document.getElementById(""" + this.LEdit + @""");
-        lbT = document.getElementById(""" + this.RList + @""");
+        editF = document.getElementById(""" + strEditName + @""");
+        lbT = document.getElementById(""" + strLisName + @""");
         trash = new Array();
         var flag = true;
         for(i=lbT.options.length-1;i>=0;i--)
