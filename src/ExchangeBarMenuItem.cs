@@ -70,15 +70,15 @@ namespace BraleTra
         [PersistenceMode(PersistenceMode.Attribute), NotifyParentProperty(true)]
         public bool Enabled 
         {
-            // Enabled reads and writes DisableMember; the field holds the Enabled value itself,
-            // not its inverse, and defaults to false.
+            // Enabled reads and writes DisableMember; the field holds the inverse of Enabled,
+            // so a new item defaults to enabled.
             get 
             {
-                return DisableMember;
+                return !DisableMember;
             }
             set
             {
-                DisableMember = value;
+                DisableMember = !value;
             }
         }
         [PersistenceMode(PersistenceMode.Attribute), NotifyParentProperty(true)]
