@@ -300,7 +300,7 @@ namespace BraleTra
 		Description("Indicates whether the item's sub-items are visible."),
 		Category("Misc"),
 		NotifyParentProperty(true),
-		DefaultValue(false)
+		DefaultValue(true)
 		]
 		public bool IsExpanded
 		{
@@ -624,12 +624,13 @@ namespace BraleTra
 
 		public object Clone()
 		{
-			ExchangeItem item = new ExchangeItem(Owner);
+			ExchangeItem item = new ExchangeItem();
 			item.Text = Text;
+			item.Name = Name;
+			item.Target = Target;
 			item.IsDivider = IsDivider;
-			// The field is set directly, skipping the property setter. Level is set while the
-			// clone's owner is already in place, so the setter clamps it against the clone's own
-			// position, which is not in the collection yet.
+			// The field is set directly, skipping the property setter. Level is set before the
+			// clone's owner is assigned, so the setter keeps it as given.
 			item.isExpanded = IsExpanded;
 			item.Hint = Hint;
 			item.ImageUrl = ImageUrl;
@@ -838,14 +839,14 @@ namespace BraleTra
 				{
 					int curIndex = index;
 					// Skips the run of equal-level items that starts at this item. If the run
-					// reaches the end, the insert point moves back one, so the new item goes
-					// before the last item instead of after it.
+					// reaches the end, the new item is appended after the last item.
 					while (curIndex < this.Count && item.Level == (this.Item(curIndex).Level))
 						curIndex++;
-					if (curIndex == this.Count)
-						curIndex--;
 					newItem.Level = item.Level;
-					this.Insert(curIndex, newItem);
+					if (curIndex == this.Count)
+						this.Add(newItem);
+					else
+						this.Insert(curIndex, newItem);
 				}
 				else
 				{
