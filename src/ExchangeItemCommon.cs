@@ -18,10 +18,10 @@ namespace BraleTra
 	{
 		string collapsedImage;
 		string expandedImage;
-		Color hoverBackColor;
-		Color hoverForeColor;
-		Color selectBackColor;
-		Color selectForeColor;
+		Color hoverBackColor = Color.Blue;
+		Color hoverForeColor = Color.White;
+		Color selectBackColor = Color.Blue;
+		Color selectForeColor = Color.White;
 		Margin imageMargin;
 		Size imageSize;
 		Margin nodeMargin;
