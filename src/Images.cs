@@ -294,6 +294,22 @@ namespace BraleTra
 			if (value.Length > 0)
 			{
 				Images im = (Images)TypeDescriptor.GetConverter(typeof(Images)).ConvertFromInvariantString(value);
+				activerow = im.activerow;
+				aewrow = im.aewrow;
+				nodeclose = im.nodeclose;
+				nodeclosehint = im.nodeclosehint;
+				nodeopen = im.nodeopen;
+				nodeopenhint = im.nodeopenhint;
+				edit = im.edit;
+				edithint = im.edithint;
+				imgcheckboxON = im.imgcheckboxON;
+				imgcheckboxonhint = im.imgcheckboxonhint;
+				imgcheckboxOFF = im.imgcheckboxOFF;
+				imgcheckboxofffhint = im.imgcheckboxofffhint;
+				imgcancel = im.imgcancel;
+				imgcancelhint = im.imgcancelhint;
+				imgpost = im.imgpost;
+				imgposthint = im.imgposthint;
 			}
 		}
 
