@@ -140,12 +140,17 @@ namespace BraleTra
 		#region ICloneable Implementation
 
 		/// <summary>
-		/// The clone keeps only the owner; alignment, colours, name and visibility are reset to
-		/// their defaults.
+		/// The clone keeps the owner and copies alignment, colours, name and visibility.
 		/// </summary>
 		public Object Clone()
 		{
 			ColumnStyles clone = new ColumnStyles(Owner);
+			clone._alignment = _alignment;
+			clone._backColor = _backColor;
+			clone._foreColor = _foreColor;
+			clone._name = _name;
+			clone._titleAlignment = _titleAlignment;
+			clone._visible = _visible;
 			return clone;
 		}
 		#endregion
