@@ -18,7 +18,7 @@ namespace BraleTra
 		
 
 		/// <summary>
-		/// All four sides start at zero, although each property declares a default value of 2.
+		/// All four sides start at zero, matching the default value each property declares.
 		/// </summary>
 		public Margin()
 		{
@@ -43,7 +43,7 @@ namespace BraleTra
 		#region Properties
 
 		[Category("Appearance")]
-		[DefaultValue( 2 )]
+		[DefaultValue( 0 )]
 		[Description("The bottom margin.")]
         [NotifyParentProperty(true)]
         public int Bottom
@@ -65,7 +65,7 @@ namespace BraleTra
 		}
 
 		[Category("Appearance")]
-		[DefaultValue( 2 )]
+		[DefaultValue( 0 )]
 		[Description("The left margin.")]
         [NotifyParentProperty(true)]
         public int Left
@@ -85,7 +85,7 @@ namespace BraleTra
 		}
 		
 		[Category("Appearance")]
-		[DefaultValue( 2 )]
+		[DefaultValue( 0 )]
 		[Description("The right margin.")]
         [NotifyParentProperty(true)]
         public int Right
@@ -105,7 +105,7 @@ namespace BraleTra
 		}
 
 		[Category("Appearance")]
-		[DefaultValue( 2 )]
+		[DefaultValue( 0 )]
 		[Description("The top margin.")]
         [NotifyParentProperty(true)]
         public int Top
