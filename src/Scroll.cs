@@ -280,6 +280,17 @@ namespace BraleTra
 			if (value.Length > 0)
 			{
 				Scroll sc = (Scroll)TypeDescriptor.GetConverter(typeof(Scroll)).ConvertFromInvariantString(value);
+				enable = sc.enable;
+				persistent = sc.persistent;
+				position = sc.position;
+				trackcolor = sc.trackcolor;
+				arrowcolor = sc.arrowcolor;
+				base3dcolor = sc.base3dcolor;
+				scrollbar3dlightcolor = sc.scrollbar3dlightcolor;
+				darkshadow3dcolor = sc.darkshadow3dcolor;
+				face3dcolor = sc.face3dcolor;
+				highlight3dcolor = sc.highlight3dcolor;
+				shadow3dcolor = sc.shadow3dcolor;
 			}
 		}
 
