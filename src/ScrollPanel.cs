@@ -520,7 +520,7 @@ namespace BraleTra
 			else
 			{
 				string BackColorUpTo = RGBtoHex ((System.Drawing.Color) ViewState["FScrollButtonColorUpTo"]);
-				BackColorUpGradient = "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType=" +FGradientUp+ ", StartColorStr=" +BackColorUp+ ", EndColorStr="+BackColorUpTo+")" +Opacity+ ";";
+				BackColorUpGradient = "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType=" +FGradientUp+ ", StartColorStr=" +BackColorUp+ ", EndColorStr="+BackColorUpTo+")" +Opacity.Replace("filter:", "").TrimEnd(';')+ ";";
 			}
 
 
@@ -535,7 +535,7 @@ namespace BraleTra
 			else
 			{
 				string BackColorDownTo = RGBtoHex ((System.Drawing.Color) ViewState["FScrollButtonColorDownTo"]);
-				BackColorDownGradient = "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType=" +FGradientDown+ ", StartColorStr=" +BackColorDown+ ", EndColorStr="+BackColorDownTo+")" +Opacity+ ";";
+				BackColorDownGradient = "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType=" +FGradientDown+ ", StartColorStr=" +BackColorDown+ ", EndColorStr="+BackColorDownTo+")" +Opacity.Replace("filter:", "").TrimEnd(';')+ ";";
 			}
 
 			RenderBeginTag(output);	
