@@ -495,10 +495,9 @@ namespace BraleTra
 			copy.mIsExpanded = IsExpanded;
 			copy.Hint = Hint;
 			copy.ImageUrl = ImageUrl;
-			// Level is assigned while the copy is outside the list, so IndexOf gives -1 and a
-			// nonzero level is set through the clamping branch with an itemLevel of 0 and becomes
-			// at most 1.
-			copy.Level = Level;
+			// Level is copied into the field directly, since the copy is outside the list and the
+			// Level setter would clamp it.
+			copy.mLevel = mLevel;
 			copy.Link = Link;
 			copy.Script = Script;
 			copy.Tag = Tag;
