@@ -182,14 +182,17 @@ namespace BraleTra
 						i++;
 					}
 
-					// If at the end of the collection set to the last item
+					newItem.Level = item.Level;
+
+					// If at the end of the collection append the item
 					if (i == this.Count)
 					{
-						i--;
+						this.Add(newItem);
 					}
-
-					newItem.Level = item.Level;
-					this.Insert(i, newItem);
+					else
+					{
+						this.Insert(i, newItem);
+					}
 				}
 				else
 				{
