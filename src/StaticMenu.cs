@@ -240,7 +240,7 @@ namespace BraleTra
         topicstyle =
           "filter:progid:DXImageTransform.Microsoft.Gradient(" +
           "GradientType=" + gr_or +
-          ", StartColorStr=" + bg_c +
+          ", StartColorStr=" + RGBtoHex(BackColor) +
           ", EndColorStr=" + bg_To + ")" + bg_tmp + ";";
       }
 
@@ -295,7 +295,7 @@ namespace BraleTra
       {
         // This keeps only the whole-number part of the width. For example, a border of 1px gives
         // 1.
-        origWidth = int.Parse(BorderWidth.Value.ToString());
+        origWidth = (int)BorderWidth.Value;
         BorderWidth = Unit.Pixel(0);
       }
 
