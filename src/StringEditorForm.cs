@@ -200,9 +200,9 @@ namespace BraleTra
       return FStringCollection;
 
     StringCollection coll = new StringCollection();
-    // Lines are split on line feed only, so a carriage return from a CRLF break stays at the end
-    // of each line except the last.
-    coll.AddRange(Value.Split('\n'));
+    // Lines are split on line feed, and a trailing carriage return from a CRLF break is removed.
+    foreach(string line in Value.Split('\n'))
+      coll.Add(line.TrimEnd('\r'));
 
     return coll;
     }
