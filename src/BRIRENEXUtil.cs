@@ -6,8 +6,8 @@ namespace BraleTra
 {
 	/// <summary>
 	/// Turns a control's font and style into CSS text, each declaration closed by ';', for the
-	/// inline styles and script arguments the controls write, and finds the client ids of the
-	/// buttons the list links name.
+	/// inline styles and script arguments the controls write, finds the client ids of the
+	/// buttons the list links name and reads the items they post.
 	/// </summary>
 	public class BRIRENEXUtil
 	{
@@ -41,6 +41,17 @@ namespace BraleTra
 		{
 			Control c = owner.NamingContainer.FindControl(id);
 			return c == null ? id : c.ClientID;
+		}
+
+		/// <summary>
+		/// A list link posts each item as its URI-encoded text and value joined by ','.
+		/// </summary>
+		public static ListItem ParseItem(string s)
+		{
+			int i = s.IndexOf(',');
+			if (i < 0)
+				return new ListItem(System.Uri.UnescapeDataString(s));
+			return new ListItem(System.Uri.UnescapeDataString(s.Substring(0, i)), System.Uri.UnescapeDataString(s.Substring(i + 1)));
 		}
 	}
 }

@@ -192,10 +192,10 @@ namespace BraleTra
                 {
                     t = l.Substring(0, l.IndexOf('|'));
                     l = l.Substring(l.IndexOf('|') + 1);
-                    cb.Items.Add(ParseItem(t));
+                    cb.Items.Add(BRIRENEXUtil.ParseItem(t));
                 }
                 if (l.Length != 0)
-                    cb.Items.Add(ParseItem(l));
+                    cb.Items.Add(BRIRENEXUtil.ParseItem(l));
             }
             l = p.Substring(p.IndexOf('^') + 1);
             ListBox lb = new ListBox();
@@ -213,22 +213,15 @@ namespace BraleTra
                 {
                     t = l.Substring(0, l.IndexOf('|'));
                     l = l.Substring(l.IndexOf('|') + 1);
-                    lb.Items.Add(ParseItem(t));
+                    lb.Items.Add(BRIRENEXUtil.ParseItem(t));
                 }
                 if (l.Length != 0)
-                    lb.Items.Add(ParseItem(l));
+                    lb.Items.Add(BRIRENEXUtil.ParseItem(l));
             }
             return true;
         }
         #endregion
         #region methods
-        private static ListItem ParseItem(string s)
-        {
-            int i = s.IndexOf(',');
-            if (i < 0)
-                return new ListItem(Uri.UnescapeDataString(s));
-            return new ListItem(Uri.UnescapeDataString(s.Substring(0, i)), Uri.UnescapeDataString(s.Substring(i + 1)));
-        }
         protected override void RenderContents(HtmlTextWriter output)
         {
             if (Site != null && Site.DesignMode)

@@ -94,8 +94,8 @@ namespace BraleTra{
 			{return false;}
 		
 			string s = "";
-			// Only the first '^' splits the sides, so an item text containing '^' ends the left
-			// list early and spills into the right.
+			// Only the first '^' splits the sides; the script encodes '^', '|' and ',' inside texts
+			// and values.
 			string vl = v.Substring(0,v.IndexOf('^'));
 			ListBox l2 = new ListBox();
 			// Lists are looked up among the sibling controls only, matched by exact type name and
@@ -116,8 +116,7 @@ namespace BraleTra{
 			// alone.
 			if (l2 != null)
 			{
-				// Items are rebuilt from text alone; each value becomes equal to its text, so any
-				// separate values set on the server are lost after a postback.
+				// Items are rebuilt from the posted texts and values.
 				l2.Items.Clear();
 				// The test is > 0, not >= 0, so a leading '|' (an empty first item) stops the loop
 				// and the rest is added as one item, e.g. "|a|b" yields the single item "|a|b".
@@ -125,11 +124,11 @@ namespace BraleTra{
 				{
 					s = vl.Substring(0,vl.IndexOf('|'));
 					vl = vl.Substring(vl.IndexOf('|')+1);
-					l2.Items.Add(s);
+					l2.Items.Add(BRIRENEXUtil.ParseItem(s));
 				}
 				// An empty side adds nothing, so "^b" gives an empty left list and one right item
 				// "b".
-				if (vl.Length>0){l2.Items.Add(vl);}
+				if (vl.Length>0){l2.Items.Add(BRIRENEXUtil.ParseItem(vl));}
 			}
 			// The right side is everything after the first '^', parsed the same way as the left.
 			vl = v.Substring(v.IndexOf('^')+1);
@@ -149,9 +148,9 @@ namespace BraleTra{
 				{
 					s = vl.Substring(0,vl.IndexOf('|'));
 					vl = vl.Substring(vl.IndexOf('|')+1);
-					l2.Items.Add(s);
+					l2.Items.Add(BRIRENEXUtil.ParseItem(s));
 				}
-				if (vl.Length>0){l2.Items.Add(vl);}
+				if (vl.Length>0){l2.Items.Add(BRIRENEXUtil.ParseItem(vl));}
 			}
 			// Returning true means data changed, yet RaisePostDataChangedEvent does nothing.
 			return true ;		
@@ -227,16 +226,16 @@ namespace BraleTra{
         for(i=0;i<lbF.options.length;i++)
         {
              if (i>0) 
-                 sf = sf + ""|"" + lbF.options[i].text;
+                 sf = sf + ""|"" + encodeURIComponent(lbF.options[i].text) + "","" + encodeURIComponent(lbF.options[i].value);
              else 
-                 sf = lbF.options[i].text;
+                 sf = encodeURIComponent(lbF.options[i].text) + "","" + encodeURIComponent(lbF.options[i].value);
         }
         for(i=0;i<lbT.options.length;i++)
         {
             if (i>0) 
-                st = st + ""|"" + lbT.options[i].text;
+                st = st + ""|"" + encodeURIComponent(lbT.options[i].text) + "","" + encodeURIComponent(lbT.options[i].value);
             else 
-                st = lbT.options[i].text;
+                st = encodeURIComponent(lbT.options[i].text) + "","" + encodeURIComponent(lbT.options[i].value);
         }
         document.getElementById(""" + UniqueID.Replace(":","") + @"HiddenField"").value = sf + ""^"" + st;
     }
