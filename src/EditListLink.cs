@@ -206,12 +206,12 @@ namespace BraleTra{
 
             if (this.ButtonDeleteSelectedItem != "")
             {
-                strButtonDeleteSelectedItem = this.ButtonDeleteSelectedItem;
+                strButtonDeleteSelectedItem = BRIRENEXUtil.ButtonId(this, this.ButtonDeleteSelectedItem);
             }
 
             if (this.ButtonMoveEditList != "")
             {
-                strButtonMoveEditList = this.ButtonMoveEditList;
+                strButtonMoveEditList = BRIRENEXUtil.ButtonId(this, this.ButtonMoveEditList);
             }
 
             foreach (System.Web.UI.Control c in this.Parent.Controls)
