@@ -74,6 +74,8 @@ namespace BraleTra.Tests
 			Assert.Equal("c,a", Items(r.Items));
 			host.Post(new NameValueCollection { { "LLHT", "" } });
 			Assert.Equal("c,a", Items(r.Items));
+			host.Post(new NameValueCollection { { "LLHT", "b,2^c,3|a,1" } });
+			Assert.Equal("c=3,a=1", Items(r.Items));
 		}
 
 		[Fact]
@@ -111,6 +113,9 @@ namespace BraleTra.Tests
 			host.Post(new NameValueCollection { { "CLHT", "x^w|y" } });
 			Assert.Equal("x", Items(c.Items));
 			Assert.Equal("w,y", Items(r.Items));
+			host.Post(new NameValueCollection { { "CLHT", "x,1^w,2|y,3" } });
+			Assert.Equal("x=1", Items(c.Items));
+			Assert.Equal("w=2,y=3", Items(r.Items));
 		}
 
 		[Fact]
@@ -254,6 +259,7 @@ namespace BraleTra.Tests
 			PageHost host = new PageHost((page, form) =>
 			{
 				sm = new StaticMenu(); sm.ID = "SM"; sm.AddTopic("Home"); sm.AddTopic("News");
+				sm.InnerBorder = true; sm.BorderWidth = Unit.Parse("1.5pt");
 				sm.TopicClick += (s, e) => got = e;
 				form.Controls.Add(sm);
 			});
