@@ -847,13 +847,13 @@ namespace BraleTra
           BorderW = BorderWidth.ToString();
         }
         
-        int ctlW = int.Parse(Width.Value.ToString());
+        int ctlW = (int)Width.Value;
         if (this.ShowDropDownButton == true)
         {
           ctlW = ctlW - 15;
         }
         
-        int ctlH = int.Parse(Height.Value.ToString());
+        int ctlH = (int)Height.Value;
         if (ctlH > 4)
         {
           ctlH = ctlH - 4;

@@ -555,10 +555,10 @@ namespace BraleTra
       output.WriteLine("}");
       output.WriteLine(" </SCRIPT>");
  
-      // Height must also be given in pixels: the last two characters are cut off before parsing.
-      // The preview height is whatever is left after the button. For example, 50px minus a 20
+      // Height must also be given in pixels; its whole-number part is used. The preview height
+      // is whatever is left after the button. For example, 50px minus a 20
       // button gives 30.
-      i = int.Parse(Height.ToString().Substring(0,Height.ToString().Length-2));
+      i = (int)Height.Value;
       int he = i -  Button.Height;
 
 
