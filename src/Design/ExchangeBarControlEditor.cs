@@ -53,7 +53,7 @@ namespace BraleTra.Design
                             }
                         }
                         // The current value is selected again if it is still in the list.
-                        int item = sl.ControlListBox.Items.IndexOf((string)value);
+                        int item = value != null ? sl.ControlListBox.Items.IndexOf((string)value) : -1;
                         if (item >= 0)
                         {
                             sl.ControlListBox.SelectedIndex = item;
