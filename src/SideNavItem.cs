@@ -174,7 +174,7 @@ namespace BraleTra
 
 		[NotifyParentProperty(true)]
 		[Category("Misc")]
-		[DefaultValue(false)]
+		[DefaultValue(true)]
 		[Description("Indicates whether the item's sub-items are visible.")]
 		public bool IsExpanded
 		{
@@ -486,11 +486,12 @@ namespace BraleTra
 
 		public object Clone()
 		{
-			// The copy is not added to Owner.Items; it only points at the same owner. Name is not
-			// copied.
+			// The copy is not added to Owner.Items; it only points at the same owner.
 			SideNavItem copy = new SideNavItem (Owner);
 
 			copy.Text = Text;
+			copy.Name = Name;
+			copy.Target = Target;
 			copy.IsDivider = IsDivider;
 			copy.mIsExpanded = IsExpanded;
 			copy.Hint = Hint;
