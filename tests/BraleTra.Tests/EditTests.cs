@@ -116,6 +116,8 @@ namespace BraleTra.Tests
 			Assert.Equal("4111111111111111", edit.Text);
 			Assert.Contains("(strField.search(/^(4)/) != -1) && (1<0)", html);
 			Assert.Contains("(strField.search(/^(34|37)/) != -1) && (1>0)", html);
+			// The Luhn check reads the number without the blanks that typing may put in it.
+			Assert.Contains("ValidateCardNumber(field)\n{\ntry {\nstrField = removeBlanks(field.value);", html.Replace("\r", ""));
 		}
 
 		[Fact]
