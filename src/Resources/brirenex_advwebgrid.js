@@ -1,5 +1,5 @@
 // AdvWebGrid client script, shared by every grid on the page. Each grid writes its own
-// <id>Obj (AdvWebGrid.3.cs); the functions here get that object and find the grid's elements
+// <id>Obj (AdvWebGrid.PreRender.cs); the functions here get that object and find the grid's elements
 // by the ids the server writes: <id>Cellr<r>c<c> (cell), <id>R<r>C<c> (cell value or control),
 // <id>Row<r>, <id>Node<r> (detail row), L<id>C<c> and HE<id>C<c> (floating editor of a column).
 // Postbacks made here carry rclk<row> (row click), cclk<col>,<row> (button, image or check box
