@@ -55,23 +55,16 @@ namespace BraleTra
 			_MaxPages = info.GetInt32("MaxPages");
 			_rowCountSelect = info.GetBoolean("RowCountSelect");
 			_keyboardEnabled = info.GetBoolean("KeyboardEnabled");
-			if (HasEntry(info, "HintFirst"))
+			if (SerializationEntries.Has(info, "HintFirst"))
 			{
 				_HintFirst = info.GetString("HintFirst");
 				_HintLast = info.GetString("HintLast");
 				_HintNext = info.GetString("HintNext");
 				_HintPrev = info.GetString("HintPrev");
 			}
-			if (HasEntry(info, "Borders"))
+			if (SerializationEntries.Has(info, "Borders"))
 				_borders = (Borders)info.GetValue("Borders", typeof(Borders));
 		}		
-
-		private static bool HasEntry(SerializationInfo info, string name)
-		{
-			foreach (SerializationEntry entry in info)
-				if (entry.Name == name) return true;
-			return false;
-		}
 
 
 		/// <summary>
@@ -540,19 +533,12 @@ namespace BraleTra
 			_Collapse = (FBCollapse)info.GetInt32("Collapse");
 			_Inner = (FRules)info.GetInt32("Inner");
 			_Outer = (FFrame)info.GetInt32("Outer");
-			if (HasEntry(info, "Padding"))
+			if (SerializationEntries.Has(info, "Padding"))
 			{
 				_Padding = info.GetInt32("Padding");
 				_Spacing = info.GetInt32("Spacing");
 			}
 		}		
-
-		private static bool HasEntry(SerializationInfo info, string name)
-		{
-			foreach (SerializationEntry entry in info)
-				if (entry.Name == name) return true;
-			return false;
-		}
 
 
 		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context) 

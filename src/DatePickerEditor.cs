@@ -115,19 +115,12 @@ namespace BraleTra
 			// The z-index is restored into the field directly, matching the "Zindex" key written
 			// through intZIndex.
 			this.vZIndex = info.GetInt32("Zindex");
-			if (HasKey(info, "Enabled")) this.blnEnabled = info.GetBoolean("Enabled");
-			if (HasKey(info, "ToYear")) this.intToYear = info.GetInt32("ToYear");
-			if (HasKey(info, "BorderCollapse")) this.blnBorderCollapse = info.GetBoolean("BorderCollapse");
-			if (HasKey(info, "BorderStyle")) this.eBorderStyle = (System.Web.UI.WebControls.BorderStyle)info.GetInt32("BorderStyle");
-			if (HasKey(info, "BorderColor")) this.colorBorderColor = ColorSerializer.Deserialize(info,"BorderColor");
+			if (SerializationEntries.Has(info, "Enabled")) this.blnEnabled = info.GetBoolean("Enabled");
+			if (SerializationEntries.Has(info, "ToYear")) this.intToYear = info.GetInt32("ToYear");
+			if (SerializationEntries.Has(info, "BorderCollapse")) this.blnBorderCollapse = info.GetBoolean("BorderCollapse");
+			if (SerializationEntries.Has(info, "BorderStyle")) this.eBorderStyle = (System.Web.UI.WebControls.BorderStyle)info.GetInt32("BorderStyle");
+			if (SerializationEntries.Has(info, "BorderColor")) this.colorBorderColor = ColorSerializer.Deserialize(info,"BorderColor");
 			preComputeString();
-		}
-
-		private static bool HasKey(SerializationInfo info, string name)
-		{
-			foreach (SerializationEntry entry in info)
-				if (entry.Name == name) return true;
-			return false;
 		}
 
 		private int intZIndex()

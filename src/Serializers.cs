@@ -53,4 +53,17 @@ namespace BraleTra
 			f.Overline = info.GetBoolean(prefix + "Overline");
 		}
 	}
+
+	/// <summary>
+	/// Tells whether GetObjectData stored a key, so data saved before the key was added still reads.
+	/// </summary>
+	internal class SerializationEntries
+	{
+		public static bool Has(SerializationInfo info, string name)
+		{
+			foreach (SerializationEntry entry in info)
+				if (entry.Name == name) return true;
+			return false;
+		}
+	}
 }
