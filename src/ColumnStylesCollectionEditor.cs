@@ -34,13 +34,13 @@ namespace BraleTra
             Type objectType = cloneObject.GetType();
 
 			// Set the Name property of the new object
-            System.Reflection.PropertyInfo TextProperty = objectType.GetProperty("Name");
-			if (TextProperty == null)
+            System.Reflection.PropertyInfo nameProperty = objectType.GetProperty("Name");
+			if (nameProperty == null)
 				throw new ArgumentException(
 					string.Format("Type '{0}' does not have a 'Name' property.", objectType, this.GetType()));
 
             // Each new item gets a name that is unique within the edited collection.
-            TextProperty.SetValue(cloneObject, EditedCollection.GetUniqueName(), null);
+            nameProperty.SetValue(cloneObject, EditedCollection.GetUniqueName(), null);
 
 			// Return the initialized item
             return cloneObject;

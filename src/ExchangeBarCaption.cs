@@ -25,7 +25,7 @@ namespace BraleTra
 		Color BackColorToMember = Color.DodgerBlue;
 		Style FontMember = new Style();
 		Color ForeColorMember = Color.Black;
-		GradientDirection GradietnDirectionMember = GradientDirection.Vertical;
+		GradientDirection GradientDirectionMember = GradientDirection.Vertical;
 		int HeightMember = 20;
 		string TextMember = string.Empty;
 		bool VisibleMember = true;
@@ -135,11 +135,11 @@ namespace BraleTra
 		{
 			get 
 			{ 
-				return GradietnDirectionMember; 
+				return GradientDirectionMember; 
 			}
 			set 
 			{ 
-				GradietnDirectionMember = value; 
+				GradientDirectionMember = value; 
 			}
 		}
 

@@ -908,14 +908,14 @@ namespace BraleTra
 		{
 			int index = this.IndexOf(item);
 			// The level is read before the null-index check, so passing null throws here.
-			int index1 = item.Level;
+			int level = item.Level;
 			if (index != -1)
 			{
 				this.RemoveAt(index);
 
 				// After the removal, the item's descendants shift into the same index and are
 				// removed one by one until a shallower or equal item is reached.
-				while (index < this.Count && this.Item(index).Level > index1)
+				while (index < this.Count && this.Item(index).Level > level)
 				{
 					this.RemoveAt(index);
 				}

@@ -67,9 +67,9 @@ namespace BraleTra
 			base.SetEnumerating(true);
 			try
 			{
-				foreach(ExchangePanel menuItem in values)
+				foreach(ExchangePanel panel in values)
 				{
-					this.Add(menuItem);
+					this.Add(panel);
 				}
 			}
 			finally

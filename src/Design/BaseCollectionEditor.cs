@@ -39,14 +39,14 @@ namespace BraleTra.Design
 			// For other classes, we can just assume they have a Name property
 			// and that our base collection will give us a unique name.  
 			object item = base.CreateInstance(itemType);
-			Type itemProperties = item.GetType();
+			Type instanceType = item.GetType();
 
-			System.Reflection.PropertyInfo pi = itemProperties.GetProperty("Name");
+			System.Reflection.PropertyInfo pi = instanceType.GetProperty("Name");
 
 			// Every item type must expose a Name property; a type without one fails here instead
 			// of being added unnamed.
 			if(pi==null)
-				throw new ArgumentException(string.Format("Type '{0}' does not have a 'Name' property.", itemProperties, this.GetType()));
+				throw new ArgumentException(string.Format("Type '{0}' does not have a 'Name' property.", instanceType, this.GetType()));
 			
 			pi.SetValue(item, EditedColl.GetUniqueName(), null);
 
@@ -82,18 +82,18 @@ namespace BraleTra.Design
 			{
 				ExchangeBar bar = (ExchangeBar) Context.Instance;
 				item = new ExchangePanel(bar);
-				Type itemProperties = item.GetType();
+				Type instanceType = item.GetType();
 
-				System.Reflection.PropertyInfo pi = itemProperties.GetProperty("Name");
+				System.Reflection.PropertyInfo pi = instanceType.GetProperty("Name");
 
 				if(pi==null)
-					throw new ArgumentException(string.Format("Type '{0}' does not have a 'Name' property.", itemProperties, this.GetType()));
+					throw new ArgumentException(string.Format("Type '{0}' does not have a 'Name' property.", instanceType, this.GetType()));
 			
 				string uniqueName = EditedCollection.GetUniqueName();
 				pi.SetValue(item, uniqueName, null);
 
 				// some ExchangePanels have a Text property as well, which should be reset as well.
-				pi = itemProperties.GetProperty("Text");
+				pi = instanceType.GetProperty("Text");
 
 				// should return null if not found, so shouldn't need the Try/Catch mechanism
 				if (pi != null)
@@ -137,18 +137,18 @@ namespace BraleTra.Design
 				ExchangePanel panel = (ExchangePanel)Context.Instance;
 				item = new ExchangeItem();
 
-				Type itemProperties = item.GetType();
+				Type instanceType = item.GetType();
 
-				System.Reflection.PropertyInfo pi = itemProperties.GetProperty("Name");
+				System.Reflection.PropertyInfo pi = instanceType.GetProperty("Name");
 
 				if(pi==null)
-					throw new ArgumentException(string.Format("Type '{0}' does not have a 'Name' property.", itemProperties, this.GetType()));
+					throw new ArgumentException(string.Format("Type '{0}' does not have a 'Name' property.", instanceType, this.GetType()));
 			
 				string uniqueName = EditedCollection.GetUniqueName();
 				pi.SetValue(item, uniqueName, null);
 
 				// some ExchangePanels have a Text property as well, which should be reset as well.
-				pi = itemProperties.GetProperty("Text");
+				pi = instanceType.GetProperty("Text");
 
 				// should return null if not found, so shouldn't need the Try/Catch mechanism
 				if (pi != null)

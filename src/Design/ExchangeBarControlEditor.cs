@@ -43,8 +43,8 @@ namespace BraleTra.Design
                         // default.
                         foreach (object o in ((Control)eb).Site.Container.Components)
                         {
-                            Type someOtherObjectTypeNeededInThisScope = typeof(System.Web.UI.WebControls.WebControl);
-                            if (o.GetType().IsSubclassOf(someOtherObjectTypeNeededInThisScope) && o.GetType().ToString().IndexOf("ExchangeBar") == -1)
+                            Type webControlType = typeof(System.Web.UI.WebControls.WebControl);
+                            if (o.GetType().IsSubclassOf(webControlType) && o.GetType().ToString().IndexOf("ExchangeBar") == -1)
                             {
                                 WebControl wc = (WebControl)o;
                                 sl.ListItems.Add(wc.ID);
@@ -53,10 +53,10 @@ namespace BraleTra.Design
                             }
                         }
                         // The current value is selected again if it is still in the list.
-                        int item = value != null ? sl.ControlListBox.Items.IndexOf((string)value) : -1;
-                        if (item >= 0)
+                        int index = value != null ? sl.ControlListBox.Items.IndexOf((string)value) : -1;
+                        if (index >= 0)
                         {
-                            sl.ControlListBox.SelectedIndex = item;
+                            sl.ControlListBox.SelectedIndex = index;
                         }
                         System.Windows.Forms.DialogResult dr = wfes.ShowDialog(sl);
                         if (dr == System.Windows.Forms.DialogResult.OK)
