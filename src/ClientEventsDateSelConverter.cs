@@ -33,8 +33,7 @@ using System.Resources;
 					string strValue = (string)value;
 					strValue.Split(Convert.ToChar('|'));
 
-					ClientEventsDateSel _ret = new ClientEventsDateSel();
-					return _ret;
+					return new ClientEventsDateSel();
 				}
 				catch	{ throw new ArgumentException("Can not convert '" + (string)value + "' to type ClientEventsDateSel"); }
 			return base.ConvertFrom(context, info, value);

@@ -121,10 +121,8 @@ namespace BraleTra
 			{
 				MultiColumnComboBox c = (MultiColumnComboBox)Context.Instance;
 
-				ComboRow cr = new ComboRow();
-
 				// A clone of a fresh row is what gets added, not the row itself.
-				instance = cr.Clone();
+				instance = new ComboRow().Clone();
 			}
 
 			Type instanceType = instance.GetType ();

@@ -27,8 +27,7 @@ namespace BraleTra
             if (this.Context.Instance is MultiColumnComboBox)
             {
                 MultiColumnComboBox ownerMultiColumnComboBox = (MultiColumnComboBox)this.Context.Instance;
-                ColumnStyles colStyles = new ColumnStyles(ownerMultiColumnComboBox);
-                cloneObject = colStyles.Clone();
+                cloneObject = new ColumnStyles(ownerMultiColumnComboBox).Clone();
             }
 
             Type objectType = cloneObject.GetType();

@@ -27,10 +27,9 @@ namespace BraleTra
 
       if (dl != null)
       {
-        string s = dl.GetFieldNames();
         // Field names arrive as one pipe-separated string. For example, "Name|Age" becomes "Age"
         // and "Name" after sorting.
-        strArr = s.Split(Convert.ToChar('|'));
+        strArr = dl.GetFieldNames().Split(Convert.ToChar('|'));
       }
       else
       {

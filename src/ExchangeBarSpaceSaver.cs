@@ -433,15 +433,13 @@ namespace BraleTra
 			{
 				// The value is checked before storing, so an out-of-range assignment leaves the
 				// old speed in place.
-				int v = value;
-
 				// Accepted range is 1 to 100 inclusive; for example 0 or 101 throws, while 1 and
 				// 100 are kept.
 				if ((value < 1) || (value > 100)) 
 				{
 					throw new ArgumentOutOfRangeException(("The value for the SlideSpeed property must be in the range of 1 to " + "100."));
 				}
-				this.SlideSpeedMember = v;
+				this.SlideSpeedMember = value;
 			}
 		}
 

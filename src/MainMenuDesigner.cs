@@ -27,8 +27,7 @@ namespace BraleTra
 			dlg.Object = this.Component;
 
 			// The gallery folder is fixed beneath the Program Files special folder.
-			string s = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\torvetra\\BraleTra\\Preferences\\Menu";
-			dlg.GalleryLocation = s;
+			dlg.GalleryLocation = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\torvetra\\BraleTra\\Preferences\\Menu";
 
 			System.Windows.Forms.DialogResult res = dlg.ShowDialog();
 
