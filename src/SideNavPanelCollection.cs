@@ -50,7 +50,7 @@ namespace BraleTra
 		
 		public int Add(SideNavPanel value)
 		{
-			return((int)base.Add(value));
+			return(base.Add(value));
 		}
 
 
