@@ -71,8 +71,6 @@ namespace BraleTra
 			// The panel is checked, but the new item is built without a reference to it.
 			if (Context.Instance is SideNavPanel)
 			{
-				SideNavPanel c = (SideNavPanel)Context.Instance;
-
 				instance = new BraleTra.SideNavItem();
 				
 				Type instanceType = instance.GetType ();
@@ -119,8 +117,6 @@ namespace BraleTra
 			// the GetType call below throws.
 			if (Context.Instance is MultiColumnComboBox)
 			{
-				MultiColumnComboBox c = (MultiColumnComboBox)Context.Instance;
-
 				// A clone of a fresh row is what gets added, not the row itself.
 				instance = new ComboRow().Clone();
 			}
