@@ -39,10 +39,10 @@ namespace BraleTra
 						// controls are not listed.
 						if (c.GetType().ToString() == "BraleTra.ClientButton")
 						{
-							ClientButton lb = (ClientButton) c;
+							ClientButton button = (ClientButton) c;
 							// The client ID, not the object, is what the property stores, so the
 							// dialog works on strings only.
-							list.ListItems.Add(lb.ClientID);
+							list.ListItems.Add(button.ClientID);
 
 							// Preselects the first match so OK returns a value even if the user
 							// picks nothing.
@@ -54,8 +54,8 @@ namespace BraleTra
 
 						if (c.GetType().ToString() == "System.Web.UI.WebControls.Button")
 						{
-							System.Web.UI.WebControls.Button lb = (System.Web.UI.WebControls.Button) c;
-							list.ListItems.Add(lb.ClientID);
+							System.Web.UI.WebControls.Button button = (System.Web.UI.WebControls.Button) c;
+							list.ListItems.Add(button.ClientID);
 
 							if (list.ListItems.Count == 1)
 							{
@@ -185,8 +185,8 @@ namespace BraleTra
 						// Only exact TextBox instances are listed; derived types are skipped.
 						if (c.GetType().ToString() == "System.Web.UI.WebControls.TextBox")
 						{
-							System.Web.UI.WebControls.TextBox lb = (System.Web.UI.WebControls.TextBox) c;
-							list.ListItems.Add(lb.ClientID);
+							System.Web.UI.WebControls.TextBox textBox = (System.Web.UI.WebControls.TextBox) c;
+							list.ListItems.Add(textBox.ClientID);
 
 							if (list.ListItems.Count == 1)
 							{
@@ -247,8 +247,8 @@ namespace BraleTra
 						// Only exact DropDownList instances are listed; derived types are skipped.
 						if (c.GetType().ToString() == "System.Web.UI.WebControls.DropDownList")
 						{
-							DropDownList lb = (DropDownList) c;
-							list.ListItems.Add(lb.ClientID);
+							DropDownList dropDownList = (DropDownList) c;
+							list.ListItems.Add(dropDownList.ClientID);
 
 							if (list.ListItems.Count == 1)
 							{

@@ -441,9 +441,9 @@ namespace BraleTra
          } 
 			else 
 			{  
-				int num = (int)ViewState["FCGradientOr"];          
+				int gradientType = (int)ViewState["FCGradientOr"];          
             var backColorToHex = RGBtoHex((Color)ViewState["FBackColorTo"]);
-            captionStyle =  "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType="+ num +", StartColorStr="+ backColorHex +", EndColorStr="+ backColorToHex +");";
+            captionStyle =  "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType="+ gradientType +", StartColorStr="+ backColorHex +", EndColorStr="+ backColorToHex +");";
          } 
 			/* Opacity */
       	var dropDownStyle = "";
@@ -454,10 +454,10 @@ namespace BraleTra
          } 
 			else 
 			{  
-				int num2 = (int)ViewState["FDDGradientOr"];            
+				int dropDownGradientType = (int)ViewState["FDDGradientOr"];            
             var alphaFilter = " progid:DXImageTransform.Microsoft.Alpha(opacity="+ ViewState["FOpacity"].ToString() +")";
             var dropDownColorToHex = RGBtoHex((Color)ViewState["FDropDownColorTo"]);            
-            dropDownStyle =  "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType="+num2 +", StartColorStr="+ RGBtoHex((Color)ViewState["FDropDownColor"])  +", EndColorStr="+ dropDownColorToHex +")"+ alphaFilter +";";            
+            dropDownStyle =  "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType="+dropDownGradientType +", StartColorStr="+ RGBtoHex((Color)ViewState["FDropDownColor"])  +", EndColorStr="+ dropDownColorToHex +")"+ alphaFilter +";";            
          } 
 			var dropDownHeightStyle = "";
 			if ((int)ViewState["FDropDownHeight"] > 0) 

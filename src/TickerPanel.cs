@@ -27,7 +27,7 @@ namespace BraleTra
 			Horizontal
 		}
 
-		private string rg = "IE";
+		private string browserName = "IE";
 
 		public TickerPanel()
 		{			
@@ -301,7 +301,7 @@ namespace BraleTra
 			if ((this.Site == null || !this.Site.DesignMode))
 			{
 				HttpBrowserCapabilities bc = this.Page.Request.Browser;
-				rg = bc.Browser;
+				browserName = bc.Browser;
 			}
 
 			string bi, ctSTR, ddSTR;
@@ -428,7 +428,7 @@ namespace BraleTra
 			output.WriteLine(" document.getElementById(\"" + this.UniqueID.Replace(":","") + "button\").src ='" + this.ViewState["FBExpanded"] + "';");
 			output.WriteLine(" document.getElementById(\"" + this.UniqueID.Replace(":","") + "DDTable\").style.borderBottom = \"0 outset\";");
 			output.WriteLine("  document.getElementById(\"" + this.UniqueID.Replace(":","") + "caption\").style.backgroundColor = '" + RGBtoHex(this.BackColor) + "';");
-			if ((this.BackColorTo != System.Drawing.Color.Empty) && (rg == "IE"))
+			if ((this.BackColorTo != System.Drawing.Color.Empty) && (browserName == "IE"))
 			{
 				output.WriteLine("  document.getElementById(\"" + this.UniqueID.Replace(":","") + "caption\").filters.item(\"DXImageTransform.Microsoft.Gradient\").StartColorStr = '" + RGBtoHex(this.BackColor) + "';");
 				output.WriteLine("  document.getElementById(\"" + this.UniqueID.Replace(":","") + "caption\").filters.item(\"DXImageTransform.Microsoft.Gradient\").EndColorStr = '" + RGBtoHex(this.BackColorTo) + "';");
@@ -438,7 +438,7 @@ namespace BraleTra
 			output.WriteLine("document.getElementById(\"" + this.UniqueID.Replace(":","") + "tckrlst\").style.color = '" + RGBtoHex(this.ForeColor) + "';");
 			output.WriteLine(" document.getElementById(\"" + this.UniqueID.Replace(":","") + "DDTable\").style.borderBottom = \"2 outset\";");
 			output.WriteLine("  document.getElementById(\"" + this.UniqueID.Replace(":","") + "caption\").style.backgroundColor = '" + RGBtoHex((Color)this.ViewState["FBackColorExpanded"]) + "';");
-			if ((this.BackColorTo != System.Drawing.Color.Empty) && (rg == "IE"))
+			if ((this.BackColorTo != System.Drawing.Color.Empty) && (browserName == "IE"))
 			{
 				output.WriteLine("  document.getElementById(\"" + this.UniqueID.Replace(":","") + "caption\").filters.item(\"DXImageTransform.Microsoft.Gradient\").StartColorStr = '" + RGBtoHex((Color)this.ViewState["FBackColorExpanded"]) + "';");
 				output.WriteLine("  document.getElementById(\"" + this.UniqueID.Replace(":","") + "caption\").filters.item(\"DXImageTransform.Microsoft.Gradient\").EndColorStr = '" + RGBtoHex((Color)this.ViewState["FBackColorExpandedTo"]) + "';");
