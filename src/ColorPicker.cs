@@ -29,7 +29,7 @@ namespace BraleTra
       string[] ct;
       string t = ViewState["Colors"].ToString();
 
-      ct = t.Split(Convert.ToChar('|'));
+      ct = t.Split('|');
       if (Col.ToString() == ct[0]) return 0;
       if (Col.ToString() == ct[1]) return 1;
       if (Col.ToString() == ct[2]) return 2;

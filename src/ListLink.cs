@@ -85,7 +85,7 @@ namespace BraleTra{
 			// The hidden field is named from UniqueID with colons stripped, so this key must match
 			// the name written in OnPreRender; a missing field makes values return null and
 			// v.Length throws.
-			string v = (string) values[UniqueID.Replace(":","") + "HT"];
+			string v = values[UniqueID.Replace(":","") + "HT"];
 			// Posted format is "left^right" with items joined by '|'; without a '^' nothing is
 			// rebuilt and no change is reported.
 			if (v.Length == 0 || v.IndexOf('^') < 0)

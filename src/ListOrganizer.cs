@@ -88,7 +88,7 @@ namespace BraleTra
 				return false;
 
 			string txt     = s;
-			string[] item  = txt.Split (Convert.ToChar( '|'));
+			string[] item  = txt.Split ('|');
 			// ctr starts as a detached ListBox, so if no match is found the items are written to
 			// that instance and the page's list box is left alone.
 			ListBox ctr    = new ListBox ();
@@ -115,7 +115,7 @@ namespace BraleTra
 				// empty last element.
 				for (int i = 0; i < item.Length-1; i++)
 				{
-					string[] f  = item[i].Split (Convert.ToChar( '^'));
+					string[] f  = item[i].Split ('^');
 					// An entry with both parts empty is dropped; if only one part is present it is
 					// used for both value and text.
 					if (f[0].Length>0 || f[1].Length>0)

@@ -42,8 +42,8 @@ namespace BraleTra
 					&& double.TryParse(scrollpos[0], NumberStyles.Float, CultureInfo.InvariantCulture, out pos)
 					&& double.TryParse(scrollpos[1], NumberStyles.Float, CultureInfo.InvariantCulture, out pos))
 				{
-					this.ViewState["ScrollTop"] = scrollpos[0].ToString();
-					this.ViewState["ScrollLeft"] = scrollpos[1].ToString();
+					this.ViewState["ScrollTop"] = scrollpos[0];
+					this.ViewState["ScrollLeft"] = scrollpos[1];
 				}
 			}
 			// Returning true makes the page call RaisePostDataChangedEvent, which does nothing

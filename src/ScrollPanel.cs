@@ -642,7 +642,7 @@ namespace BraleTra
 			{
 				// Item text is HTML-encoded, so messages show markup literally instead of
 				// rendering it.
-				output.WriteLine(""+ HttpUtility.HtmlEncode(((ListItem) Item).Text) +"<br>");
+				output.WriteLine(""+ HttpUtility.HtmlEncode(Item.Text) +"<br>");
 			}
 			output.WriteLine("</div></div></td></tr>"); 
 
