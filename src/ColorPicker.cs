@@ -288,10 +288,9 @@ namespace BraleTra
       string val = values[this.UniqueID.Replace(":","") + "HT"];
       if(val.Length > 0) 
       {
-        string aux = val;
-        if (aux != null) 
+        if (val != null) 
         {	
-          switch(aux)
+          switch(val)
           {
             case "0": ViewState["FColor"] = Colors.Color1; break;
             case "1": ViewState["FColor"] = Colors.Color2; break;

@@ -87,8 +87,7 @@ namespace BraleTra
 			if (List == "")
 				return false;
 
-			string txt     = s;
-			string[] item  = txt.Split ('|');
+			string[] item  = s.Split ('|');
 			// ctr starts as a detached ListBox, so if no match is found the items are written to
 			// that instance and the page's list box is left alone.
 			ListBox ctr    = new ListBox ();
