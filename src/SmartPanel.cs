@@ -424,7 +424,7 @@ namespace BraleTra
 			{  
 				buttonHtml = collapsedImage;
 			}
-			else if (State == 0)
+			else if (State == FState.Collapsed)
 			{  
 				buttonHtml = expandedImage;
 			}
