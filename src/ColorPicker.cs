@@ -29,7 +29,7 @@ namespace BraleTra
       string[] ct;
       string t = ViewState["Colors"].ToString();
 
-      ct = t.Split(Convert.ToChar('|'));
+      ct = t.Split('|');
       if (Col.ToString() == ct[0]) return 0;
       if (Col.ToString() == ct[1]) return 1;
       if (Col.ToString() == ct[2]) return 2;
@@ -288,10 +288,9 @@ namespace BraleTra
       string val = values[this.UniqueID.Replace(":","") + "HT"];
       if(val.Length > 0) 
       {
-        string aux = val;
-        if (aux != null) 
+        if (val != null) 
         {	
-          switch(aux)
+          switch(val)
           {
             case "0": ViewState["FColor"] = Colors.Color1; break;
             case "1": ViewState["FColor"] = Colors.Color2; break;
