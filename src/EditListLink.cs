@@ -202,7 +202,7 @@ namespace BraleTra{
             string strButtonDeleteSelectedItem = "";
             string strButtonMoveEditList = "";
             string strEditName = "";
-            string strLisName = "";
+            string strListName = "";
 
             if (this.ButtonDeleteSelectedItem != "")
             {
@@ -225,10 +225,10 @@ namespace BraleTra{
                 }
                 else
                     if (c.GetType().ToString() == "System.Web.UI.WebControls.ListBox" && c.UniqueID == this.RList)
-                    strLisName = c.ClientID;
+                    strListName = c.ClientID;
 
                 // Stop early once both links are found; the later script wiring needs both names.
-                if (strEditName != "" && strLisName != "")
+                if (strEditName != "" && strListName != "")
                     break;
             }
 
@@ -272,7 +272,7 @@ namespace BraleTra{
     }
     function " + this.UniqueID.Replace(":", "") + @"BuildLists() 
     {
-        lbT = document.getElementById(""" + strLisName + @""");
+        lbT = document.getElementById(""" + strListName + @""");
         st = """";
         for(i=0;i<lbT.options.length;i++) 
         {
@@ -310,7 +310,7 @@ namespace BraleTra{
     function " + this.UniqueID.Replace(":", "") + @"MoveEditList()
     {
         editF = document.getElementById(""" + strEditName + @""");
-        lbT = document.getElementById(""" + strLisName + @""");
+        lbT = document.getElementById(""" + strListName + @""");
         trash = new Array();
         var flag = true;
         if(editF.value.length == 0)
@@ -378,7 +378,7 @@ namespace BraleTra{
     function " + this.UniqueID.Replace(":", "") + @"DeleteSelectedItem()
     {
         editF = document.getElementById(""" + strEditName + @""");
-        lbT = document.getElementById(""" + strLisName + @""");
+        lbT = document.getElementById(""" + strListName + @""");
         trash = new Array();
         var flag = true;
         for(i=lbT.options.length-1;i>=0;i--)
@@ -421,7 +421,7 @@ namespace BraleTra{
 
             // Event handlers are attached only when both the text box and the list box were found;
             // otherwise the list cannot be edited on the client.
-            if (strEditName != "" && strLisName != "")
+            if (strEditName != "" && strListName != "")
             {
                 string strScript = "";
 
@@ -495,7 +495,7 @@ namespace BraleTra{
 
                 // Cancelling dragenter, dragover and dragleave keeps the list box a drop target;
                 // the drop itself runs MoveEditList.
-                if (strLisName != "")
+                if (strListName != "")
                 {
                     strScript = strScript + @"    function " + this.UniqueID.Replace(":", "") + @"fctRListOnDragEnter()
     {
@@ -513,12 +513,12 @@ namespace BraleTra{
     {
         " + this.UniqueID.Replace(":", "") + @"MoveEditList()
     }
-    if (document.getElementById('" + strLisName + @"') != null)
+    if (document.getElementById('" + strListName + @"') != null)
     {
-        document.getElementById('" + strLisName + @"').ondragenter = " + this.UniqueID.Replace(":", "") + @"fctRListOnDragEnter;
-        document.getElementById('" + strLisName + @"').ondragover = " + this.UniqueID.Replace(":", "") + @"fctRListOnDragOver;
-        document.getElementById('" + strLisName + @"').ondragleave = " + this.UniqueID.Replace(":", "") + @"fctRListOnDragLeave;
-        document.getElementById('" + strLisName + @"').ondrop = " + this.UniqueID.Replace(":", "") + @"fctRListOnDrop;
+        document.getElementById('" + strListName + @"').ondragenter = " + this.UniqueID.Replace(":", "") + @"fctRListOnDragEnter;
+        document.getElementById('" + strListName + @"').ondragover = " + this.UniqueID.Replace(":", "") + @"fctRListOnDragOver;
+        document.getElementById('" + strListName + @"').ondragleave = " + this.UniqueID.Replace(":", "") + @"fctRListOnDragLeave;
+        document.getElementById('" + strListName + @"').ondrop = " + this.UniqueID.Replace(":", "") + @"fctRListOnDrop;
     }
     else
     {
