@@ -443,12 +443,12 @@ namespace BraleTra
         {
             int iOHeight = (int)this.Height.Value;
             int iHeight = 0;
-            int HeightNotActivePanel = 0;
+            int HeightActivePanel = 0;
             int i;
             string s, s1;
             System.Web.UI.WebControls.Table t;
             BraleTra.OutlookPanel o;
-            string StartColor, EndColor;
+            string ButtonGradientType, BackgroundGradientType;
 
             if (this.Panels.Count == 0)
                 AddDefaultPanels();
@@ -460,25 +460,25 @@ namespace BraleTra
             // This is the height left for the open panel's content div. Each button counts as
             // ButtonHeight plus 2 for its border. For example, 500 - 3 * (25 + 2) = 419. A
             // negative result is clipped to 0.
-            HeightNotActivePanel = iOHeight - this.Panels.Count * (this.ButtonHeight + 2);
-            if (HeightNotActivePanel < 0)
-                HeightNotActivePanel = 0;
+            HeightActivePanel = iOHeight - this.Panels.Count * (this.ButtonHeight + 2);
+            if (HeightActivePanel < 0)
+                HeightActivePanel = 0;
             // The gradient filter only applies when a second color is set. Otherwise the plain
             // ButtonColor is used at 467.
             if (this.ButtonColorTo != Color.Empty)
             {
-                StartColor = "0";
+                ButtonGradientType = "0";
                 if (this.ButtonGradientDirection == FGradientDirection.gdHorizontal)
-                    StartColor = "1";
-                s = "FILTER: progid:DXImageTransform.Microsoft.Gradient(GradientType=" + StartColor + ",StartColorStr=" + RGBToHex(this.ButtonColor) + ",EndColorStr=" + RGBToHex(this.ButtonColorTo) + ")";
+                    ButtonGradientType = "1";
+                s = "FILTER: progid:DXImageTransform.Microsoft.Gradient(GradientType=" + ButtonGradientType + ",StartColorStr=" + RGBToHex(this.ButtonColor) + ",EndColorStr=" + RGBToHex(this.ButtonColorTo) + ")";
             }
 
             if (this.BackColorTo != Color.Empty)
             {
-                EndColor = "0";
+                BackgroundGradientType = "0";
                 if (this.BackgroundGradientDirection == FGradientDirection.gdHorizontal)
-                    EndColor = "1";
-                s1 = "FILTER: progid:DXImageTransform.Microsoft.Gradient(GradientType=" + EndColor + ",StartColorStr=" + RGBToHex(this.BackColor) + ",EndColorStr="
+                    BackgroundGradientType = "1";
+                s1 = "FILTER: progid:DXImageTransform.Microsoft.Gradient(GradientType=" + BackgroundGradientType + ",StartColorStr=" + RGBToHex(this.BackColor) + ",EndColorStr="
                     + RGBToHex(this.BackColorTo) + ")";
             }
 
@@ -537,7 +537,7 @@ namespace BraleTra
             if (this.ActivePanel < fPanels.Count)
             {
                 o = (OutlookPanel)fPanels[this.ActivePanel];
-                output.Write("<div style=\"height:" + HeightNotActivePanel.ToString() + "px;overflow:hidden\">");
+                output.Write("<div style=\"height:" + HeightActivePanel.ToString() + "px;overflow:hidden\">");
                 Table t2 = new Table();
                 // The table height leaves out the 2-pixel borders that the div height includes.
                 // For example, 500 - 3 * 25 = 425 against a div of 419; the div's overflow:hidden
@@ -698,7 +698,7 @@ namespace BraleTra
             // prefix, so several bars on one page do not share script names.
             sIn = sIn.Replace("outlookbar", this.HtmlID());
 
-            string sStartColor, sButtonUp, sButtonDown, ImageURL, ImageURLColor;
+            string sGradientType, sButtonUp, sButtonDown, ImageURL, PanelImageURL;
 
             iH = (int)Height.Value;             // Outlook bar height
             iW = (int)Width.Value;              // Outlook bar width
@@ -725,10 +725,10 @@ namespace BraleTra
                 sScript += HtmlID() + "_PanelColor = 'background:" + System.Drawing.ColorTranslator.ToHtml(this.BackColor) + "';\n";
             else
             {
-                sStartColor = "0";
+                sGradientType = "0";
                 if (this.BackgroundGradientDirection == FGradientDirection.gdHorizontal)
-                    sStartColor = "1";
-                sScript += HtmlID() + "_PanelColor = 'filter: progid:DXImageTransform.Microsoft.Gradient(GradientType=" + sStartColor + ",StartColorStr=" + RGBToHex(this.BackColor) + ",EndColorStr=" + RGBToHex(this.BackColorTo) + ")';\n";
+                    sGradientType = "1";
+                sScript += HtmlID() + "_PanelColor = 'filter: progid:DXImageTransform.Microsoft.Gradient(GradientType=" + sGradientType + ",StartColorStr=" + RGBToHex(this.BackColor) + ",EndColorStr=" + RGBToHex(this.BackColorTo) + ")';\n";
             }
 
             if (BackgroundImageURL != string.Empty)
@@ -745,11 +745,11 @@ namespace BraleTra
                 sScript += HtmlID() + "_ButtonColor = 'background:" + System.Drawing.ColorTranslator.ToHtml(this.ButtonColor) + "';\n";
             else
             {
-                sStartColor = "0";
+                sGradientType = "0";
                 if (this.ButtonGradientDirection == FGradientDirection.gdHorizontal)
-                    sStartColor = "1";
+                    sGradientType = "1";
                 sScript += HtmlID() + "_ButtonColor = 'background:" + System.Drawing.ColorTranslator.ToHtml(ButtonColor) + ";" +
-                     "filter: progid:DXImageTransform.Microsoft.Gradient(GradientType=" + sStartColor +
+                     "filter: progid:DXImageTransform.Microsoft.Gradient(GradientType=" + sGradientType +
                      ",StartColorStr=" + RGBToHex(ButtonColor) + ",EndColorStr=" + RGBToHex(ButtonColorTo) + ")';\n";
             }
 
@@ -916,9 +916,9 @@ namespace BraleTra
                 ImageURL = "";
                 if (p.ImageURL != null && p.ImageURL != "")
                 {
-                    ImageURLColor = p.ImageURL;
-                    ImageURLColor = ImageURLColor.Replace('\\', '/');
-                    ImageURL = "<img border=\"0\" src=\"" + ImageURLColor + "\" align=\"middle\">" + "&nbsp;";
+                    PanelImageURL = p.ImageURL;
+                    PanelImageURL = PanelImageURL.Replace('\\', '/');
+                    ImageURL = "<img border=\"0\" src=\"" + PanelImageURL + "\" align=\"middle\">" + "&nbsp;";
                 }
                 sScript += "p = " + i + ";\n" +
                      p.Script +
