@@ -464,7 +464,7 @@ namespace BraleTra
             if (HeightActivePanel < 0)
                 HeightActivePanel = 0;
             // The gradient filter only applies when a second color is set. Otherwise the plain
-            // ButtonColor is used at 467.
+            // ButtonColor is used.
             if (this.ButtonColorTo != Color.Empty)
             {
                 ButtonGradientType = "0";
@@ -660,7 +660,7 @@ namespace BraleTra
         /// <summary>
         /// Removes underscores first, then turns ':' into '_'. For example, "ctl0:bar_1" becomes
         /// "ctl0_bar1". The result prefixes every script name and the hidden field, so any change
-        /// here must stay in step with the template replacement at 613.
+        /// here must stay in step with the template replacement in RenderContents.
         /// </summary>
         protected string HtmlID()
         {
@@ -714,7 +714,7 @@ namespace BraleTra
                 HtmlID() + "_ActiveItem = " + activeitem + ";\n" +
                 HtmlID() + "_UniqueID = '" + this.UniqueID.Replace(":", "_") + "';\n";
 
-            // An unset BackColor is sent as white for the background, but the panel color at 635
+            // An unset BackColor is sent as white for the background, but the panel color below
             // uses it unchanged.
             if (this.BackColor == System.Drawing.Color.Empty)
                 sScript += HtmlID() + "_BackgroundColor = '" + System.Drawing.ColorTranslator.ToHtml(System.Drawing.Color.White) + "';\n";
@@ -929,7 +929,7 @@ namespace BraleTra
                 foreach (BraleTra.OutlookItem it in p.Items)
                 {
                     // Items with an empty caption get no function or entry. r is still incremented
-                    // at 853, so the indexes sent in ITEMCLICK match the item's position in Items.
+                    // below, so the indexes sent in ITEMCLICK match the item's position in Items.
                     if (it.Caption != "")
                     {
                         sScript += "function itemclick_" + HtmlID() + "_" + i + "_" + r + "(){\n" +
