@@ -1030,7 +1030,7 @@ namespace BraleTra
                 
           }
           string dglyph = string.Empty;
-          string dhint = string.Empty;
+          string dimage = string.Empty;
           string dtext = string.Empty;
           if (SelectedIndex != -1)
           {
@@ -1047,11 +1047,11 @@ namespace BraleTra
             }
             if ((this.ShowSelectedItem == true) && (it.ImageUrl != string.Empty))
             {
-              dhint = it.ImageUrl;
+              dimage = it.ImageUrl;
             }
           }
           this.RenderBeginTag(output);
-          RenderDesign(output, ut.FontToString(this.ControlStyle.Font, this.ForeColor),dglyph,dtext,dhint);
+          RenderDesign(output, ut.FontToString(this.ControlStyle.Font, this.ForeColor),dglyph,dtext,dimage);
           this.RenderEndTag(output);
           return;
         }

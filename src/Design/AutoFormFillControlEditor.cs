@@ -73,11 +73,11 @@ namespace BraleTra.Design
 						}
 
 						// See if there's already anything in the list - if so make sure it gets selected.
-						int count = value != null ? TempSelList.ControlListBox.Items.IndexOf((string)value) : -1;
+						int index = value != null ? TempSelList.ControlListBox.Items.IndexOf((string)value) : -1;
 
 						// A current value that is not in the list leaves the first match selected.
-						if (count >= 0)
-							TempSelList.ControlListBox.SelectedIndex = count;
+						if (index >= 0)
+							TempSelList.ControlListBox.SelectedIndex = index;
 
 						// And finally show the dialog!
 						DialogResult result = TempIWindowService.ShowDialog(TempSelList);
