@@ -114,7 +114,7 @@ namespace BraleTra
                 {
                     string s = (string)value;
                     //Special separator charactor is '|'
-                    string[] v = s.Split(Convert.ToChar('|'));
+                    string[] v = s.Split('|');
                     GlyphImages sc = new GlyphImages();
                     sc.NextMonth = v[0];
                     sc.NextYear = v[1];
