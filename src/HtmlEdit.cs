@@ -328,8 +328,8 @@ namespace BraleTra
 
       bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection values)
       {
-			// The posted field name is UniqueID with every ':', '_' and '$' removed, plus "HT"; Render,
-			// RenderContents and OnPreRender build the same prefix, so all four must strip the
+			// The posted field name is UniqueID with every ':', '_' and '$' removed, plus "HT";
+			// RenderContents and OnPreRender build the same prefix, so all three must strip the
 			// same characters or the hidden field, script names and element ids stop matching.
 			string uiqname = UniqueID.Replace(":","");
 			      uiqname = uiqname.Replace("_","").Replace("$","");
@@ -354,9 +354,6 @@ namespace BraleTra
 
 		protected override void Render(HtmlTextWriter output)
 		{
-			string uiqname = UniqueID.Replace(":","");
-			uiqname = uiqname.Replace("_","");
-			
 			if (BackColor!=Color.Empty)
 				Style.Add("background-color", System.Drawing.ColorTranslator.ToHtml(BackColor));
 
