@@ -108,9 +108,9 @@ namespace BraleTra
 		{
 			get
 			{
-				object d1 = showSeconds;
+				object value = showSeconds;
 				// The null test never fails for a boxed bool, so this is just the field value.
-				return d1 != null && ((bool)d1);
+				return value != null && ((bool)value);
 			}
 			set
 			{
@@ -123,10 +123,10 @@ namespace BraleTra
 		{
 			get
 			{
-				object e1 = showYear;
+				object value = showYear;
 				// The boxed value is never null, so this returns the field value, not true by
 				// default.
-				return e1 == null || ((bool)e1);
+				return value == null || ((bool)value);
 			}
 			set
 			{

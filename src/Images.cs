@@ -20,9 +20,7 @@ namespace BraleTra
 		}
 
 		/// <summary>
-		/// Keys are matched by name to GetObjectData. The ImgCheckBox key fills imgcheckboxON,
-		/// which backs the unchecked-image property ImgCheckBox. The ImgCheckBoxChecked key fills
-		/// imgcheckboxOFF, which backs ImgCheckBoxChecked.
+		/// Keys are matched by name to GetObjectData.
 		/// </summary>
 		protected Images(SerializationInfo info, StreamingContext context)
 		{
@@ -34,10 +32,10 @@ namespace BraleTra
 			nodeopenhint = info.GetString("NodeOpenHint");
 			edit = info.GetString("Edit");
 			edithint = info.GetString("EditHint");
-			imgcheckboxON = info.GetString("ImgCheckBox");
-			imgcheckboxonhint = info.GetString("ImgCheckBoxHint");
-			imgcheckboxOFF = info.GetString("ImgCheckBoxChecked");
-			imgcheckboxofffhint = info.GetString("ImgCheckBoxCheckedHint");
+			imgcheckbox = info.GetString("ImgCheckBox");
+			imgcheckboxhint = info.GetString("ImgCheckBoxHint");
+			imgcheckboxchecked = info.GetString("ImgCheckBoxChecked");
+			imgcheckboxcheckedhint = info.GetString("ImgCheckBoxCheckedHint");
 			imgcancel = info.GetString("Cancel");
 			imgcancelhint = info.GetString("CancelHint");
 			imgpost = info.GetString("Post");
@@ -58,10 +56,10 @@ namespace BraleTra
 			info.AddValue("NodeOpenHint", nodeopenhint);
 			info.AddValue("Edit", edit);
 			info.AddValue("EditHint", edithint);
-			info.AddValue("ImgCheckBoxChecked", imgcheckboxOFF);
-			info.AddValue("ImgCheckBoxCheckedHint", imgcheckboxofffhint);
-			info.AddValue("ImgCheckBox", imgcheckboxON);
-			info.AddValue("ImgCheckBoxHint", imgcheckboxonhint);
+			info.AddValue("ImgCheckBoxChecked", imgcheckboxchecked);
+			info.AddValue("ImgCheckBoxCheckedHint", imgcheckboxcheckedhint);
+			info.AddValue("ImgCheckBox", imgcheckbox);
+			info.AddValue("ImgCheckBoxHint", imgcheckboxhint);
 			info.AddValue("Post", imgpost);	
 			info.AddValue("PostHint", imgposthint);
 			info.AddValue("Cancel", imgcancel);	
@@ -80,10 +78,10 @@ namespace BraleTra
 		private string nodeopenhint = "Open Detail";
 		private string edit = "";
 		private string edithint = "Edit";
-		private string imgcheckboxON = "";
-		private string imgcheckboxonhint = "";
-		private string imgcheckboxOFF = "";
-		private string imgcheckboxofffhint = "";
+		private string imgcheckbox = "";
+		private string imgcheckboxhint = "";
+		private string imgcheckboxchecked = "";
+		private string imgcheckboxcheckedhint = "";
 		private string imgcancel = "";
 		private string imgcancelhint = "Cancel";
 		private string imgpost = "";
@@ -162,10 +160,8 @@ namespace BraleTra
 		]
 		public string ImgCheckBoxChecked
 		{
-			// The checked image is kept in the field named imgcheckboxOFF, so keep that pairing
-			// when editing.
-			get{ return imgcheckboxOFF; }
-			set{ imgcheckboxOFF = value; }
+			get{ return imgcheckboxchecked; }
+			set{ imgcheckboxchecked = value; }
 		}
 	
 		[  
@@ -176,9 +172,8 @@ namespace BraleTra
 		]		
 		public string ImgCheckBox
 		{
-			// The unchecked image is kept in the field named imgcheckboxON.
-			get{ return imgcheckboxON; }
-			set{ imgcheckboxON = value; }
+			get{ return imgcheckbox; }
+			set{ imgcheckbox = value; }
 		}
 
 		[  
@@ -248,8 +243,8 @@ namespace BraleTra
 		]		
 		public string ImgCheckBoxCheckedHint
 		{
-			get{ return imgcheckboxofffhint; }
-			set{ imgcheckboxofffhint = value; }
+			get{ return imgcheckboxcheckedhint; }
+			set{ imgcheckboxcheckedhint = value; }
 		}
 
 		[  
@@ -259,8 +254,8 @@ namespace BraleTra
 		]		
 		public string ImgCheckBoxHint
 		{
-			get{ return imgcheckboxonhint; }
-			set{ imgcheckboxonhint = value; }
+			get{ return imgcheckboxhint; }
+			set{ imgcheckboxhint = value; }
 		}
 
 		[  
@@ -302,10 +297,10 @@ namespace BraleTra
 				nodeopenhint = im.nodeopenhint;
 				edit = im.edit;
 				edithint = im.edithint;
-				imgcheckboxON = im.imgcheckboxON;
-				imgcheckboxonhint = im.imgcheckboxonhint;
-				imgcheckboxOFF = im.imgcheckboxOFF;
-				imgcheckboxofffhint = im.imgcheckboxofffhint;
+				imgcheckbox = im.imgcheckbox;
+				imgcheckboxhint = im.imgcheckboxhint;
+				imgcheckboxchecked = im.imgcheckboxchecked;
+				imgcheckboxcheckedhint = im.imgcheckboxcheckedhint;
 				imgcancel = im.imgcancel;
 				imgcancelhint = im.imgcancelhint;
 				imgpost = im.imgpost;
