@@ -133,7 +133,7 @@ namespace BraleTra
                 {
                     string s = (string)value;
                     //Special separator charactor is '|'
-                    string[] v = s.Split(Convert.ToChar('|'));
+                    string[] v = s.Split('|');
                     ClientEvents sc = new ClientEvents();
                     sc.DateClick = v[0];
                     sc.NextMonthClick = v[1];

@@ -302,7 +302,7 @@ namespace BraleTra
 			get
 			{
 				if (FDatePickerMaxDate != null)
-					return (System.DateTime)FDatePickerMaxDate;
+					return FDatePickerMaxDate;
 				else
 					return new System.DateTime(0);
 			}
@@ -320,7 +320,7 @@ namespace BraleTra
 			get
 			{
 				if (FDatePickerMinDate != null)
-					return (System.DateTime)FDatePickerMinDate;
+					return FDatePickerMinDate;
 				else
 					return new System.DateTime(0);
 			}
@@ -1567,7 +1567,7 @@ namespace BraleTra
 				try
 				{
 					string s = (string) value;
-					s.Split(Convert.ToChar('|'));
+					s.Split('|');
 					Column p = new Column();
 					return p;
 				}

@@ -28,7 +28,7 @@ namespace BraleTra
 				{
 					string s=(string) value;
 
-					string[] cols=s.Split(Convert.ToChar('|'));
+					string[] cols=s.Split('|');
 
 					// Whatever the text holds, the result is a new object with default settings.
 					ColumnTitles ct = new ColumnTitles();

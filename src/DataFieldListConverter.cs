@@ -31,7 +31,7 @@ namespace BraleTra
       string DataItems = grd.GetString();
 
       // Field names come as one '|'-separated string; an empty string yields a single empty item.
-      items = DataItems.Split(Convert.ToChar("|"));
+      items = DataItems.Split('|');
 
       // Sorted so the dropdown lists names alphabetically, not in source order.
       Array.Sort(items);

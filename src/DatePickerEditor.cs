@@ -232,7 +232,7 @@ namespace BraleTra
 		{
 			get {
 				object o = this.strBackgroundImage;
-				if (o!= null) return ((string)strBackgroundImage);
+				if (o!= null) return strBackgroundImage;
 				else return string.Empty;
 			}
 			set {
@@ -247,7 +247,7 @@ namespace BraleTra
 		public bool BorderCollapse
 		{
 			get {
-				object o = (object)this.blnBorderCollapse;
+				object o = this.blnBorderCollapse;
 				if (o == null) return true;
 				else return (bool)(o);
 			}
@@ -436,7 +436,7 @@ namespace BraleTra
 		{
 			get {
 				object o = this.strDropDownImage;
-				if (o!= null) return ((string)strDropDownImage);
+				if (o!= null) return strDropDownImage;
 				else return string.Empty;
 			}
 			set {

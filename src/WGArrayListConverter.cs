@@ -25,7 +25,7 @@ namespace BraleTra
         {
           string str = (string)value;
           // The input is split on '|', but the result is an empty list whatever the string holds.
-          string[] parts = str.Split(Convert.ToChar("|"));
+          string[] parts = str.Split('|');
 
           WGArrayList warr = new WGArrayList();
 
