@@ -1568,8 +1568,7 @@ namespace BraleTra
 				{
 					string s = (string) value;
 					s.Split('|');
-					Column p = new Column();
-					return p;
+					return new Column();
 				}
 				catch {throw new ArgumentException("Can not convert '" + (string)value + "' to type Column");}
 			}

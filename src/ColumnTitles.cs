@@ -62,8 +62,7 @@ namespace BraleTra
     public void AddTitle(string ATitle )
     {
       // A ListItem built from one string uses it as both Text and Value.
-      ListItem tmp = new ListItem(ATitle);
-      Titles.Add(tmp);
+      Titles.Add(new ListItem(ATitle));
     }
 
 		[

@@ -31,9 +31,7 @@ namespace BraleTra
 					string[] cols=s.Split('|');
 
 					// Whatever the text holds, the result is a new object with default settings.
-					ColumnTitles ct = new ColumnTitles();
-
-					return ct;
+					return new ColumnTitles();
 				}
 				catch
 				{

@@ -1047,8 +1047,7 @@ namespace BraleTra
 				if (this.Day ==0) 
 					return(System.DateTime.MinValue); 
 				
-				System.DateTime tmp = new DateTime(Year,Month, Day);
-				return (tmp);
+				return new DateTime(Year,Month, Day);
 			}
 			set {
 				// 1 January of year 1 is DateTime.MinValue, which the getter returns for "no

@@ -113,12 +113,11 @@ namespace BraleTra
     public override int Add(object value)
     {
       int i = base.Add(value);
-      WGArrayList warr = (WGArrayList)this;
       Column col = (Column)value;
-      col.Owner = warr.Owner;
+      col.Owner = this.Owner;
 
       if (col.DataIndex == -1)
-        col.DataIndex = warr.Count - 1;
+        col.DataIndex = this.Count - 1;
       
       // Only when every column, the new one included, is percent-based do zero widths get an equal
       // share, e.g. 3 columns get 100/3 = 33 each by integer division.

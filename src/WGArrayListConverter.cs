@@ -27,9 +27,7 @@ namespace BraleTra
           // The input is split on '|', but the result is an empty list whatever the string holds.
           string[] parts = str.Split('|');
 
-          WGArrayList warr = new WGArrayList();
-
-          return warr;            
+          return new WGArrayList();            
          
         
         }

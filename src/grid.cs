@@ -119,8 +119,7 @@ namespace BraleTra
     {
       if (destType == typeof(string) && value is ClientEvent)
       {
-        string str = "Client-side events";
-        return str;        
+        return "Client-side events";        
       }
 
       return base.ConvertTo(context, culture, value, destType);
@@ -142,8 +141,7 @@ namespace BraleTra
     {
       if (destType == typeof(string) && value is Borders)
       {
-        string str = "Border settings";
-        return str;        
+        return "Border settings";        
       }
 
       return base.ConvertTo(context, culture, value, destType);
@@ -187,8 +185,7 @@ namespace BraleTra
     {
       if (destType == typeof(string) && value is DatePickerEditor)
       {
-        string str = "Datepicker settings";
-        return str;        
+        return "Datepicker settings";        
       }
 
       return base.ConvertTo(context, culture, value, destType);
@@ -210,8 +207,7 @@ namespace BraleTra
     {
       if (destType == typeof(string) && value is DateTimeEditor)
       {
-        string str = "Date/Time editor settings";
-        return str;        
+        return "Date/Time editor settings";        
       }
 
       return base.ConvertTo(context, culture, value, destType);
