@@ -302,7 +302,7 @@ namespace BraleTra
 			get
 			{
 				if (FDatePickerMaxDate != null)
-					return (System.DateTime)FDatePickerMaxDate;
+					return FDatePickerMaxDate;
 				else
 					return new System.DateTime(0);
 			}
@@ -320,7 +320,7 @@ namespace BraleTra
 			get
 			{
 				if (FDatePickerMinDate != null)
-					return (System.DateTime)FDatePickerMinDate;
+					return FDatePickerMinDate;
 				else
 					return new System.DateTime(0);
 			}
@@ -1567,9 +1567,8 @@ namespace BraleTra
 				try
 				{
 					string s = (string) value;
-					s.Split(Convert.ToChar('|'));
-					Column p = new Column();
-					return p;
+					s.Split('|');
+					return new Column();
 				}
 				catch {throw new ArgumentException("Can not convert '" + (string)value + "' to type Column");}
 			}
