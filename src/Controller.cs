@@ -653,9 +653,16 @@ namespace BraleTra
 		{
 			if(value.Length!=0)
 			{
-				// The parsed object is held only in a local. No property of this instance is
-				// assigned from it.
 				Borders b = (Borders)TypeDescriptor.GetConverter(typeof(Borders)).ConvertFromInvariantString(value);
+				_Color = b._Color;
+				_ColorLight = b._ColorLight;
+				_ColorDark = b._ColorDark;
+				_Width = b._Width;
+				_Padding = b._Padding;
+				_Spacing = b._Spacing;
+				_Collapse = b._Collapse;
+				_Inner = b._Inner;
+				_Outer = b._Outer;
 			}
 		}
 
@@ -745,9 +752,10 @@ namespace BraleTra
 		{
 			if(value.Length!=0)
 			{
-				// The parsed object is held only in a local. No property of this instance is
-				// assigned from it.
 				Bands b = (Bands)TypeDescriptor.GetConverter(typeof(Bands)).ConvertFromInvariantString(value);
+				_PrimaryColor = b._PrimaryColor;
+				_SecondaryColor = b._SecondaryColor;
+				_active = b._active;
 			}
 		}
 
@@ -913,9 +921,14 @@ namespace BraleTra
 		{
 			if(value.Length!=0)
 			{
-				// The parsed object is held only in a local. No property of this instance is
-				// assigned from it.
 				RowHeader rh = (RowHeader)TypeDescriptor.GetConverter(typeof(RowHeader)).ConvertFromInvariantString(value);
+				_rowheader = rh._rowheader;
+				_borders = rh._borders;
+				_RowWidth = rh._RowWidth;
+				_RowBackColor = rh._RowBackColor;
+				_RowBackColorTo = rh._RowBackColorTo;
+				_Orientation = rh._Orientation;
+				RowHeaderFont.Font.CopyFrom(rh.RowHeaderFont.Font);
 			}
 		}
 
