@@ -112,7 +112,7 @@ namespace BraleTra
 
 			// Props ends up holding the properties of the last data item only; the names are
 			// joined with "|" and no separator follows the last.
-			if (du != null) 
+			if (dataSourceObject != null) 
 			{
 				foreach (object dataItem in dataSource) 
 				{
@@ -1182,9 +1182,9 @@ namespace BraleTra
 		/// </summary>
 		private IEnumerable GetDataSource()
 		{
-			IListSource listSource = du as IListSource;
+			IListSource listSource = dataSourceObject as IListSource;
 			if (listSource == null)
-				return du as IEnumerable;
+				return dataSourceObject as IEnumerable;
 			IList list = listSource.GetList();
 			if (!listSource.ContainsListCollection)
 				return list;

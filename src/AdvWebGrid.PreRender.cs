@@ -432,8 +432,7 @@ namespace BraleTra
 				if (!this.Page.IsClientScriptBlockRegistered("brirenex_advwebgrid") && this.Page != null) this.Page.RegisterClientScriptBlock("brirenex_advwebgrid", "\n<script src=\"brirenex_advwebgrid.js\"></script>\n");
 			if (this.Page != null && this.Page.Request != null) {
 				System.Web.HttpBrowserCapabilities browser = this.Page.Request.Browser;
-				// dc keeps the requesting browser's name.
-				dc = browser.Browser;
+				browserName = browser.Browser;
 				if (!CachedScript) {
 					Stream manifestResourceStream = System.Reflection.Assembly.GetAssembly(GetType()).GetManifestResourceStream("BraleTra.brirenex_griddatepicker.js");
 					int len = (int)manifestResourceStream.Length;

@@ -56,17 +56,17 @@ namespace BraleTra
 
         public event SetCellDataEventHandler SetCellData;
 
-        private object du;
-        private string db = string.Empty;
-        private string dc = string.Empty;
+        private object dataSourceObject;
+        private string focusId = string.Empty;
+        private string browserName = string.Empty;
 
         [Browsable(false)]
         [Category("Data")]
         [Description("The source of the rows that DataBind fills the cells from.")]
         public object DataSource
         {
-            get { return du; }
-            set { du = value; }
+            get { return dataSourceObject; }
+            set { dataSourceObject = value; }
         }
 
         [Browsable(true)]

@@ -140,7 +140,7 @@ namespace BraleTra
 				showc = false;
 			if (showc)
 			{
-				if (this.dc!="IE")
+				if (this.browserName!="IE")
 					output.WriteLine("<INPUT type=\"INPUT\"  autocomplete=off style=\"width:10;height:10;visibility:hidden;position:absolute;\" id=\""+iname+"hi\" onkeypress=\"return GetEnter(event);\" onkeydown=\"return tablekey("+iname+"Obj,event);\">"); //IE has a bug so that it does not fire Enter on grid level (other browsers does)
 			}
 			output.WriteLine("<table id='"+iname+"otbl' onkeydown='tablekey("+iname+"Obj, event);' "+fClass+" cellpadding=\"0\" cellspacing=\"0\" border=\"0\" width=\"100%\">");

@@ -39,9 +39,9 @@ namespace BraleTra
          webgridid = webgridid.Replace("_",string.Empty);
 
 
-         // db is cleared before the grid parts render. The focus script at the end of Render
+         // focusId is cleared before the grid parts render. The focus script at the end of Render
          // therefore only uses a value that is set during this render.
-         db = string.Empty;
+         focusId = string.Empty;
          // Render all
          RenderBeginTag(output);
 
@@ -292,12 +292,12 @@ namespace BraleTra
                }
             }
 
-         // Render Java functions for post events if db is not empty
-         if (db != string.Empty)
+         // Render Java functions for post events if focusId is not empty
+         if (focusId != string.Empty)
          {
-            // Focus is applied only if an element with the id in db exists and its visible
+            // Focus is applied only if an element with the id in focusId exists and its visible
             // property is truthy. Otherwise the script does nothing.
-            s = "<script>el = document.getElementById('" + db + "');if (el != null)  if (el.visible) el.focus();</script>";
+            s = "<script>el = document.getElementById('" + focusId + "');if (el != null)  if (el.visible) el.focus();</script>";
             output.Write(s);
          }
       }
