@@ -51,15 +51,15 @@ namespace BraleTra
                     }
 					case Column.ColumnEditor.PopupEdit:
 					{
-                        string color = System.Drawing.ColorTranslator.ToHtml((System.Drawing.Color)col.PopupColor);
+                        string color = System.Drawing.ColorTranslator.ToHtml(col.PopupColor);
                         string gradient = String.Empty;
-                        string backcolor = "background:" + System.Drawing.ColorTranslator.ToHtml((System.Drawing.Color)col.PopupColor) + ";";
+                        string backcolor = "background:" + System.Drawing.ColorTranslator.ToHtml(col.PopupColor) + ";";
                         int type = 0;
                         if (col.PopupColorTo == System.Drawing.Color.Empty)
                         {
                             if (col.PopupColor != System.Drawing.Color.Empty)
                             {
-                                gradient = "background:" + System.Drawing.ColorTranslator.ToHtml((System.Drawing.Color)col.PopupColor) + ";";
+                                gradient = "background:" + System.Drawing.ColorTranslator.ToHtml(col.PopupColor) + ";";
                             }
 						}
                         else
@@ -68,7 +68,7 @@ namespace BraleTra
                             {
                                 type = 1;
                             }
-                            string colorto = System.Drawing.ColorTranslator.ToHtml((System.Drawing.Color)col.PopupColorTo);
+                            string colorto = System.Drawing.ColorTranslator.ToHtml(col.PopupColorTo);
                             gradient = "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType=" + type + ", StartColorStr=" + color + ", EndColorStr=" + colorto + ");";
                         }
                         tmp_div = tmp_div + "<div style=\"position:absolute;\">";
@@ -101,9 +101,9 @@ namespace BraleTra
 					}
 					case Column.ColumnType.Popup: 
 					{
-						string color1 = RGBtoHex((System.Drawing.Color)col.PopupColor);
+						string color1 = RGBtoHex(col.PopupColor);
 						string gradient1 = "";
-						string backcolor1 = "background:" + RGBtoHex((System.Drawing.Color)col.PopupColor) + ";";
+						string backcolor1 = "background:" + RGBtoHex(col.PopupColor) + ";";
 						int temp1 = 0;
 						if (col.PopupGradientOrientation.ToString() == "Horizontal") 
 						{ 
@@ -113,12 +113,12 @@ namespace BraleTra
 						{
 							if (col.PopupColor != System.Drawing.Color.Empty) 
 							{
-								gradient1 = "background:" + RGBtoHex((System.Drawing.Color)col.PopupColor) + ";";
+								gradient1 = "background:" + RGBtoHex(col.PopupColor) + ";";
 							}
 						}
 						else 
 						{
-							string colorto= RGBtoHex((System.Drawing.Color)col.PopupColorTo);
+							string colorto= RGBtoHex(col.PopupColorTo);
 							gradient1 = "filter:progid:DXImageTransform.Microsoft.Gradient(GradientType=" + temp1 + ", StartColorStr=" + color1 + ", EndColorStr=" + colorto + ");";
 						}
 						tmp_div = tmp_div + "<div style=\"position:absolute;\">";
@@ -265,7 +265,7 @@ namespace BraleTra
 			string backcolor = this.RGBtoHex(controller.BackColor);
 			int type = 0;
 			string calcbackcolor ="";
-			if (((System.Enum)controller.GradientOrientation).ToString() == "Horizontal") 
+			if (controller.GradientOrientation.ToString() == "Horizontal") 
 			{ 
 				type =1;
 			}

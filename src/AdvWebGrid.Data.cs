@@ -340,8 +340,8 @@ namespace BraleTra
 			DateTime dtCompDate1, dtCompDate2;
 			float flCompFloat1, flCompFloat2;
 			
-			string stringX = (string)this[Col, Row1];
-			string stringY = (string)this[Col, Row2];
+			string stringX = this[Col, Row1];
+			string stringY = this[Col, Row2];
 
 			fSortResult = 0; 
 			Column c = (Column)Columns[Col];

@@ -13,7 +13,7 @@ namespace BraleTra
 		private double ColFooter(int icol) {
 			// FStartPage is 1-based. With RowCount 10 and FStartPage 3, the page covers rows 20 to
 			// 29.
-			int tsr = ((int)(((int)ViewState["FStartPage"]))-1)*RowCount;
+			int tsr = ((int)ViewState["FStartPage"]-1)*RowCount;
 			int ter = tsr + RowCount -1;
 			// Clamp the window on the last, partial page. With TotalRows 25, page 3 ends at row 24
 			// instead of 29.
@@ -27,7 +27,7 @@ namespace BraleTra
 				switch (col.FooterType) {
 					case Column.Footer.PageSum: {
 						for(int i = tsr; i <= ter; i++) {
-							et = (string)GetCellValue(i,icol);
+							et = GetCellValue(i,icol);
 							// An empty cell counts as zero in the sum.
 							if (et=="") et = "0";
 							try {
@@ -51,7 +51,7 @@ namespace BraleTra
 					case Column.Footer.PageAvg: {
 						int n = 0;
 						for(int i = tsr; i <= ter; i++) {
-							et = (string)GetCellValue(i,icol);
+							et = GetCellValue(i,icol);
 							if (et=="") et = "0";
 							try {
 								et = setseparator(et,0);
@@ -72,7 +72,7 @@ namespace BraleTra
 					case Column.Footer.PageMax: {
 						bool seen = false;
 						for(int i = tsr; i <= ter; i++) {
-							et = (string)GetCellValue(i,icol);
+							et = GetCellValue(i,icol);
 							if (et != "") {
 								try {
 									double v = double.Parse(setseparator(et,0));
@@ -89,7 +89,7 @@ namespace BraleTra
 					case Column.Footer.PageMin: {
 						bool seen = false;
 						for(int i = tsr; i <= ter; i++) {
-							et = (string)GetCellValue(i,icol);
+							et = GetCellValue(i,icol);
 							// The first parsable cell seeds the minimum; empty and unparsable
 							// cells are skipped.
 							if (et != "") {
@@ -119,7 +119,7 @@ namespace BraleTra
 			// "Obj" function. Client element ids like uid + "R3C1" use the same prefix.
 			string uid = this.UniqueID.Replace(":", string.Empty);
 			uid = uid.Replace("_", string.Empty);
-			int tsr = ((int)(((int)ViewState["FStartPage"]))-1)*RowCount;
+			int tsr = ((int)ViewState["FStartPage"]-1)*RowCount;
 			int ter = tsr + RowCount -1;
 
 			if (ter > TotalRows-1) ter = TotalRows-1;
@@ -153,7 +153,7 @@ namespace BraleTra
 				"  this.RowClick = " + IsRowClick.ToString().ToLower() + ";\n" +
 				"  this.ColCount = " + Columns.Count + ";\n" +
 				"  this.StartPage = " + StartPage + ";\n" +
-				"  this.MouseSelect = '" + ((Enum)MouseSelect).ToString() + "';\n" +
+				"  this.MouseSelect = '" + MouseSelect.ToString() + "';\n" +
 				"  this.ActiveRow = '" + ActiveRow + "';\n" +
 				"  this.EditRow = '" + EditRow + "';\n" +
 				"  this.EditCol = '-1';\n" +
@@ -263,8 +263,8 @@ namespace BraleTra
 				// OnGetCellEditor can replace a column's editor for EditRow. The replacement, not
 				// col.Editor, is the editor sent to the client.
 				OnGetCellEditor(cea);
-				gridscript += "  this.ColType[this.ColType.length] = '" + ((Enum)col.Type).ToString() + "';\n";
-				gridscript += "  this.ColEditor[this.ColEditor.length] = '" + ((Enum)cea.ColumnEditor).ToString() + "';\n";
+				gridscript += "  this.ColType[this.ColType.length] = '" + col.Type.ToString() + "';\n";
+				gridscript += "  this.ColEditor[this.ColEditor.length] = '" + cea.ColumnEditor.ToString() + "';\n";
 				gridscript += "  this.ColCheckTrue[this.ColCheckTrue.length] = '" + col.CheckTrue.ToString() + "';\n";
 				gridscript += "  this.ColCheckFalse[this.ColCheckFalse.length] = '" + col.CheckFalse.ToString() + "';\n";
 				gridscript += "  this.ColClickConfirm[this.ColClickConfirm.length] = '" + HttpUtility.JavaScriptStringEncode(col.ClickConfirm) + "';\n";
