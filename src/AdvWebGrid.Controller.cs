@@ -35,7 +35,7 @@ namespace BraleTra
 			Column.ColumnEditor edt = col.Editor;
 			CellEditorEventArgs e = new CellEditorEventArgs(ARow,ACol,edt);
 			OnGetCellEditor(e);
-			if (ARow == (int)ViewState["FEditRow"] && (int)e.ColumnEditor!=0)
+			if (ARow == (int)ViewState["FEditRow"] && e.ColumnEditor!=Column.ColumnEditor.None)
 			{
 				id_text = id + "R" + ARow + "C" + ACol;
 				switch (e.ColumnEditor)
