@@ -26,9 +26,7 @@ namespace BraleTra
 			int line_count;
 			int tmp_u;
 			Column col= (Column)Columns[ACol];
-			System.Web.UI.WebControls.FontUnit fu;
-			fu = col.Font.Size;
-			if (fu.IsEmpty == false)
+			if (col.Font.Size.IsEmpty == false)
 			{
 				style = "font-size:"+ col.Font.Size.ToString() + ";";
 			}
@@ -193,8 +191,7 @@ namespace BraleTra
 			string simgPrev;
 			string simgNext;
 			string simgLast;
-			PType tmpctrl = controller.PagerType;
-			switch(tmpctrl)
+			switch(controller.PagerType)
 			{
 				case PType.Image:
 					slinkFirst = " <a href=\"#\" onClick=\"" + this.PostBackEvent("first") + "\"><img alt=\"" + controller.HintFirst + "\" border=0 src=\"" + controller.ImgFirst + "\"></a> ";

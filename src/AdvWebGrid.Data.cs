@@ -99,9 +99,7 @@ namespace BraleTra
 
 		public string GetString()
 		{
-			string returnString = "this is the string";
-			returnString = thefields;
-			return returnString;
+			return thefields;
 		}
 
 		public string GetFieldNames() 

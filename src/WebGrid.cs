@@ -318,8 +318,7 @@ namespace BraleTra
 					output.WriteLine(hs);
 					if (WType.Absolute.Equals(col.WidthType))
 					{
-						int cwidth = col.Width;
-						output.Write("<div style=\"width:"+cwidth+"px;overflow:hidden\">");
+						output.Write("<div style=\"width:"+col.Width+"px;overflow:hidden\">");
 					}
 					if (col.ColumnHeaderNode && !hc)
 					{
