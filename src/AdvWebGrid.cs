@@ -104,14 +104,14 @@ namespace BraleTra
 				String[] Cell = strCellValues.Split(Convert.ToChar('|'));
 				// The HT entries are consumed in order, one for each column that has an editor,
 				// and all of them apply to EditRow.
-				int isFirst = 0;
+				int nextEntry = 0;
 				
 				for(int i=0; i < Columns.Count; i++)
 				{
 					Column col = (Column)Columns[i];
 					if (col.Editor != Column.ColumnEditor.None) 
 					{
-						if (isFirst >= Cell.Length)
+						if (nextEntry >= Cell.Length)
 							break;
 						
 						if(col.Editor == Column.ColumnEditor.TimeEdit)
@@ -126,7 +126,7 @@ namespace BraleTra
 							// Time parts arrive separated by "~" and are rejoined with the
 							// configured separator. When too few parts arrive, the entry is
 							// skipped, but it still counts as consumed.
-							string[] _TimeValues = Cell[isFirst++].Split(Convert.ToChar(@"~"));
+							string[] _TimeValues = Cell[nextEntry++].Split(Convert.ToChar(@"~"));
 							if (_TimeValues.Length < (this.DateTimeEditor.ShowSeconds ? 3 : 2))
 								continue;
 							if(this.DateTimeEditor.ShowSeconds)
@@ -146,7 +146,7 @@ namespace BraleTra
 							else if(this.DateTimeEditor.DateSeparator == DateSeparatorEnum.Minus)
 								_seperator = "-";
 
-							string[] _DateValues = Cell[isFirst++].Split(Convert.ToChar(@"~"));
+							string[] _DateValues = Cell[nextEntry++].Split(Convert.ToChar(@"~"));
 							if (_DateValues.Length < (this.DateTimeEditor.ShowYear ? 3 : 2))
 								continue;
 							if(this.DateTimeEditor.ShowYear)
@@ -159,7 +159,7 @@ namespace BraleTra
 
 						}
 						else
-							PostCellValue(EditRow, i, Cell[isFirst++]);
+							PostCellValue(EditRow, i, Cell[nextEntry++]);
 						
 					}
 				}
