@@ -99,9 +99,7 @@ namespace BraleTra
 
 		public string GetString()
 		{
-			string returnString = "this is the string";
-			returnString = thefields;
-			return returnString;
+			return thefields;
 		}
 
 		public string GetFieldNames() 
@@ -112,7 +110,7 @@ namespace BraleTra
 
 			// Props ends up holding the properties of the last data item only; the names are
 			// joined with "|" and no separator follows the last.
-			if (du != null) 
+			if (dataSourceObject != null) 
 			{
 				foreach (object dataItem in dataSource) 
 				{
@@ -340,8 +338,8 @@ namespace BraleTra
 			DateTime dtCompDate1, dtCompDate2;
 			float flCompFloat1, flCompFloat2;
 			
-			string stringX = (string)this[Col, Row1];
-			string stringY = (string)this[Col, Row2];
+			string stringX = this[Col, Row1];
+			string stringY = this[Col, Row2];
 
 			fSortResult = 0; 
 			Column c = (Column)Columns[Col];
@@ -1182,9 +1180,9 @@ namespace BraleTra
 		/// </summary>
 		private IEnumerable GetDataSource()
 		{
-			IListSource listSource = du as IListSource;
+			IListSource listSource = dataSourceObject as IListSource;
 			if (listSource == null)
-				return du as IEnumerable;
+				return dataSourceObject as IEnumerable;
 			IList list = listSource.GetList();
 			if (!listSource.ContainsListCollection)
 				return list;
