@@ -1133,9 +1133,6 @@ namespace BraleTra
 		}
 
 		/// <summary>
-		/// Stores a posted value; BeforeCellChange and AfterCellChange are raised when it differs.
-		/// </summary>
-		/// <summary>
 		/// The number of pages at the current RowCount, at least one.
 		/// </summary>
 		private int PageCount()
@@ -1143,6 +1140,9 @@ namespace BraleTra
 			return RowCount > 0 ? Math.Max(1, (TotalRows + RowCount - 1) / RowCount) : 1;
 		}
 
+		/// <summary>
+		/// Stores a posted value; BeforeCellChange and AfterCellChange are raised when it differs.
+		/// </summary>
 		private void PostCellValue(int Row, int Col, string Value)
 		{
 			if (GetCellValue(Row, Col) == Value) return;
