@@ -400,14 +400,14 @@ namespace BraleTra {
                 sDEBlurBorder = BorderWidth.ToString() + " " + BorderStyle.ToString() + " " + RGBtoHex(BorderColor);
             }
 
-            string sFocusColor = string.Empty;
+            string firstField = string.Empty;
             // This picks the id suffix of whichever field is shown first, so mouseover focus lands
             // on the leftmost field. "ED" is day, "EDMIN" is month and "EDSEC" is year.
             switch (this.DateFormat) {
-                case EDateFormat.MonthDayYear: sFocusColor = "EDMIN"; break;
-                case EDateFormat.DayMonthYear: sFocusColor = "ED"; break;
-                case EDateFormat.YearDayMonth: sFocusColor = "EDSEC"; break;
-                case EDateFormat.YearMonthDay: sFocusColor = "EDSEC"; break;
+                case EDateFormat.MonthDayYear: firstField = "EDMIN"; break;
+                case EDateFormat.DayMonthYear: firstField = "ED"; break;
+                case EDateFormat.YearDayMonth: firstField = "EDSEC"; break;
+                case EDateFormat.YearMonthDay: firstField = "EDSEC"; break;
             }
 
             // primary control container
@@ -418,7 +418,7 @@ namespace BraleTra {
             // Mouseover calls DEFocus with div=false, so focus moves into the first field rather
             // than just recolouring the container.
             if (AutoFocus) {
-                output.WriteLine("onmouseover=\"DEFocus(" + keyD + "Obj,document.getElementById('" + keyD + sFocusColor + "'),false);\"");
+                output.WriteLine("onmouseover=\"DEFocus(" + keyD + "Obj,document.getElementById('" + keyD + firstField + "'),false);\"");
             }
 
             output.WriteLine(">\n");
@@ -850,7 +850,7 @@ namespace BraleTra {
             string str = String.Empty;
             string firstfocus = String.Empty;
 
-            // firstfocus must name the same field as sFocusColor in Render, the leftmost field for
+            // firstfocus must name the same field as firstField in Render, the leftmost field for
             // each format.
             switch (DateFormat) {
                 case EDateFormat.MonthDayYear:

@@ -393,8 +393,8 @@ if (edittype == 4){
         protected override void Render(HtmlTextWriter output)
         {
             string hint = string.Empty;
-            string stmp = string.Empty;
-            string sf = string.Empty;
+            string hintOnFocus = string.Empty;
+            string hintOnBlur = string.Empty;
             string sb = string.Empty;
             string target;
             int type;
@@ -426,8 +426,8 @@ if (edittype == 4){
                 // On focus AEHT clears the hint and restores ForeColor and the saved length; on
                 // blur it shows the hint in grey again, but only when the field is empty or still
                 // holds the hint.
-                stmp = "AEHT(this,false,'" + HttpUtility.JavaScriptStringEncode(hint) + "','" + ColorTranslator.ToHtml(this.ForeColor) + "','" + target + "')";
-                sf = "AEHT(this,true,'" + HttpUtility.JavaScriptStringEncode(hint) + "','" + ColorTranslator.ToHtml(Color.Gray) + "','" + target + "')";
+                hintOnFocus = "AEHT(this,false,'" + HttpUtility.JavaScriptStringEncode(hint) + "','" + ColorTranslator.ToHtml(this.ForeColor) + "','" + target + "')";
+                hintOnBlur = "AEHT(this,true,'" + HttpUtility.JavaScriptStringEncode(hint) + "','" + ColorTranslator.ToHtml(Color.Gray) + "','" + target + "')";
             }
             else
             {
@@ -490,8 +490,8 @@ if (edittype == 4){
 
             // Focus and blur scripts are joined in a fixed order: background, then border, then
             // hint handling. Any part may be an empty string.
-            output.AddAttribute("OnFocus", StyleOnFocus + cf + stmp);
-            output.AddAttribute("OnBlur", StyleOnBlur + cb + sf);
+            output.AddAttribute("OnFocus", StyleOnFocus + cf + hintOnFocus);
+            output.AddAttribute("OnBlur", StyleOnBlur + cb + hintOnBlur);
 
             if (AutoFocus)
                 output.AddAttribute("OnMouseOver", "this.focus()");

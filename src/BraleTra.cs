@@ -309,11 +309,11 @@ namespace BraleTra
 		protected override void LoadViewState(object savedState)
 		{
 			base.LoadViewState(savedState);
-			string TmpCraditCards = null;
-			TmpCraditCards = (string) ViewState["CreditCardTypes"];
-			if (TmpCraditCards != null)
+			string savedCardTypes = null;
+			savedCardTypes = (string) ViewState["CreditCardTypes"];
+			if (savedCardTypes != null)
 			{
-				FCreditCardTypes.LoadFromString(TmpCraditCards);
+				FCreditCardTypes.LoadFromString(savedCardTypes);
 			}
 		}
 		/// <summary>
@@ -350,91 +350,91 @@ namespace BraleTra
 			// Reads the ViewState string rather than FCreditCardTypes, so it reflects the flags as
 			// of the last TrackViewState or SaveViewState.
 			string[] cards = ViewState["CreditCardTypes"].ToString().Split(',');
-			String bool1 = "";
+			String expression = "";
 			switch (cc) 
 			{
 				case "ccAmex":
 					if (cards[0] == "True") 
 					{
-						bool1 = "1>0";
+						expression = "1>0";
 					}
 					else 
 					{
-						bool1= "1<0";
+						expression= "1<0";
 					}
 					break;
 				case "ccDinersClub":
 					if (cards[1] == "True") 
 					{
-						bool1 = "1>0";
+						expression = "1>0";
 					}
 					else 
 					{
-						bool1= "1<0";
+						expression= "1<0";
 					}
 					break;
 				case "ccDiscover":
 					if (cards[2] == "True") 
 					{
-						bool1 = "1>0";
+						expression = "1>0";
 					}
 					else 
 					{
-						bool1 = "1<0";
+						expression = "1<0";
 					}
 					break;
 				case "ccEnRoute":
 					if (cards[3] == "True") 
 					{
-						bool1 = "1>0";
+						expression = "1>0";
 					}
 					else 
 					{
-						bool1="1<0";
+						expression="1<0";
 					}
 					break;
 				case "ccJCB":
 					if (cards[4] == "True") 
 					{
-						bool1 = "1>0";
+						expression = "1>0";
 					}
 					else 
 					{
-						bool1 = "1<0";
+						expression = "1<0";
 					}
 					break;
 				case "ccMasterCard":
 					if (cards[5] == "True") 
 					{
-						bool1 = "1>0";
+						expression = "1>0";
 					}
 					else 
 					{
-						bool1 = "1<0";
+						expression = "1<0";
 					}
 					break;
 				case "ccUnknown":
 					if (cards[6] == "True") 
 					{
-						bool1= "1>0";
+						expression= "1>0";
 					}
 					else 
 					{
-						bool1 = "1<0";
+						expression = "1<0";
 					}
 					break;
 				case "ccVISA":
 					if (cards[7] == "True") 
 					{
-						bool1 = "1>0";
+						expression = "1>0";
 					}
 					else 
 					{
-						bool1 = "1<0";
+						expression = "1<0";
 					}
 					break;
 			}
-			return bool1;
+			return expression;
 		}
 		protected override void Render(HtmlTextWriter output) 
 		{

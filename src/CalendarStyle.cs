@@ -21,7 +21,7 @@ namespace BraleTra
         /// This field backs BackColorTo. Empty matches the DefaultValue attribute, so an unset
         /// second colour is not persisted.
         /// </summary>
-        private Color gradientFrom = Color.Empty;
+        private Color backColorTo = Color.Empty;
       
         private FGradientDirection fgradientdirection = FGradientDirection.gdHorizontal;
 
@@ -40,11 +40,11 @@ namespace BraleTra
 		{
 			get
 			{
-				return gradientFrom;
+				return backColorTo;
 			}
 			set
 			{
-				gradientFrom = value;
+				backColorTo = value;
 			}
 		}
 

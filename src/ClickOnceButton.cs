@@ -47,7 +47,7 @@ namespace BraleTra
 
 			// co_click runs page validation first when Page_ClientValidate exists. It disables the
 			// button only when validation passes, so an invalid form can still be resubmitted.
-			string csname = "<script language='JavaScript'>\n" +
+			string script = "<script language='JavaScript'>\n" +
 				"function co_click(button,ctrl) {\n" +
 				" var returnvalidate = true;\n" +
 				" if (typeof(Page_ClientValidate) == 'function') returnvalidate = Page_ClientValidate(); \n" +
@@ -59,7 +59,7 @@ namespace BraleTra
 				"</script>\n";
 			// Registered under the fixed key "ClickOnce", so several buttons on one page share a
 			// single copy of co_click.
-			this.Page.RegisterClientScriptBlock("ClickOnce",csname);
+			this.Page.RegisterClientScriptBlock("ClickOnce",script);
 		}
 		
 		protected override void Render(HtmlTextWriter output)

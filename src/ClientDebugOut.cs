@@ -9,10 +9,10 @@ namespace BraleTra
 	 protected override void OnInit(EventArgs e)
 	 {	  
 	  base.OnInit(e);
-	  string csname="\r\n            <OBJECT ID='DebugOut' CLASSID='CLSID:BBEC0C0E-BB45-405B-94BA-D637F502BE0E' WIDTH='640' HEIGHT='32'>\r\n\t        <PARAM NAME='Value' VALUE=''>\r\n\t\t\t<PARAM NAME='DoubleBuffered' VALUE='0'>\r\n\t\t\t<PARAM NAME='Enabled' VALUE='-1'>\r\n\t\t\t<PARAM NAME='Visible' VALUE='-1'>\r\n\t\t\t</OBJECT>";		
+	  string script="\r\n            <OBJECT ID='DebugOut' CLASSID='CLSID:BBEC0C0E-BB45-405B-94BA-D637F502BE0E' WIDTH='640' HEIGHT='32'>\r\n\t        <PARAM NAME='Value' VALUE=''>\r\n\t\t\t<PARAM NAME='DoubleBuffered' VALUE='0'>\r\n\t\t\t<PARAM NAME='Enabled' VALUE='-1'>\r\n\t\t\t<PARAM NAME='Visible' VALUE='-1'>\r\n\t\t\t</OBJECT>";		
 		  // el is assigned without var, so it becomes a browser global.
-		  csname+="\r\n\t\t\t<SCRIPT>\r\n\t\t\tfunction OutputDebugString(s) {\r\n\t\t\tel = document.getElementById('DebugOut');\r\n\t\t\tel.Value = s;\r\n\t\t\t}\r\n\t\t\t</SCRIPT>";		  
-		  this.Page.RegisterClientScriptBlock("Dbg",csname);
+		  script+="\r\n\t\t\t<SCRIPT>\r\n\t\t\tfunction OutputDebugString(s) {\r\n\t\t\tel = document.getElementById('DebugOut');\r\n\t\t\tel.Value = s;\r\n\t\t\t}\r\n\t\t\t</SCRIPT>";		  
+		  this.Page.RegisterClientScriptBlock("Dbg",script);
 	  }
 	  
 		protected override void RenderContents(HtmlTextWriter writer)

@@ -14,7 +14,7 @@ namespace BraleTra
 	  base.OnInit(e);
 	  // DebugShowResults reuses an open popup. It rewrites the popup only while its title does not
 	  // start with "Javascript", so a reload keeps the existing log.
-	  string csname="<script language='JavaScript'> "+
+	  string script="<script language='JavaScript'> "+
 				"\r\n\t\t\t\tvar DebugWindowContents; "+
 				"\r\n\t\t\t\tvar DebugOn=true;       "+
 				"\r\n\t\t\t\tvar DebugStarted=false; "+
@@ -76,7 +76,7 @@ namespace BraleTra
 				"\r\n            p = DebugWnd.document.createElement(\"div\");\r\n\r\n            if (arguments.length > 1)\r\n              p.style.background = arguments[1];\r\n\r\n            p.innerHTML =  \"[\" + DebugCnt + \"] (\" +now.getHours()+\":\"+ms+\":\"+ss+\") \"+s;\r\n            DebugWnd.document.body.appendChild(p); "+
 				"\r\n\t\t\t\t}"+
 				"\r\n\r\n        function OutputDebugStyle(id)\r\n        {\r\n          el = document.getElementById(id);\r\n          str = \"style element:\"+id+\" (\"+el.tagName+\") \"+ el.style.cssText;\r\n\r\n          if (arguments.length > 1)\r\n            OutputDebugString(str,arguments[1]);\r\n          else\r\n            OutputDebugString(str,\"#FBE1E1\");          \r\n        }\r\n\r\n        function OutputDebugValue(id)\r\n        {\r\n          el = document.getElementById(id);\r\n          str = \"value element:\"+id+\" (\"+el.tagName+\") \"+ el.value;\r\n\r\n          if (arguments.length > 1)\r\n            OutputDebugString(str,arguments[1]);\r\n          else\r\n            OutputDebugString(str,\"#E2FAE2\");          \r\n        }\r\n\r\n        function OutputDebugRect(id)\r\n        {\r\n          el = document.getElementById(id);\r\n          str = \"rect element:\"+id+\" (\"+el.tagName+\") [\"+ el.style.left + \",\" + el.style.top + \",\" + el.offsetWidth +\",\" + el.offsetHeight + \"]\";\r\n\r\n          if (arguments.length > 1)\r\n            OutputDebugString(str,arguments[1]);\r\n          else\r\n            OutputDebugString(str,\"#FAFBC9\");          \r\n        }\r\n\r\n        function OutputDebugEvent(ev)\r\n        {\r\n          str = \"event: \" + ev.type;\r\n\r\n          evstr = ev.type; \r\n          if (evstr.indexOf(\"mouse\") >= 0)\r\n          {\r\n            str = str + \" x: \" + ev.clientX + \" y: \" + ev.clientY + \" src:  \"+ ev.srcElement.tagName;\r\n          } \r\n\r\n          if (evstr.indexOf(\"key\") >= 0)\r\n           {\r\n            var isIE = navigator.appName.indexOf(\"Microsoft\") != -1;\r\n            var key;\r\n            if (isIE) key = event.keyCode; else key = event.which;\r\n\r\n            str = str + \" key code: \" + key;\r\n          } \r\n\r\n          if (arguments.length > 1)\r\n            OutputDebugString(str,arguments[1]);\r\n          else\r\n            OutputDebugString(str,\"#D6E9FC\");          \r\n        }  \r\n\r\n\t\t\t\t</script>";
-			  this.Page.RegisterClientScriptBlock("DbgWatch",csname);
+			  this.Page.RegisterClientScriptBlock("DbgWatch",script);
 	  }
 	  
 		protected override void RenderContents(HtmlTextWriter writer)

@@ -96,8 +96,8 @@ if (goodEmail){
 </script>");
            
 
-            string events1 = "";
-            string events2 = "";
+            string focusScript = "";
+            string blurScript = "";
             string strFocus = "";
             string strBack = "";
             int iColor;
@@ -105,8 +105,8 @@ if (goodEmail){
             // With no focus colour, the focus and blur handlers set no background.
             if (this.FocusColor == Color.Empty)
             {
-                events1 = "";
-                events2 = "";
+                focusScript = "";
+                blurScript = "";
             }
             else
             {
@@ -116,17 +116,17 @@ if (goodEmail){
                 // ARGB 0xFFFF0000 and renders "#FF0000".
                 strFocus = String.Format("#{0:X6}", iColor & 0xFFFFFF);
 
-                events1 = "this.style.background='" + strFocus + "';";
+                focusScript = "this.style.background='" + strFocus + "';";
 
                 // With no back colour, blur goes back to white instead of an empty value.
                 if (this.BackColor == Color.Empty)
-                    events2 = "this.style.background='#FFFFFF';";
+                    blurScript = "this.style.background='#FFFFFF';";
                 else
                 {
                     fc1 = this.BackColor;
                     iColor = fc1.ToArgb();
                     strBack = String.Format("#{0:X6}", iColor & 0xFFFFFF);
-                    events2 = "this.style.background='" + strBack + "';";
+                    blurScript = "this.style.background='" + strBack + "';";
                 }
             }
 
@@ -137,10 +137,10 @@ if (goodEmail){
             if (AutoFocus == true)
                 output.AddAttribute("OnMouseOver", "this.focus();");
 
-            output.AddAttribute("OnFocus", events1);
+            output.AddAttribute("OnFocus", focusScript);
             // The colour reset runs before the check, so the field shows its normal colour while
             // the alert is up.
-            output.AddAttribute("OnBlur", events2 +";"+ this.UniqueID.Replace(":", "") + "CheckEmail(this,'" + HttpUtility.JavaScriptStringEncode(ErrorMessage) + "');");
+            output.AddAttribute("OnBlur", blurScript +";"+ this.UniqueID.Replace(":", "") + "CheckEmail(this,'" + HttpUtility.JavaScriptStringEncode(ErrorMessage) + "');");
             // The name lacks ':' to match the prefix used in the script function names.
             output.AddAttribute("name", this.UniqueID.Replace(":", ""));
 
