@@ -307,7 +307,7 @@ namespace BraleTra {
             // When the field is missing or empty, Day, Month, Year and HasDate all keep their
             // earlier values.
             if ((controlData != null) && (controlData.Length > 0)) {
-                string[] dateItems = controlData.Split(Convert.ToChar('|'));
+                string[] dateItems = controlData.Split('|');
 
                 // Each part is reset to -1 first, because the setters ignore out-of-range input. A
                 // posted day of 40 therefore leaves -1, not the old day. Leading zeros such as
@@ -369,7 +369,7 @@ namespace BraleTra {
             // The text area gets whatever width the spin buttons leave. For example, Width 120
             // with SpinButtonWidth 18 gives 102px. Outside IE each border side is taken off too,
             // so a 1px border gives 100.
-            tWidth = Width.Value - double.Parse(SpinButtonWidth.ToString());
+            tWidth = Width.Value - SpinButtonWidth;
             if (this.browser != "IE")
                 tWidth -= BorderWidth.Value * 2;
 

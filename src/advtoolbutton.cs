@@ -607,7 +607,7 @@ using System.Runtime.CompilerServices;
     protected string RGBtoHex(System.Drawing.Color myColor) 
     {
       // Extract the ARBG value from the color structure
-      int arrgbValue = (int) myColor.ToArgb(); 
+      int arrgbValue = myColor.ToArgb(); 
       // Need to strip away the alpha value, then format it as a Hex string
       string hexOutput = String.Format("#{0:X6}", arrgbValue & 0x00FFFFFF);    
       return hexOutput; 

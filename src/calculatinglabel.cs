@@ -127,7 +127,7 @@ namespace BraleTra
           try 
           {
             string str = (string) value;
-            string[] v = str.Split(Convert.ToChar('|'));
+            string[] v = str.Split('|');
             FormulaPart m = new FormulaPart();
             m.Control = v[0];
             m.Token = v[1];
@@ -366,7 +366,7 @@ namespace BraleTra
         try 
         {
           string str = (string) value;
-          string[] v = str.Split(Convert.ToChar('|'));
+          string[] v = str.Split('|');
           CLArrayList h = new CLArrayList();
           // Each part is a Control|Token pair.
           for (int i = 0; i + 1 < v.Length; i += 2)
