@@ -339,9 +339,7 @@ namespace BraleTra {
         /// </summary>
         protected string RGBtoHex(Color myColor) {
             int nIntColor = myColor.ToArgb();
-            string sHexColor = string.Format("#{0:X6}", nIntColor & 0x00FFFFFF);
-
-            return sHexColor;
+            return string.Format("#{0:X6}", nIntColor & 0x00FFFFFF);
         }
 
         protected override void Render(HtmlTextWriter output) {

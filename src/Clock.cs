@@ -34,8 +34,7 @@ namespace BraleTra
   {			
 			int nValue = myColor.ToArgb();                        
       // The mask drops the alpha byte. Opaque red, 0xFFFF0000, becomes "#FF0000".
-      string s = String.Format( "#{0:X6}",  nValue & 0xFFFFFF );
-      return s;
+      return String.Format( "#{0:X6}",  nValue & 0xFFFFFF );
   } 
 	
 	protected override HtmlTextWriterTag TagKey 

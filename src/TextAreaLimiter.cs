@@ -124,8 +124,7 @@ namespace BraleTra {
 		{
 			// Colons in a nested UniqueID are replaced so the result can be used as a script
 			// function name and element id.
-			string lUName = this.UniqueID.Replace(":", "_");
-			return lUName;
+			return this.UniqueID.Replace(":", "_");
 		}
 
 
@@ -133,8 +132,7 @@ namespace BraleTra {
 		{
 			int iHex = myColor.ToArgb();
 			// Masking drops the alpha byte; for example opaque red, 0xFFFF0000, becomes #FF0000.
-			string sHex = string.Format("#{0:X6}", iHex & 0xFFFFFF);
-			return sHex;
+			return string.Format("#{0:X6}", iHex & 0xFFFFFF);
 		}
 
 		/// -------------------------------------------------------------------

@@ -43,8 +43,7 @@ using System.Runtime.CompilerServices;
     /// </summary>
     void IPostBackEventHandler.RaisePostBackEvent(string eventArgument)
     {
-        EventArgs e = new EventArgs();
-        OnClick(e);
+        OnClick(new EventArgs());
     }
     // end :: implement click
 
@@ -609,8 +608,7 @@ using System.Runtime.CompilerServices;
       // Extract the ARBG value from the color structure
       int arrgbValue = myColor.ToArgb(); 
       // Need to strip away the alpha value, then format it as a Hex string
-      string hexOutput = String.Format("#{0:X6}", arrgbValue & 0x00FFFFFF);    
-      return hexOutput; 
+      return String.Format("#{0:X6}", arrgbValue & 0x00FFFFFF);    
     }
 
     // Registers the client script used by the button
