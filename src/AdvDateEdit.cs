@@ -307,7 +307,7 @@ namespace BraleTra {
             // When the field is missing or empty, Day, Month, Year and HasDate all keep their
             // earlier values.
             if ((controlData != null) && (controlData.Length > 0)) {
-                string[] dateItems = controlData.Split(Convert.ToChar('|'));
+                string[] dateItems = controlData.Split('|');
 
                 // Each part is reset to -1 first, because the setters ignore out-of-range input. A
                 // posted day of 40 therefore leaves -1, not the old day. Leading zeros such as
@@ -339,9 +339,7 @@ namespace BraleTra {
         /// </summary>
         protected string RGBtoHex(Color myColor) {
             int nIntColor = myColor.ToArgb();
-            string sHexColor = string.Format("#{0:X6}", nIntColor & 0x00FFFFFF);
-
-            return sHexColor;
+            return string.Format("#{0:X6}", nIntColor & 0x00FFFFFF);
         }
 
         protected override void Render(HtmlTextWriter output) {
@@ -369,7 +367,7 @@ namespace BraleTra {
             // The text area gets whatever width the spin buttons leave. For example, Width 120
             // with SpinButtonWidth 18 gives 102px. Outside IE each border side is taken off too,
             // so a 1px border gives 100.
-            tWidth = Width.Value - double.Parse(SpinButtonWidth.ToString());
+            tWidth = Width.Value - SpinButtonWidth;
             if (this.browser != "IE")
                 tWidth -= BorderWidth.Value * 2;
 
@@ -400,14 +398,14 @@ namespace BraleTra {
                 sDEBlurBorder = BorderWidth.ToString() + " " + BorderStyle.ToString() + " " + RGBtoHex(BorderColor);
             }
 
-            string sFocusColor = string.Empty;
+            string firstField = string.Empty;
             // This picks the id suffix of whichever field is shown first, so mouseover focus lands
             // on the leftmost field. "ED" is day, "EDMIN" is month and "EDSEC" is year.
             switch (this.DateFormat) {
-                case EDateFormat.MonthDayYear: sFocusColor = "EDMIN"; break;
-                case EDateFormat.DayMonthYear: sFocusColor = "ED"; break;
-                case EDateFormat.YearDayMonth: sFocusColor = "EDSEC"; break;
-                case EDateFormat.YearMonthDay: sFocusColor = "EDSEC"; break;
+                case EDateFormat.MonthDayYear: firstField = "EDMIN"; break;
+                case EDateFormat.DayMonthYear: firstField = "ED"; break;
+                case EDateFormat.YearDayMonth: firstField = "EDSEC"; break;
+                case EDateFormat.YearMonthDay: firstField = "EDSEC"; break;
             }
 
             // primary control container
@@ -418,7 +416,7 @@ namespace BraleTra {
             // Mouseover calls DEFocus with div=false, so focus moves into the first field rather
             // than just recolouring the container.
             if (AutoFocus) {
-                output.WriteLine("onmouseover=\"DEFocus(" + keyD + "Obj,document.getElementById('" + keyD + sFocusColor + "'),false);\"");
+                output.WriteLine("onmouseover=\"DEFocus(" + keyD + "Obj,document.getElementById('" + keyD + firstField + "'),false);\"");
             }
 
             output.WriteLine(">\n");
@@ -850,7 +848,7 @@ namespace BraleTra {
             string str = String.Empty;
             string firstfocus = String.Empty;
 
-            // firstfocus must name the same field as sFocusColor in Render, the leftmost field for
+            // firstfocus must name the same field as firstField in Render, the leftmost field for
             // each format.
             switch (DateFormat) {
                 case EDateFormat.MonthDayYear:
