@@ -395,7 +395,6 @@ if (edittype == 4){
             string hint = string.Empty;
             string hintOnFocus = string.Empty;
             string hintOnBlur = string.Empty;
-            string sb = string.Empty;
             string target;
             int type;
             string StyleOnFocus;
