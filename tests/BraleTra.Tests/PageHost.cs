@@ -39,7 +39,9 @@ namespace BraleTra.Tests
 		public HttpContext Context;
 		readonly Action<TestPage, HtmlForm> build;
 		HttpCookieCollection cookies = new HttpCookieCollection();
-		SessionStateItemCollection session = new SessionStateItemCollection();
+		/// <summary>Another host's session makes a second page of the same visit; Path names the page.</summary>
+		public SessionStateItemCollection Session = new SessionStateItemCollection();
+		public string Path = "Default.aspx";
 		public TestPage Page;
 
 		public PageHost(Action<TestPage, HtmlForm> build)
@@ -48,7 +50,7 @@ namespace BraleTra.Tests
 			lock (setup)
 			{
 				if (ready) return;
-				string dir = Path.Combine(Path.GetTempPath(), "braletra-tests") + "/";
+				string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "braletra-tests") + "/";
 				Directory.CreateDirectory(dir);
 				AppDomain d = AppDomain.CurrentDomain;
 				d.SetData(".appDomain", "*");
@@ -57,7 +59,7 @@ namespace BraleTra.Tests
 				d.SetData(".appId", "braletra");
 				d.SetData(".domainId", "braletra");
 				d.SetData(".hostingVirtualPath", "/");
-				d.SetData(".hostingInstallDir", Path.GetDirectoryName(typeof(object).Assembly.Location));
+				d.SetData(".hostingInstallDir", System.IO.Path.GetDirectoryName(typeof(object).Assembly.Location));
 				ready = true;
 			}
 		}
@@ -91,12 +93,12 @@ namespace BraleTra.Tests
 		string Run(string query)
 		{
 			StringWriter writer = new StringWriter();
-			HttpRequest request = new HttpRequest("Default.aspx", "http://localhost/Default.aspx", query);
+			HttpRequest request = new HttpRequest(Path, "http://localhost/" + Path, query);
 			foreach (string k in cookies.AllKeys) request.Cookies.Add(cookies[k]);
 			HttpResponse response = new HttpResponse(writer);
 			Context = new HttpContext(request, response);
 			HttpContext.Current = Context;
-			SessionStateUtility.AddHttpSessionStateToContext(Context, new HttpSessionStateContainer("test", session,
+			SessionStateUtility.AddHttpSessionStateToContext(Context, new HttpSessionStateContainer("test", Session,
 				new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
 			Page = new TestPage(build);
 			Page.ProcessRequest(Context);
