@@ -947,7 +947,7 @@ namespace BraleTra
 			// is written back to EditRow, and extra entries beyond the column list are ignored.
 			string el = (string) s[this.UniqueID.Replace(":","") + "CE"];
 			string[] _edprops = el.Split('|');;
-			for(int i=0;i <= Columns.Count; i++) 
+			for(int i=0;i < Columns.Count; i++) 
 			{
 				if((i) < _edprops.Length) 
 				{
