@@ -408,6 +408,7 @@ namespace BraleTra
 								i=i+(col.TitleSpan-1);
 							}
 							i++;
+							continue;
 						}
 						Column col2 = (Column)Columns[i];
 						string fwidth;
