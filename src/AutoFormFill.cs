@@ -306,8 +306,8 @@ namespace BraleTra
                 "    for (var i = 0; i < arSub.length; i++)\n" +
                 "    {\n" +
                 "      document.forms[i].onsubmit = arSub[i];\n" +
-                "      arSub = new Array();\n" +
                 "    }\n" +
+                "    arSub = new Array();\n" +
                 "  }\n" +
                 "}\n";
             scriptGlobVars += "function affAddEvent( obj, type, fn ) {\n" +
