@@ -709,7 +709,7 @@ namespace BraleTra
       protected void LoadFromViewState()
       {
         string ctlid = this.UniqueID.Replace(":",String.Empty);
-        ctlid = ctlid.Replace("_", string.Empty);
+        ctlid = Page.Request.Path + ctlid.Replace("_", string.Empty);
 
         Object vs = GetSession()[ctlid + "Items"];
         if (vs != null)
@@ -732,7 +732,7 @@ namespace BraleTra
       protected override object SaveViewState()
       {
         string ctlid = this.UniqueID.Replace(":",String.Empty);
-        ctlid = ctlid.Replace("_", string.Empty);
+        ctlid = Page.Request.Path + ctlid.Replace("_", string.Empty);
 
         GetSession()[ctlid + "DropDown"] = DropDown;
         GetSession()[ctlid + "Items"] = Items;        

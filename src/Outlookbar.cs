@@ -280,9 +280,10 @@ namespace BraleTra
         protected override object SaveViewState()
         {
             HttpSessionState session = HttpContext.Current.Session;
-            // The panel list goes into session under the HtmlID() prefix plus "Panels". Two bars
-            // on one page therefore get separate entries as long as their HtmlID() values differ.
-            session[this.HtmlID() + "Panels"] = this.fPanels;
+            // The panel list goes into session under the page's path, the HtmlID() prefix and
+            // "Panels". Two bars on one page therefore get separate entries as long as their
+            // HtmlID() values differ, and bars with the same id on two pages do too.
+            session[Page.Request.Path + this.HtmlID() + "Panels"] = this.fPanels;
             return base.SaveViewState();
         }
 
@@ -297,7 +298,7 @@ namespace BraleTra
 
             HttpSessionState session = HttpContext.Current.Session;
             // The cast expects the session entry to be an ArrayList, as written by SaveViewState.
-            ArrayList list = (ArrayList)session[this.HtmlID() + "Panels"];
+            ArrayList list = (ArrayList)session[Page.Request.Path + this.HtmlID() + "Panels"];
             if (list != null && Page.IsPostBack)
             {
                 this.fPanels = list;

@@ -364,7 +364,7 @@ namespace BraleTra
 		protected void LoadFromViewState()
       {        	
          string key =  UniqueID.Replace(":", string.Empty);
-         key = key.Replace("_", string.Empty);
+         key = Page.Request.Path + key.Replace("_", string.Empty);
          object stored = GetSession()[key + "MessageList"];
 			
 			if (stored != null)
@@ -384,7 +384,7 @@ namespace BraleTra
    	protected override object SaveViewState()
 		{
          string key = UniqueID.Replace(":", string.Empty);
-         key = key.Replace("_", string.Empty);
+         key = Page.Request.Path + key.Replace("_", string.Empty);
          GetSession()[key + "MessageList"] = MessageList;
 			return base.SaveViewState();
 		}
