@@ -31,15 +31,11 @@ namespace BraleTra
     }
 
 
-    /// <summary>
-    /// The field starts as Azure while DefaultValue says White. The designer compares against
-    /// White, so the starting Azure counts as changed and gets serialized.
-    /// </summary>
     Color _bgcolor = Color.Azure;
     /// <summary>
     /// Background color of the dropdown.
     /// </summary>
-    [DefaultValueAttribute(typeof(Color), "White")]
+    [DefaultValueAttribute(typeof(Color), "Azure")]
     [CategoryAttribute("Appearance")]
     [NotifyParentProperty(true)]
     [DescriptionAttribute("Background color of the dropdown.")]
@@ -49,15 +45,11 @@ namespace BraleTra
       set { _bgcolor = value; }
     }
 
-    /// <summary>
-    /// The field starts as White while DefaultValue says WhiteSmoke, so a fresh dropdown reports
-    /// this value as changed.
-    /// </summary>
     private Color _bgcolorto = Color.White;
     /// <summary>
     /// The background color to which the dropdown is transitioned.
     /// </summary>
-    [DefaultValueAttribute(typeof(Color), "WhiteSmoke")]
+    [DefaultValueAttribute(typeof(Color), "White")]
     [CategoryAttribute("Appearance")]
     [NotifyParentProperty(true)]
     [DescriptionAttribute("The background color to which the dropdown is transitioned.")]
