@@ -387,21 +387,13 @@ namespace BraleTra
          string s1  			= "";
 			string designMode   	= "";
 
-			string widthText		="";
-			string heightText		="";
 			ListItemCollection F;
 
          //check if sizes are filled in ...            
-			widthText = this.Width.ToString(); 
-			// Unit.ToString() yields text such as "600px"; dropping the last two characters leaves
-			// "600" for int.Parse. A unit whose suffix is not two characters long, such as "%",
-			// leaves a string int.Parse cannot read.
-			widthText = widthText.Substring(0,widthText.Length-2);
-			iWidth = int.Parse(widthText);
+			// The number of each size is taken whatever its unit, so "100%" gives 100.
+			iWidth = (int)this.Width.Value;
 
-			heightText = this.Height.ToString(); 
-			heightText = heightText.Substring(0,heightText.Length-2);
-			iHeight = int.Parse(heightText);
+			iHeight = (int)this.Height.Value;
 
 			// An empty font list is refilled with the fixed defaults so the font dropdown never
 			// renders with no options.

@@ -431,9 +431,6 @@ namespace BraleTra
 
 			//BackColor
 			BackColor = System.Drawing.Color.Empty;
-			// These characters strip "px" from Unit strings, for example "200px" becomes "200", so
-			// the result can be used in arithmetic and in script.
-			char[] charsToTrim = { 'p','x'};
 			//ScrollStyle
 			string ScrollStyle;
 			// This compares the enum's name, so renaming Click changes which event is used.
@@ -566,9 +563,9 @@ namespace BraleTra
 			// Scrolling down continues while top >= -contentHeight - 2 * buttonHeight +
 			// panelHeight. For example, with content 500, buttons 20 and height "200px" the limit
 			// is -500 - 40 + 200 = -340, so the last line stops at the bottom of the visible area.
-			// Height must be a pixel unit, because "px" is trimmed and the number is written into
-			// the script as it stands.
-			output.WriteLine("if (parseInt(crossobj" + this.UniqueID.Replace(":","") + ".style.top)>= -ofs - " + (int) ViewState["FScrollButtonHeight"] + " - " +  (int) ViewState["FScrollButtonHeight"] + " + " + Height.ToString().TrimEnd(charsToTrim) + ")");
+			// Height's number is written into the script as pixels whatever its unit, and a panel
+			// without a Height counts as 0.
+			output.WriteLine("if (parseInt(crossobj" + this.UniqueID.Replace(":","") + ".style.top)>= -ofs - " + (int) ViewState["FScrollButtonHeight"] + " - " +  (int) ViewState["FScrollButtonHeight"] + " + " + (int)Height.Value + ")");
 			output.WriteLine("crossobj" + this.UniqueID.Replace(":","") + ".style.top=parseInt(crossobj" + this.UniqueID.Replace(":","") + ".style.top)-speed" + this.UniqueID.Replace(":","") + "; ");
 
 			if ((bool) ViewState["FAutoScroll"])
@@ -635,7 +632,7 @@ namespace BraleTra
 			output.WriteLine("<TR><TD id=\"" + this.ClientID + "upcell\" valign=\"top\" "+ ScrollStyle +"=\"" + this.UniqueID.Replace(":","") + "moveup()\" onMouseOver=\"this.style.color = '" + RGBtoHex ((System.Drawing.Color) ViewState["FScrollTextHotColor"]) + "'\" onMouseOut=\"this.style.color = '" + RGBtoHex(ForeColor) + "'\" style=\"" + BackColorUpGradient + "height:"+ ViewState["FScrollButtonHeight"] +";width:" + Width.ToString() + ";\"><div style=\"cursor:pointer;cursor:hand;overflow:hidden;height:" + ViewState["FScrollButtonHeight"] + "\">" + ImgUp + " " + HttpUtility.HtmlEncode((string) ViewState["FScrollButtonTextUp"]) + "</div></TD></TR>");
 
 			//Content Text
-			int HeightContent = int.Parse (Height.ToString().TrimEnd(charsToTrim)) - (int) ViewState["FScrollButtonHeight"] - (int) ViewState["FScrollButtonHeight"];
+			int HeightContent = (int)Height.Value - (int) ViewState["FScrollButtonHeight"] - (int) ViewState["FScrollButtonHeight"];
 			output.WriteLine("<TR><TD " + BGImage +"><div id=\"container"+this.ClientID+"\" style=\"" + BackColorContentGradient + ";position:relative;height:" + HeightContent +";width:" + (Width.ToString()) + ";top:0;overflow:hidden;\">");
 			output.WriteLine("<div id=\"content" + this.UniqueID.Replace(":","") + "\" style=\"text-indent:3;position:relative;left:0;top:0;\">");
 			foreach (ListItem Item in (ListItemCollection) ViewState["FMessageList"])
