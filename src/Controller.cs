@@ -396,15 +396,38 @@ namespace BraleTra
 		{
 			if(value.Length!=0)
 			{
-				// Parsing goes through the converter named in the TypeConverter attribute. Only
-				// the four image URLs are copied onto this instance, and every other parsed
-				// setting is left as it was. A null value throws at value.Length. An empty string
-				// returns without changing anything.
+				// Parsing goes through the converter named in the TypeConverter attribute, and
+				// every parsed setting is copied onto this instance. A null value throws at
+				// value.Length. An empty string returns without changing anything.
 				Controller pc = (Controller)TypeDescriptor.GetConverter(typeof(Controller)).ConvertFromInvariantString(value);
 				ImgFirst = pc.ImgFirst;
 				ImgLast = pc.ImgLast; 
 				ImgNext = pc.ImgNext;
 				ImgPrev = pc.ImgPrev;
+				KeyboardEnabled = pc.KeyboardEnabled;
+				RowCountSelect = pc.RowCountSelect;
+				MaxPages = pc.MaxPages;
+				IndicatorFormat = pc.IndicatorFormat;
+				IndicatorType = pc.IndicatorType;
+				Caption = pc.Caption;
+				Height = pc.Height;
+				HintFirst = pc.HintFirst;
+				HintLast = pc.HintLast;
+				HintNext = pc.HintNext;
+				HintPrev = pc.HintPrev;
+				TextFirst = pc.TextFirst;
+				TextLast = pc.TextLast;
+				TextNext = pc.TextNext;
+				TextPrev = pc.TextPrev;
+				PagerType = pc.PagerType;
+				Pager = pc.Pager;
+				Position = pc.Position;
+				Alignment = pc.Alignment;
+				GradientOrientation = pc.GradientOrientation;
+				BackColor = pc.BackColor;
+				BackColorTo = pc.BackColorTo;
+				Borders = pc.Borders;
+				_RowCountValues = pc._RowCountValues;
 			}
 		}
 		
