@@ -46,6 +46,8 @@ namespace BraleTra.Tests
 			string html = host.Post(new NameValueCollection { { "affHT", "Carl~" } });
 			Assert.Contains("affarValues[affarValues.length] = 'Anna';", html);
 			Assert.Contains("affarValues[affarValues.length] = 'Carl~';", html);
+			// Closing the dropdown gives every form back its own submit handler.
+			Assert.Contains("document.forms[i].onsubmit = arSub[i];\n    }\n    arSub = new Array();", html);
 		}
 
 		[Fact]
@@ -97,6 +99,10 @@ namespace BraleTra.Tests
 			Assert.Contains(">Hello &lt;b&gt;world&lt;/b&gt;</textarea>", html);
 			host.Post(new NameValueCollection { { "edHT", "new text" } });
 			Assert.Equal("new text", ed.Lines[0].Text);
+
+			// A width in percent gives its own number.
+			html = new PageHost((page, form) => { HtmlEdit pct = new HtmlEdit(); pct.ID = "ed"; pct.Width = Unit.Percentage(100); form.Controls.Add(pct); }).Get();
+			Assert.Contains("cellpadding=\"0\" width=\"100\" border", html);
 		}
 
 		[Fact]

@@ -79,6 +79,15 @@ namespace BraleTra.Tests
 			Assert.Contains("the foot", html);
 			foreach (string f in new[] { "DE", "HT", "CB", "RC", "SR" })
 				Assert.NotNull(host.Field("g" + f));
+
+			// Subtitles render beside a last column whose title spans both header rows.
+			html = Host(g =>
+			{
+				Col(g, "Fruit", Column.ColumnType.Normal).SubTitle = "kind";
+				Col(g, "Mail", Column.ColumnType.Normal).TitleRowSpan = true;
+			}).Get();
+			Assert.Contains("rowspan=\"2\"", html);
+			Assert.Contains("kind", html);
 		}
 
 		[Fact]
@@ -308,6 +317,18 @@ namespace BraleTra.Tests
 			host.Post(Fields("gHT", "typed|", "gSR", "0"), "g", "post");
 			Assert.Equal("r0", Grid(host)[0, 0]);
 			Assert.Equal("typed", Grid(host)[0, 1]);
+			Assert.Equal(-1, Grid(host).EditRow);
+
+			// Cancel with moved columns takes a saved value holding the separator.
+			host = Host(g =>
+			{
+				g.ColumnMoving = true;
+				Col(g, "A", Column.ColumnType.Normal).Editor = Column.ColumnEditor.Edit;
+				Fill(g, 0, "x|y");
+			});
+			host.Get();
+			host.Post(Fields(), "g", "edit0");
+			host.Post(Fields("gHT", "typed|"), "g", "cncl");
 			Assert.Equal(-1, Grid(host).EditRow);
 		}
 

@@ -188,6 +188,10 @@ namespace BraleTra.Tests
 			Assert.Contains("line &lt;1&gt;<br>", html);
 			Assert.Contains("id=\"SCdowncell\" onClick=\"SCmovedown()\"", html);
 			Assert.Contains("SCmovedownvar=setTimeout(\"realmovedownSC()\", 100);", html);
+
+			// Without a Height the panel still renders, its height counting as 0.
+			html = new PageHost((page, form) => { ScrollPanel sp = new ScrollPanel(); sp.ID = "SC"; form.Controls.Add(sp); }).Get();
+			Assert.Contains("height:-40;", html);
 		}
 
 		[Fact]
@@ -204,6 +208,12 @@ namespace BraleTra.Tests
 			html = host.Post(new NameValueCollection());
 			Assert.Equal("first request only", Items(sp.MessageList));
 			Assert.Contains("<OPTION VALUE=\"first request only\">", html);
+
+			// A panel with the same id on another page of the same visit keeps its own messages apart.
+			new PageHost((page, form) => { SmartPanel other = new SmartPanel(); other.ID = "SP"; form.Controls.Add(other); other.MessageList.Add("other page"); })
+				{ Session = host.Session, Path = "Other.aspx" }.Get();
+			host.Post(new NameValueCollection());
+			Assert.Equal("first request only", Items(sp.MessageList));
 		}
 
 		[Fact]

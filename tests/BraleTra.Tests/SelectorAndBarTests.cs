@@ -1,4 +1,5 @@
 using System.Collections.Specialized;
+using System.ComponentModel;
 using Xunit;
 
 namespace BraleTra.Tests
@@ -56,6 +57,11 @@ namespace BraleTra.Tests
 			Assert.Contains("bar_activateTab(1,true)", html);
 			html = host.Post(new NameValueCollection { { "barAP", "0" } });
 			Assert.Contains("bar_activateTab(0,true)", html);
+
+			// A bar with the same id on another page of the same visit keeps its own panels apart.
+			new PageHost((page, form) => { Outlookbar other = new Outlookbar(); other.ID = "bar"; form.Controls.Add(other); })
+				{ Session = host.Session, Path = "Other.aspx" }.Get();
+			Assert.Contains("outlooktab_start('','Jim\\'s notes'", host.Post(new NameValueCollection { { "barAP", "1" } }));
 		}
 
 		static void AddColors(AdvSelector sel)
@@ -122,6 +128,21 @@ namespace BraleTra.Tests
 			Assert.Contains("width:" + (80 * 3 + 2 * 3 + 9) + ";", html);
 			Assert.Contains("document.getElementById('selpopup').style.top = '40px';", html);
 			Assert.Equal("40px", host.Field("selSST"));
+
+			// A selector with the same id on another page of the same visit keeps its own items apart.
+			new PageHost((page, form) => { AdvSelector other = new AdvSelector(); other.ID = "sel"; form.Controls.Add(other); })
+				{ Session = host.Session, Path = "Other.aspx" }.Get();
+			host.Post(new NameValueCollection { { "selSI", "1" } });
+			Assert.Equal(3, sel.Items.Count);
+
+			// The designer writes a dropdown colour exactly when it differs from the one a new dropdown starts with.
+			PropertyDescriptorCollection props = TypeDescriptor.GetProperties(sel.DropDown);
+			Assert.False(props["BackColor"].ShouldSerializeValue(new AdvSelectorDropDown()));
+			Assert.False(props["BackColorTo"].ShouldSerializeValue(new AdvSelectorDropDown()));
+			sel.DropDown.BackColor = System.Drawing.Color.White;
+			sel.DropDown.BackColorTo = System.Drawing.Color.WhiteSmoke;
+			Assert.True(props["BackColor"].ShouldSerializeValue(sel.DropDown));
+			Assert.True(props["BackColorTo"].ShouldSerializeValue(sel.DropDown));
 		}
 	}
 }
