@@ -945,7 +945,7 @@ namespace BraleTra
 			System.Web.SessionState.HttpSessionState s=System.Web.HttpContext.Current.Session;
 			// The session entry holds the values saved for the edited row, separated by "|"; each
 			// is written back to EditRow, and extra entries beyond the column list are ignored.
-			string el = (string) s[this.UniqueID.Replace(":","") + "CE"];
+			string el = (string) s[GenerateSessionID() + "CE"];
 			string[] _edprops = el.Split('|');;
 			for(int i=0;i < Columns.Count; i++) 
 			{

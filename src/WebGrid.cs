@@ -62,7 +62,7 @@ namespace BraleTra
 						facedit = GetCellValue(EditRow, i);
 				}
 				System.Web.SessionState.HttpSessionState currentSession = System.Web.HttpContext.Current.Session;
-				currentSession[this.UniqueID.Replace(":","")+"CE"]=facedit;
+				currentSession[GenerateSessionID()+"CE"]=facedit;
 			}
 
 			string fcolor= RGBtoHex(GridBackColor);
